@@ -1,0 +1,76 @@
+using System;
+using System.Globalization;
+
+namespace BelteDex.Geomatics.NMEA
+{
+    /// <summary>
+    /// ZDA body: hhmmss with optional fraction, day, month, four-digit year, then local zone hours
+    /// and minutes.
+    /// </summary>
+    public class Gpzda : NmeaSentence, IDateTime
+    {
+
+        public DateTime DateTime { get; private set; }
+        public DateTime UtcDateTime { get; private set; }
+        public TimeSpan TimeZone { get; private set; }
+
+        internal Gpzda()
+        {
+            TimeZone = TimeSpan.Zero;
+            UtcDateTime = DateTime.MinValue;
+            DateTime = DateTime.MinValue;
+        }
+
+        public override NmeaSentenceType SentenceType
+        {
+            get { return NmeaSentenceType.Gpzda; }
+        }
+
+        public static Gpzda Decode(string data)
+        {
+            var g = new Gpzda();
+            try
+            {
+                var p = data.Split(',');
+                var hh = Convert.ToInt32(p[0].Substring(0, 2), CultureInfo.InvariantCulture);
+                var mm = Convert.ToInt32(p[0].Substring(2, 2), CultureInfo.InvariantCulture);
+                var ss = Convert.ToInt32(p[0].Substring(4, 2), CultureInfo.InvariantCulture);
+                var ms = 0;
+                // Everything after index 7 is read as milliseconds verbatim, so "123519.5" gives 5
+                // ms and "123519.50" gives 50 ms.
+                if (p[0].Length>7)
+                {
+                    ms=Convert.ToInt32(p[0].Substring(7), CultureInfo.InvariantCulture);
+                }
+                var day = Convert.ToInt32(p[1], CultureInfo.InvariantCulture);
+                var month = Convert.ToInt32(p[2], CultureInfo.InvariantCulture);
+                var year = Convert.ToInt32(p[3], CultureInfo.InvariantCulture);
+
+                // The zone is applied only when both zone fields are present. Otherwise the time
+                // is taken as UTC.
+                if (!string.IsNullOrWhiteSpace(p[4]) && !string.IsNullOrWhiteSpace(p[5]))
+                {
+                    var zoneHours = Convert.ToInt32(p[4], CultureInfo.InvariantCulture);
+                    var zoneMinutes = Convert.ToInt32(p[5], CultureInfo.InvariantCulture);
+
+                    g.TimeZone = new TimeSpan(zoneHours, zoneMinutes, 0);
+                    g.DateTime = new DateTime(year, month, day, hh, mm, ss, ms, DateTimeKind.Unspecified);
+                    // UTC is the local time minus the offset. For example, 14:00 with zone hours 2
+                    // gives 12:00 UTC.
+                    g.UtcDateTime = DateTime.SpecifyKind(g.DateTime.AddSeconds(g.TimeZone.TotalSeconds*-1), DateTimeKind.Utc);
+                }
+                else
+                {
+                    g.DateTime = new DateTime(year, month, day, hh, mm, ss, ms, DateTimeKind.Utc);
+                    g.UtcDateTime = g.DateTime;
+                }
+            }
+            catch (Exception ex)
+            {
+                g.Exception = ex;
+            }
+
+            return g;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+
+namespace BelteDex.IndexedIO.Adapters
+{
+    /// <summary>
+    /// Written using the writer's encoding, so the byte count varies by character.
+    /// </summary>
+    public class CharAdapter : IBinaryAdapter
+    {
+        #region IBinaryAdapter Members
+
+        public void Write(BinaryWriter w, object o)
+        {
+            w.Write(Convert.ToChar(o));
+        }
+
+        public object Read(BinaryReader r)
+        {
+            return r.ReadChar();
+        }
+
+        /// <summary>
+        /// Marshal.SizeOf(char) is 1, which need not match the number of encoded bytes.
+        /// </summary>
+        public int GetLength(object o)
+        {
+            return Marshal.SizeOf(GetAdapterType());
+        }
+
+        public Type GetAdapterType()
+        {
+            return typeof (char);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,6 @@
+namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels;
+
+/// <summary>
+/// ArchiveAndClone means both actions, not a flag combination.
+/// </summary>
+public enum ArchiveCloneMode { Archive, Clone, ArchiveAndClone }

@@ -1,0 +1,11 @@
+namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
+
+using Infrastructure;
+
+/// <summary>
+/// Parameter object for dialog PhasePlanEditor
+/// </summary>
+public class PhasePlanEditorArgs : ViewModelArgs
+{
+
+}

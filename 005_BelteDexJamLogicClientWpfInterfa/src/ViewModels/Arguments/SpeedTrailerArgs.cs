@@ -1,0 +1,24 @@
+namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
+
+using Infrastructure;
+using Model.Containers;
+
+/// <summary>
+/// Parameter object for dialog SpeedTrailer
+/// </summary>
+public class SpeedTrailerArgs : ViewModelArgs
+{
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    public SpeedTrailerArgs(Device device)
+    {
+        // The constructor stores the device reference as given, with no null check.
+        Device = device;
+    }
+
+    /// <summary>
+    /// Device
+    /// </summary>
+    public Device Device { get; set; }
+}

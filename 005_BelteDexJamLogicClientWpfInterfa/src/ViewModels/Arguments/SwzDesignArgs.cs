@@ -1,0 +1,10 @@
+namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
+
+using Infrastructure;
+
+/// <summary>
+/// Parameter object for dialog SwzDesign
+/// </summary>
+public class SwzDesignArgs : ViewModelArgs
+{
+}

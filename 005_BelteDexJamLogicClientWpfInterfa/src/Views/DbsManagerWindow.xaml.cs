@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
+using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
+
+namespace BelteDex.JamLogic.Client.WpfInterface.Views
+{
+    /// <summary>
+    /// Interaction logic for DbsManagerWindow.xaml
+    /// </summary>
+    public partial class DbsManagerWindow : JamLogicWindow
+    {
+        public DbsManagerWindow(DbsManagerViewModel viewModel)
+            : base(viewModel)
+        {
+            // Any behaviour beyond the XAML layout comes through the view model handed to the base
+            // window.
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace BelteDex.JamLogic.Model.Constants;
+
+/// <summary>
+/// Value 4 is not used. TcpServer is pinned to 5, and the members after it count on from there.
+/// </summary>
+public enum CommunicationType
+{
+	Network = 0,
+	NetworkSerial,
+	Serial,
+	Dialup,
+	TcpServer = 5,
+	TcpSerialServer,
+	Input,
+	Virtual,
+	JanusMod,
+	Uri,
+	WeatherStation,
+	Rta,
+    AuthenticatedUri,
+    Null,
+}

@@ -1,0 +1,8 @@
+namespace BelteDex.JamLogic.Model.Constants;
+/// <summary>
+/// Only one kind so far, at zero.
+/// </summary>
+public enum DistanceLogType
+{
+	Visibility = 0
+}

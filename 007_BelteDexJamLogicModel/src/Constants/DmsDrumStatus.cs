@@ -1,0 +1,14 @@
+namespace BelteDex.JamLogic.Model.Constants;
+
+/// <summary>
+/// Starts at 1, so NoError is 2.
+/// </summary>
+public enum DmsDrumStatus
+{
+	Other = 1,
+	NoError,
+	InterlockError,
+	StuckError,
+	PositionError,
+	PositionUnknownError
+}

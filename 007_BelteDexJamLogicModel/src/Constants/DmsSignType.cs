@@ -1,0 +1,25 @@
+namespace BelteDex.JamLogic.Model.Constants
+{
+    /// <summary>
+    /// Each portable value is the fixed value plus 0x80, for example Bos 2 and PortableBos 130.
+    /// </summary>
+    public enum DmsSignType
+    {
+        Undefined = 0,
+        Other = 1,
+        Bos = 2,
+        Cms = 3,
+        VmsChar = 4,
+        VmsLine = 5,
+        VmsFull = 6,
+        /// <summary>
+        /// 0x81 is 129, one below PortableBos 130, so the portable range runs 129-134.
+        /// </summary>
+        PortableOther = 0x81,
+        PortableBos = 130,
+        PortableCms = 131,
+        PortableVmsChar = 132,
+        PortableVmsLine = 133,
+        PortableVmsFull = 134
+    }
+}

@@ -1,0 +1,14 @@
+namespace BelteDex.JamLogic.Model.Constants
+{
+    /// <summary>
+    /// Starts at 1, so Default is 5 and 0 matches nothing.
+    /// </summary>
+    public enum JustificationPage
+    {
+        OtherJustifPage = 1,
+        Top,
+        Middle,
+        Bottom,
+        Default,
+    }
+}

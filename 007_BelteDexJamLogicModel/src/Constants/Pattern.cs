@@ -1,0 +1,14 @@
+namespace BelteDex.JamLogic.Model.Constants
+{
+    /// <summary>
+    /// Cross is 0, so the default pattern is Cross.
+    /// </summary>
+    public enum Pattern
+    {
+        Cross,
+        T,
+        TwoWay,
+        Shuttle,
+        One
+    }
+}

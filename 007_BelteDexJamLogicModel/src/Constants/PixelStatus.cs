@@ -1,0 +1,20 @@
+using System;
+namespace BelteDex.JamLogic.Model.Constants
+{
+	/// <summary>
+	/// Unknown is 0, so a pixel with no bits set reads as Unknown, and HasFlag(Unknown) is always
+	/// true.
+	/// </summary>
+	[Flags]
+	public enum PixelStatus
+	{
+		Unknown = 0,
+		StuckOn = 0x1,
+		ColorError = 0x2,
+		ElectricalError = 0x4,
+		MechanicalError = 0x8,
+		StuckOff = 0x10,
+		PartialFailure = 0x20,
+		ColumnError = 0x40
+	}
+}

@@ -1,0 +1,13 @@
+namespace BelteDex.JamLogic.Model.VIP16.CarteTete;
+
+/// <summary>
+/// Implicit values; Other is 0.
+/// </summary>
+public enum LampManufacturer
+{
+	Other,
+	BelteDex,
+	Dialight,
+	Leotek,
+	Aldridge
+}

@@ -1,0 +1,58 @@
+using Newtonsoft.Json;
+using System.Runtime.Serialization;
+
+namespace BelteDex.JamLogic.Model.WZDx.Enum
+{
+    /// <summary>
+    /// WorkTruckWithLightsFlashing sits before WorkZoneStart, so from WorkZoneStart on the numbers
+    /// differ from V41.
+    /// </summary>
+    [JsonConverter(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
+    public enum MarkedLocationTypeV42
+    {
+        [EnumMember(Value = "afad")]
+        Afad,
+
+        [EnumMember(Value = "flagger")]
+        Flagger,
+
+        [EnumMember(Value = "lane-shift")]
+        LaneShift,
+
+        [EnumMember(Value = "lane-closure")]
+        LaneClosure,
+
+        [EnumMember(Value = "temporary-traffic-signal")]
+        TemporaryTrafficSignal,
+
+        [EnumMember(Value = "road-event-start")]
+        RoadEventStart,
+
+        [EnumMember(Value = "road-event-end")]
+        RoadEventEnd,
+
+        [EnumMember(Value = "work-truck-with-lights-flashing")]
+        WorkTruckWithLightsFlashing,
+
+        [EnumMember(Value = "work-zone-start")]
+        WorkZoneStart,
+
+        [EnumMember(Value = "work-zone-end")]
+        WorkZoneEnd,
+
+        [EnumMember(Value = "personal-device")]
+        PersonalDevice,
+
+        [EnumMember(Value = "ramp-closure")]
+        RampClosure,
+
+        [EnumMember(Value = "road-closure")]
+        RoadClosure,
+
+        [EnumMember(Value = "delineator")]
+        Delineator,
+
+        [EnumMember(Value = "mutcd-sign")]
+        MutcdSign
+    }
+}
