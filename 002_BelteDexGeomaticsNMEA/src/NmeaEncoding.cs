@@ -46,10 +46,10 @@ namespace BelteDex.Geomatics.NMEA
 
         public static string StripZeros(string data)
         {
-            // Cuts at the first NUL after index 0. This drops stale bytes left behind the
-            // terminator in the reused decode buffers.
+            // Cuts at the first NUL. This drops stale bytes left behind the terminator in the
+            // reused decode buffers.
             var nullChar = data.IndexOf("\0", StringComparison.Ordinal);
-            if (nullChar > 0)
+            if (nullChar >= 0)
             {
                 data = data.Remove(nullChar);
             }

@@ -21,8 +21,7 @@ namespace BelteDex.IndexedIO
 
         /// <summary>
         /// Each nullable type maps to a new instance of the same adapter as its underlying type,
-        /// because a boxed nullable with a value boxes as the plain value. List&lt;byte&gt; shares
-        /// the byte array adapter, whose Write casts to byte[].
+        /// because a boxed nullable with a value boxes as the plain value.
         /// </summary>
         static readonly Dictionary<Type, IBinaryAdapter> BinAdapters = new Dictionary<Type, IBinaryAdapter>
                                                             {
@@ -57,7 +56,7 @@ namespace BelteDex.IndexedIO
                                                                 { typeof(uint[]), new UIntArrayAdapter() },
                                                                 { typeof(byte[]), new ByteArrayAdapter() },
                                                                 { typeof(char[]), new CharArrayAdapter() },
-                                                                { typeof(List<byte>), new ByteArrayAdapter() },
+                                                                { typeof(List<byte>), new ArrayListAdapter() },
                                                                 { typeof(System.Net.IPAddress), new IpAddressAdapter() },
                                                                 { typeof(DateTime), new DateTimeAdapter() },
                                                                 { typeof(DateTime?), new DateTimeAdapter() },

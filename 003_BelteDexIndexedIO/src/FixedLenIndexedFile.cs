@@ -35,6 +35,7 @@ namespace BelteDex.IndexedIO
                 throw new InvalidOperationException("Cannot initialize with an empty file name!");
             }
 
+            try {
             // Drops the old maps so that a reload starts empty.
             Uninitialize();
             using (FileStream tempStream = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.Read
@@ -62,7 +63,7 @@ namespace BelteDex.IndexedIO
                         AvailableIndices.Add(new FixedLenDataIndex(hash, index, position));
                 }
             }
-            _rwl.ReleaseWriterLock();
+            } finally { _rwl.ReleaseWriterLock(); }
         }
 
         /// <summary>
@@ -73,6 +74,7 @@ namespace BelteDex.IndexedIO
         {
             bool added = false;
             _rwl.AcquireWriterLock(-1);
+            try {
             using (FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.ReadWrite))
             {
                 FixedLenDataIndex index;
@@ -134,7 +136,7 @@ namespace BelteDex.IndexedIO
                         w.Write((byte)0);
                 }
             }
-            _rwl.ReleaseWriterLock();
+            } finally { _rwl.ReleaseWriterLock(); }
         }
 
         /// <summary>
@@ -144,6 +146,7 @@ namespace BelteDex.IndexedIO
         {
             object o = null;
             _rwl.AcquireReaderLock(-1);
+            try {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
@@ -155,7 +158,7 @@ namespace BelteDex.IndexedIO
                     r.Close();
                 }
             }
-            _rwl.ReleaseReaderLock();
+            } finally { _rwl.ReleaseReaderLock(); }
             return o;
         }
 
@@ -166,6 +169,7 @@ namespace BelteDex.IndexedIO
         public override void Remove(int hash)
         {
             _rwl.AcquireWriterLock(-1);
+            try {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
@@ -181,7 +185,7 @@ namespace BelteDex.IndexedIO
                 index.Hash = -1;
                 AvailableIndices.Add(index);
             }
-            _rwl.ReleaseWriterLock();
+            } finally { _rwl.ReleaseWriterLock(); }
         }
     }
 }

@@ -11,8 +11,8 @@ namespace BelteDex.IndexedIO
     public abstract class IndexedFile
     {
         /// <summary>
-        /// This table has no nullable, DateTime or TimeSpan entries, so constructing a file with
-        /// those types throws KeyNotFoundException.
+        /// This table has no nullable entries, so constructing a file with a nullable type throws
+        /// KeyNotFoundException.
         /// </summary>
         protected static Dictionary<Type, IBinaryAdapter> BinAdapters;
 
@@ -48,8 +48,10 @@ namespace BelteDex.IndexedIO
                                 { typeof (short), new ShortAdapter() },
                                 { typeof (ushort), new UShortAdapter() },
                                 { typeof (string), new StringAdapter() },
-                                { typeof(List<byte>), new ByteArrayAdapter() },
+                                { typeof(List<byte>), new ArrayListAdapter() },
                                 { typeof(System.Net.IPAddress), new IpAddressAdapter() },
+                                { typeof(DateTime), new DateTimeAdapter() },
+                                { typeof(TimeSpan), new TimeSpanAdapter() },
                               };
 		}
 

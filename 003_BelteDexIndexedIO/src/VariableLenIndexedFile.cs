@@ -31,8 +31,9 @@ namespace BelteDex.IndexedIO
                 throw new InvalidOperationException("Cannot initialize with an empty file name!");
             }
 
+            try {
             Uninitialize();
-            FileStream tempStream = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.Read
+            using FileStream tempStream = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.Read
                                               , FileShare.Read);
 
             int size = VariableLenDataIndex.GetVariableLenDataIndexLen();
@@ -56,7 +57,7 @@ namespace BelteDex.IndexedIO
                     AvailableIndices.Add (new VariableLenDataIndex (hash, index, position, lenght + fragmentation, 0));
             }
             r.Close();
-            _rwl.ReleaseWriterLock();
+            } finally { _rwl.ReleaseWriterLock(); }
         }
 
         public override void Write(int hash, object o)
@@ -64,9 +65,10 @@ namespace BelteDex.IndexedIO
             VariableLenDataIndex index = null;
             bool added = false;
             _rwl.AcquireWriterLock(-1);
-            FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.ReadWrite);
-            FileStream tempStreamIndx = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
-            // This is the adapter's length, which for the array adapters is the element count.
+            try {
+            using FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            using FileStream tempStreamIndx = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            // This is the adapter's length, the number of bytes it writes after any count prefix.
             int size = Adapter.GetLength(o);
 
             if (Indices.ContainsKey(hash))
@@ -80,7 +82,6 @@ namespace BelteDex.IndexedIO
                     tempStreamIndx.Close();
                     Remove(hash);
                     Write(hash, o);
-                    _rwl.ReleaseWriterLock();
                     return;
                 }
                 tempStream.Seek(index.Index, SeekOrigin.Begin);
@@ -153,17 +154,18 @@ namespace BelteDex.IndexedIO
 
             tempStream.Close();
             tempStreamIndx.Close();
-            _rwl.ReleaseWriterLock();
+            } finally { _rwl.ReleaseWriterLock(); }
         }
 
         public override object Read(int hash)
         {
             object o = null;
             _rwl.AcquireReaderLock(-1);
+            try {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
-                FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.Read
+                using FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.Read
                                                  , FileShare.Read);
 
                 tempStream.Seek(index.Index, SeekOrigin.Begin);
@@ -171,7 +173,7 @@ namespace BelteDex.IndexedIO
                 o = Adapter.Read(r);
                 r.Close();
             }
-            _rwl.ReleaseReaderLock();
+            } finally { _rwl.ReleaseReaderLock(); }
             return o;
         }
 
@@ -182,11 +184,12 @@ namespace BelteDex.IndexedIO
         public override void Remove(int hash)
         {
             _rwl.AcquireWriterLock(-1);
+            try {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
 
-                FileStream tempStreamIndx = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                using FileStream tempStreamIndx = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
                 tempStreamIndx.Seek(index.IndexPosition, SeekOrigin.Begin);
                 BinaryWriter w = new BinaryWriter(tempStreamIndx);
                 w.Write(-1);
@@ -196,7 +199,7 @@ namespace BelteDex.IndexedIO
                 index.Hash = -1;
                 AvailableIndices.Add(index);
             }
-            _rwl.ReleaseWriterLock();
+            } finally { _rwl.ReleaseWriterLock(); }
         }
     }
 }

@@ -23,20 +23,17 @@ namespace BelteDex.IndexedIO.Adapters
             return new List<byte>(r.ReadBytes(arrSize));
         }
 
-		/// <summary>
-		/// This casts to byte[], so passing a List&lt;byte&gt; throws InvalidCastException.
-		/// </summary>
 		public int GetLength(object o)
         {
             int len = 0;
             if (o == null) return len;
-            len = ((byte[])o).Length;
+            len = ((List<byte>)o).Count;
             return len;
         }
 
 		public Type GetAdapterType()
         {
-            return typeof (byte[]);
+            return typeof (List<byte>);
         }
 
 		#endregion

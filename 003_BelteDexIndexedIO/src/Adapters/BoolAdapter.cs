@@ -21,13 +21,9 @@ namespace BelteDex.IndexedIO.Adapters
             return r.ReadBoolean();
         }
 
-        /// <summary>
-        /// Marshal.SizeOf(bool) is 4, so the reported length is larger than the byte actually
-        /// written.
-        /// </summary>
         public int GetLength(object o)
         {
-            return Marshal.SizeOf(GetAdapterType());
+            return sizeof(bool);
         }
 
         public Type GetAdapterType()

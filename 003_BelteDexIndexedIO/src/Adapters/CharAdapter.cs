@@ -21,12 +21,9 @@ namespace BelteDex.IndexedIO.Adapters
             return r.ReadChar();
         }
 
-        /// <summary>
-        /// Marshal.SizeOf(char) is 1, which need not match the number of encoded bytes.
-        /// </summary>
         public int GetLength(object o)
         {
-            return Marshal.SizeOf(GetAdapterType());
+            return System.Text.Encoding.UTF8.GetByteCount(new[] { Convert.ToChar(o) });
         }
 
         public Type GetAdapterType()

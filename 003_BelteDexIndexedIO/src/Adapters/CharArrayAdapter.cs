@@ -24,12 +24,9 @@ namespace BelteDex.IndexedIO.Adapters
             return r.ReadChars(len);
         }
 
-        /// <summary>
-        /// Returns the character count, not the encoded byte size.
-        /// </summary>
         public int GetLength(object o)
         {
-            return ((char []) o).Length;
+            return System.Text.Encoding.UTF8.GetByteCount((char []) o);
         }
 
         public Type GetAdapterType()

@@ -30,12 +30,9 @@ namespace BelteDex.IndexedIO.Adapters
             return values;
         }
 
-        /// <summary>
-        /// Returns the element count, not the byte size.
-        /// </summary>
         public int GetLength(object o)
         {
-            return ((int[]) o).Length;
+            return ((int[]) o).Length * sizeof(int);
         }
 
         public Type GetAdapterType()

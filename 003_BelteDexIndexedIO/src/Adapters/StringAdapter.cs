@@ -35,7 +35,7 @@ namespace BelteDex.IndexedIO.Adapters
 
         public int GetLength(object o)
         {
-            return o.ToString().Length;
+            return Encoding.UTF8.GetByteCount(o.ToString());
         }
 
         public Type GetAdapterType()

@@ -27,7 +27,7 @@ namespace BelteDex.IndexedIO.Adapters
 
         public int GetLength(object o)
         {
-            return Marshal.SizeOf(typeof(System.Int32)) * 4;
+            return Marshal.SizeOf(typeof(long));
         }
 
         public Type GetAdapterType()

@@ -42,7 +42,7 @@ namespace BelteDex.IndexedIO.Adapters
 
 		public int GetLength(object o)
 		{
-			return ((uint[])o).Length;
+			return ((uint[])o).Length * sizeof(uint);
 		}
 
 		public Type GetAdapterType()

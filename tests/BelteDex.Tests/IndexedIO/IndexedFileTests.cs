@@ -1,0 +1,94 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using BelteDex.IndexedIO;
+
+namespace BelteDex.Tests.IndexedIO
+{
+    public class IndexedFileTests : IDisposable
+    {
+        private readonly string _dir = Directory.CreateTempSubdirectory("indexedio").FullName;
+
+        public void Dispose() => Directory.Delete(_dir, true);
+
+        private string FileName(string name) => Path.Combine(_dir, name);
+
+        [Fact]
+        public void FixedLengthFileWritesReadsOverwritesRemovesAndReopens()
+        {
+            var f = new FixedLenIndexedFile(typeof(int[]), 16, FileName("fixed"));
+            f.Write(1, new[] { 1 });
+            f.Write(2, new[] { 2, 2 });
+            // A longer array, still within MaxLength bytes, must not spill into record 2.
+            f.Write(1, new[] { 1, 1, 1, 1 });
+            Assert.Equal(new[] { 1, 1, 1, 1 }, f.Read(1));
+            Assert.Equal(new[] { 2, 2 }, f.Read(2));
+
+            f.Remove(1);
+            Assert.Null(f.Read(1));
+            f.Write(3, new[] { 3 });
+
+            var reopened = new FixedLenIndexedFile(typeof(int[]), 16, FileName("fixed"));
+            Assert.Equal(new[] { 3 }, reopened.Read(3));
+            Assert.Equal(new[] { 2, 2 }, reopened.Read(2));
+            Assert.Null(reopened.Read(99));
+            // The removed record's slot was reused, so the data file did not grow.
+            Assert.Equal(2 * (4 + 16), new FileInfo(FileName("fixed") + ".bin").Length);
+        }
+
+        [Fact]
+        public void VariableLengthFileKeepsNeighboursWhenValuesChangeSize()
+        {
+            var f = new VariableLenIndexedFile(typeof(string), 0, FileName("var"));
+            f.Write(1, "aaaa");
+            f.Write(2, "next");
+            f.Write(1, "éééé");   // same characters, twice the bytes: moved, not written over "next"
+            f.Write(3, "x");
+            f.Remove(3);
+            f.Write(4, "y");      // reuses the freed slot
+            f.Write(1, "é");      // shrinks in place
+
+            var reopened = new VariableLenIndexedFile(typeof(string), 0, FileName("var"));
+            Assert.Equal("é", reopened.Read(1));
+            Assert.Equal("next", reopened.Read(2));
+            Assert.Null(reopened.Read(3));
+            Assert.Equal("y", reopened.Read(4));
+        }
+
+        public static IEnumerable<object[]> TypedValues() => new[]
+        {
+            new object[] { typeof(List<byte>), new List<byte> { 1, 2, 3 }, new List<byte> { 9 } },
+            new object[] { typeof(DateTime), new DateTime(2026, 1, 2, 3, 4, 5), new DateTime(2000, 1, 1) },
+            new object[] { typeof(TimeSpan), TimeSpan.FromMinutes(90), TimeSpan.FromTicks(1) },
+            new object[] { typeof(IPAddress), IPAddress.Parse("::1"), IPAddress.Parse("10.0.0.1") },
+            new object[] { typeof(char), 'é', 'a' },
+            new object[] { typeof(bool), true, false },
+        };
+
+        [Theory]
+        [MemberData(nameof(TypedValues))]
+        public void EveryTableTypeRoundTripsInBothFileKinds(Type type, object first, object second)
+        {
+            IndexedFile[] files = { new FixedLenIndexedFile(type, 16, FileName("f" + type.Name)), new VariableLenIndexedFile(type, 0, FileName("v" + type.Name)) };
+            foreach (var f in files)
+            {
+                f.Write(1, first);
+                f.Write(2, second);
+                f.Write(1, second);
+                f.Write(1, first);
+                Assert.Equal(first, f.Read(1));
+                Assert.Equal(second, f.Read(2));
+            }
+        }
+
+        [Fact]
+        public void FailedWriteReleasesTheLock()
+        {
+            var f = new VariableLenIndexedFile(typeof(string), 0, FileName("lock"));
+            Assert.ThrowsAny<Exception>(() => f.Write(1, 5));
+            var write = Task.Run(() => f.Write(2, "ok"));
+            Assert.True(write.Wait(TimeSpan.FromSeconds(10)));
+            Assert.Equal("ok", f.Read(2));
+        }
+    }
+}
