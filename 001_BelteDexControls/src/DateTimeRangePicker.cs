@@ -113,7 +113,7 @@ namespace BelteDex.Controls
         public static readonly DependencyProperty TimeZoneConverterProperty = DependencyProperty.Register("TimeZoneConverter", typeof(IValueConverter), typeof(DateTimeRangePicker), new UIPropertyMetadata(null));
         public IValueConverter TimeZoneConverter { get { return (IValueConverter)GetValue(TimeZoneConverterProperty); } set { SetValue(TimeZoneConverterProperty, value); } }
 
-        public static readonly DependencyProperty IsLimitedDateRangeProperty = DependencyProperty.Register("IsLimitedDateRange", typeof(bool), typeof(DateTimeRangePicker), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty IsLimitedDateRangeProperty = DependencyProperty.Register("IsLimitedDateRange", typeof(bool), typeof(DateTimeRangePicker), new UIPropertyMetadata(false));
         [Category("Common Properties"), Bindable(true)]
         public bool IsLimitedDateRange { get { return (bool)GetValue(IsLimitedDateRangeProperty); } set { SetValue(IsLimitedDateRangeProperty, value); } }
 
@@ -422,6 +422,7 @@ namespace BelteDex.Controls
             if (_priorButton != null) _priorButton.Click -= new RoutedEventHandler(ForwardPriorButton_Click);
             if (_forwardButton != null) _forwardButton.Click -= new RoutedEventHandler(ForwardPriorButton_Click);
             if (_startDatePicker != null) _startDatePicker.ValueChanged -= new RoutedPropertyChangedEventHandler<object>(DateTimePickers_ValueChanged);
+            if (_endDatePicker != null) _endDatePicker.ValueChanged -= new RoutedPropertyChangedEventHandler<object>(DateTimePickers_ValueChanged);
             if (_rangeComboBox != null) _rangeComboBox.SelectionChanged -= new SelectionChangedEventHandler(RangeComboBox_SelectionChanged);
 
             base.OnApplyTemplate();

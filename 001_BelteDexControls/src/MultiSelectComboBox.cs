@@ -52,6 +52,16 @@ namespace BelteDex.Controls
             // the mouse-down as handled.
             EventManager.RegisterClassHandler(typeof(MultiSelectComboBox), Mouse.MouseDownEvent, new MouseButtonEventHandler(OnMouseButtonDown), true);
         }
+
+        public MultiSelectComboBox()
+        {
+            // MultiSelector selects one item unless told otherwise, and then refuses additions to
+            // its SelectedItems.
+            CanSelectMultipleItems = true;
+            // Each instance gets lists of its own; the metadata default is one list shared by all.
+            SetCurrentValue(SelectedItemsProperty, new List<object>());
+            SetCurrentValue(SelectedValuesProperty, new List<object>());
+        }
 #endregion
         /// <summary>
         /// Each flag below uses its own single-bit mask (1, 2, 4) as the BitVector32 index, so the
@@ -573,9 +583,9 @@ namespace BelteDex.Controls
                     //get item value;
                     if (string.IsNullOrWhiteSpace(SelectedValuePath))
                     {
-                        // With no SelectedValuePath, the value is the Content of the ComboBoxItem
-                        // container.
-                        selectedValue = ((ContentControl)(item as ComboBoxItem)).Content;
+                        // With no SelectedValuePath, the value is the Content of an item that is a
+                        // ComboBoxItem, else the item itself.
+                        selectedValue = item is ComboBoxItem comboBoxItem ? comboBoxItem.Content : item;
                     }
                     else
                     {
@@ -606,7 +616,7 @@ namespace BelteDex.Controls
                     //get item value;
                     if (string.IsNullOrWhiteSpace(SelectedValuePath))
                     {
-                        selectedValue = ((ContentControl)(item as ComboBoxItem)).Content;
+                        selectedValue = item is ComboBoxItem comboBoxItem ? comboBoxItem.Content : item;
                     }
                     else
                     {

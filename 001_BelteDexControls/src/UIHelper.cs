@@ -22,7 +22,7 @@ namespace BelteDex.Controls
       /// <typeparam name="T">The type to find.</typeparam>
       /// <param name="child">The source object.</param>
       /// <returns>The desired object, or null if not found.</returns>
-      public static T TryFindParent<T>(DependencyObject child)
+      public static T TryFindParent<T>(this DependencyObject child)
           where T : DependencyObject
       {
          // The search starts at the parent, so child itself is never returned even if it is a T.

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using DynamicData.Binding;
 using ReactiveUI;
-using BelteDex.Controls.DateTimeRangePicker;
+using static BelteDex.Controls.DateTimeRangePicker;
 using BelteDex.JamLogic.gRPCJamLogicClient;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Constants;
@@ -581,7 +581,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
         private DateTime? _from = DateTime.Now.AddDays(-1);
         private DateTime? _to = DateTime.Now;
         private TimeSpan _period = TimeSpan.FromMinutes(1);
-        private DownloadRange _timeRange = DownloadRange.FromLastMonth;
+        private DownloadRange _timeRange = DownloadRange.drLastMonth;
         private ObservableCollection<WorkflowTemplateVariableViewModel> _variables = new();
         private ObservableCollection<SimulatedDeviceLogs> _devices = new();
     }
