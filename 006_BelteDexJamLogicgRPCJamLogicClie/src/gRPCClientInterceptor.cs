@@ -77,19 +77,19 @@ namespace BelteDex.JamLogic.gRPCJamLogicClient
                 // These messages are treated as the server restarting or dropping the call
                 // mid-request, not as a real failure; TriggerFault gets null because no exception
                 // is passed on.
-                if (ex.StatusCode == StatusCode.Unknown && ex.Status.Detail.Contains("Bad gRPC response") ||
+                if (ex.StatusCode == StatusCode.Unknown && ex.Status.Detail?.Contains("Bad gRPC response") == true ||
                 (ex.StatusCode == StatusCode.Internal && (ex.Message.Contains("The request was aborted") ||
-                ex.Status.Detail.Contains("INTERNAL_ERROR"))))
+                ex.Status.Detail?.Contains("INTERNAL_ERROR") == true)))
                 {
-                    if (_triggerFault)
-                        _client.TriggerFault(null);
+                    // Without fault reporting nobody reconnects, so the failure goes to the caller.
+                    if (!_triggerFault)
+                        throw;
+                    _client.TriggerFault(null);
                     // Restart-type failures are swallowed: the call completes with
                     // default(TResponse), so callers can get null or zero instead of an exception.
                     return default;
                 }
 
-                // Detail is checked for null here only; the test above reads Detail without that
-                // check.
                 if ((ex.StatusCode == StatusCode.Internal || ex.StatusCode == StatusCode.Unknown) && ex.Status.Detail != null)
                 {
                     // A protobuf decode failure usually means client and server contracts differ,

@@ -2,7 +2,6 @@ using ProtoBuf;
 using System;
 using System.Collections.Generic;
 
-using static BelteDex.JamLogic.Model.Constants;
 
 namespace BelteDex.JamLogic.Model
 {

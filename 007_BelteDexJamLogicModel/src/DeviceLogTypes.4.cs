@@ -88,7 +88,7 @@ namespace BelteDex.JamLogic.Model
         private class DefaultDeviceLogTypeRow
         {
             internal DefaultDeviceLogTypeRow(ContainerType deviceType, byte? communicationSubType,
-                                             DeviceLogType logType, object logSubType)
+                                             DeviceLogType logType, object logSubType = null)
             {
                 DeviceType = deviceType;
                 CommunicationSubType = communicationSubType;

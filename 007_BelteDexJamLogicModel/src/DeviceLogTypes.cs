@@ -8,8 +8,6 @@ namespace BelteDex.JamLogic.Model
     /// </summary>
     public partial class DeviceLogTypes
     {
-        private static ReadOnlyCollection<DeviceLogTypeRow> _devicesTypes;
-        private static ReadOnlyCollection<DefaultDeviceLogTypeRow> _devicesDefaultType;
         #region constructors
         /// <summary>
         /// Static constructor runs once, before first use of the type, so both tables are filled

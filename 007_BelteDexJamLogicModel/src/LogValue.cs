@@ -1,7 +1,6 @@
 using ProtoBuf;
 using System;
 using BelteDex.Utilities;
-using static BelteDex.JamLogic.Model.Constants;
 
 namespace BelteDex.JamLogic.Model
 {

@@ -853,7 +853,7 @@ namespace BelteDex.JamLogic.MultiEngine
                     case 'k':
                     // 'r' sets miles per hour and 'k' kilometres per hour; both need two
                     // arguments, and a missing one throws rather than returning a syntax error.
-                    case 'r': mMultiTag = new RadarTriggerManufacturerString { Units = ((c == 'r') ? RadarTriggerUnits.MilesPerHour : RadarTriggerUnits.KilometersPerHour), V = Int32.Parse(args[0]), W = Int32.Parse(args[1]) }; break;
+                    case 'r': mMultiTag = new RadarTriggerManufacturerString { Units = ((c == 'r') ? RadarTriggerUnits.MpH : RadarTriggerUnits.KmH), V = Int32.Parse(args[0]), W = Int32.Parse(args[1]) }; break;
                     case 'z': mMultiTag = new AlarmTriggerManufacturerString { AlarmBits = (Alarms)int.Parse(args[0]) }; break;
                     case 'x': mMultiTag = new BeaconManufacturerString { Mode = (BeaconMode)int.Parse(args[0]), Frequency = Int32.Parse(args[1]) }; break;
                     case 't': mMultiTag2 = new TravelTimeManufacturerString { Route = int.Parse(args[0]) }; break;
@@ -1515,7 +1515,7 @@ namespace BelteDex.JamLogic.MultiEngine
         /// <param name="errorIndex">Si un message d'erreur est lancé, cette variable indique à l'appellant la position a laquelle l'erreur a eu lieu</param>
         /// <param name="resetDefault">Si true, les valeurs par défaut sont renvoyées a zéro pour l'analyse du texte.</param>
         /// <returns>Renvoi le code d'erreur de syntaxe</returns>
-        public DmsMultiSyntaxError ParseScript(String multiScript, ref int errorIndex, bool resetDefault, bool validate = false)
+        public DmsMultiSyntaxError ParseScript(String multiScript, ref int errorIndex, bool resetDefault = true, bool validate = false)
         {
             // The validate flag is stored per call, so a later call without validation turns
             // checks off for all later tag parsing on this instance.
@@ -1890,7 +1890,7 @@ namespace BelteDex.JamLogic.MultiEngine
                 (template.Name == "DAK30x70") ||
                 (template.Name == "DAK27x90") ||
                 (template.Name == "DAK36x90") ||
-                (template.Name.Contains("DAK36x140") && !modules.Any(t => t.Model.Contains("DD3026316 - VFC"))) ||
+                (template.Name.Contains("DAK36x140") && (modules == null || !modules.Any(t => t.Model.Contains("DD3026316 - VFC")))) ||
                 (template.Name == "DAK36x144") ||
                 (template.Name == "DAK36x75") ||
                 (template.Name == "DAK36x84") ||
@@ -1907,7 +1907,7 @@ namespace BelteDex.JamLogic.MultiEngine
                         line.LineSpacing = 0;
             }
 
-            var modulesArray = modules as Module[] ?? modules.ToArray();
+            var modulesArray = modules as Module[] ?? modules?.ToArray();
 
             // Models named "Montego" get font tags repeated on every page.
             ms = ms.PerformAutoFont(modules != null && modulesArray.Any(t => t.Model == "Montego"), useHexCharTag, template.Width);

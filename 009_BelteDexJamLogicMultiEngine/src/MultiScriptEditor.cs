@@ -170,7 +170,7 @@ namespace BelteDex.JamLogic.MultiEngine
                     return;
                 }
                 _multiString = value;
-                SendPropertyChanged("multiString");
+                SendPropertyChanged("MultiString");
                 SendPropertyChanged("AdaptedMultiString");
 
                 if (!_loadFromString)
@@ -227,7 +227,7 @@ namespace BelteDex.JamLogic.MultiEngine
                     return;
                 }
                 _lineIndex = value;
-                SendPropertyChanged("lineIndex");
+                SendPropertyChanged("LineIndex");
             }
         }
 
@@ -733,7 +733,7 @@ namespace BelteDex.JamLogic.MultiEngine
             MultiScript = new MultiScript(MultiParameters, VmsTemplate, null);
             // Everything afterwards indexes Pages[PageIndex], so parsing an empty string has to
             // yield at least one page with a line.
-            if (MultiScript.ParseScript(string.Empty) != MultiScript.ParserResults.Success)
+            if (MultiScript.ParseScript(string.Empty) != DmsMultiSyntaxError.NoError)
             {
                 throw new ArgumentException("multiString");
             }
@@ -770,7 +770,7 @@ namespace BelteDex.JamLogic.MultiEngine
             MultiScript = new MultiScript(MultiParameters, VmsTemplate, null);
             // The string is parsed once to validate it. LoadScript then parses the serialised form
             // again and positions the caret.
-            if (MultiScript.ParseScript(multiString) != MultiScript.ParserResults.Success)
+            if (MultiScript.ParseScript(multiString) != DmsMultiSyntaxError.NoError)
             {
                 throw new ArgumentException("multiString");
             }
@@ -921,7 +921,7 @@ namespace BelteDex.JamLogic.MultiEngine
 
             // Content that does not fit the sign's pixels is kept and only flagged, unlike an
             // over-long string, which is rolled back above.
-            IsTooBig = Sequence.Overflow != Sequence.OverflowTypes.None;
+            IsTooBig = Sequence.Overflow != MatrixDrawingOverflow.None;
             CarretPos = GetCarretPos(PageIndex, LineIndex, CharIndex);
         }
 
@@ -949,7 +949,7 @@ namespace BelteDex.JamLogic.MultiEngine
             ConspicuityManufacturerString tmpConspicuity;
             Conspicuity = Sequence.PageConspicuity.TryGetValue(PageIndex, out tmpConspicuity) ? tmpConspicuity.Conspicuity : ConspicuityFlags.None;
             BeaconManufacturerString tmpBeacon;
-            Beacons = Sequence.PageBeacon.TryGetValue(PageIndex, out tmpBeacon) ? tmpBeacon.Mode : BeaconMode.None;
+            Beacons = Sequence.PageBeacon.TryGetValue(PageIndex, out tmpBeacon) ? tmpBeacon.Mode : BeaconMode.Off;
 
             var movingTextPageFound = false;
 
@@ -1091,7 +1091,7 @@ namespace BelteDex.JamLogic.MultiEngine
         /// </summary>
         public virtual MultiScriptEditor NewMessage()
         {
-            if (MultiScript.ParseScript(string.Empty) != MultiScript.ParserResults.Success)
+            if (MultiScript.ParseScript(string.Empty) != DmsMultiSyntaxError.NoError)
             {
                 throw new ArgumentException("multiString");
             }
@@ -1118,7 +1118,7 @@ namespace BelteDex.JamLogic.MultiEngine
                 throw new ArgumentNullException("multiString");
             }
 
-            if (MultiScript.ParseScript(multiString) != MultiScript.ParserResults.Success)
+            if (MultiScript.ParseScript(multiString) != DmsMultiSyntaxError.NoError)
             {
                 throw new ArgumentException("multiString");
             }
@@ -1212,7 +1212,7 @@ namespace BelteDex.JamLogic.MultiEngine
                 IsLastPage = PageIndex == MultiScript.Pages.Count - 1;
                 Sequence.LoadScriptStatic(MultiScript, Graphics, PageIndex);
                 SendPropertyChanged("Sequence");
-                IsTooBig = Sequence.Overflow != Sequence.OverflowTypes.None;
+                IsTooBig = Sequence.Overflow != MatrixDrawingOverflow.None;
             }
 
             CarretPos = GetCarretPos(PageIndex, LineIndex, CharIndex);
@@ -1363,7 +1363,7 @@ namespace BelteDex.JamLogic.MultiEngine
 
                                         var sep = elem.Text;
                                         elem.Text = sep.Substring(0, CharIndex - oldLength);
-                                        newElement.Text = sep.Substring(sep.Length - (CharIndex - oldLength));
+                                        newElement.Text = sep.Substring(CharIndex - oldLength);
                                         line.Elements.Insert(i + 1, content);
                                         line.Elements.Insert(i + 2, newElement);
                                     }
@@ -1432,7 +1432,7 @@ namespace BelteDex.JamLogic.MultiEngine
 
                                         var sep = elem.Text;
                                         elem.Text = sep.Substring(0, CharIndex - oldLength);
-                                        newElement.Text = sep.Substring(sep.Length - (CharIndex - oldLength));
+                                        newElement.Text = sep.Substring(CharIndex - oldLength);
                                         line.Elements.Insert(i + 1, content);
                                         line.Elements.Insert(i + 2, newElement);
 
@@ -1643,9 +1643,9 @@ namespace BelteDex.JamLogic.MultiEngine
 
             for (var i = 0; i < line.Elements.Count; i++)
             {
-                MultiCharacters elem = line.Elements[i] as MultiCharacters;
-                if (elem != null)
+                if (line.Elements[i] is MultiCharacters)
                 {
+                    MultiCharacters elem = (MultiCharacters)line.Elements[i];
                     var addLength = elem.Text.Length;
                     var oldLength = totalLength;
                     totalLength += addLength;

@@ -13,7 +13,6 @@ using BelteDex.JamLogic.Model.Templates;
 using BelteDex.JamLogic.MultiEngine.Buffers;
 using BelteDex.JamLogic.MultiEngine.Constants;
 using BelteDex.JamLogic.MultiEngine.Tags;
-using BelteDex.JamLogic.MultiEngine.Wrap;
 using VmsTemplate = BelteDex.JamLogic.Model.Templates.VmsTemplate;
 
 namespace BelteDex.JamLogic.MultiEngine

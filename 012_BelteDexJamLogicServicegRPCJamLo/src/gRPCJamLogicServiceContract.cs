@@ -82,7 +82,8 @@ namespace BelteDex.JamLogic.Service.gRPCJamLogicServiceContract
             set { _ids = value; }
         }
         /// <summary>
-        /// IncludeDeleted sorts before Ids, so it is field 1 and Ids is field 2.
+        /// Ids sorts before IncludeDeleted (ordinal order), so Ids is field 1 and IncludeDeleted is
+        /// field 2.
         /// </summary>
         public bool IncludeDeleted { get; set; }
     }

@@ -34,7 +34,7 @@ public class BearingChangedAlarmSetting : AlarmSetting
             if (Nullable.Equals(mThreshold, value))
                 return;
             mThreshold = value;
-            OnPropertyChanged(x => x.Threshold);
+            OnPropertyChanged(nameof(Threshold));
         }
     }
 

@@ -39,8 +39,8 @@ public class SlowTrafficAlarmSetting : AlarmSetting
             if ( IsDownstream == value )
                 return;
 
-            // Clearing it sets Options to Default, not to whatever value Options held before.
-            Options = value ? AlarmOptions.IsDownstream : AlarmOptions.Default;
+            // Clearing it sets Options to None, not to whatever value Options held before.
+            Options = value ? AlarmOptions.IsDownstream : AlarmOptions.None;
 
             OnPropertyChanged( nameof( IsDownstream ) );
         }

@@ -32,7 +32,7 @@ public abstract class ServerIdCommunicationSetting : GlobalCommunicationSetting
             if (Equals(mServerId, value))
                 return;
             mServerId = value;
-            OnPropertyChanged(x => x.ServerId);
+            OnPropertyChanged(nameof(ServerId));
         }
     }
 }
@@ -60,7 +60,7 @@ public abstract class ServerIdRemoteCommunicationSetting : ServerIdCommunication
             if (Equals(mNetworkAddress, value))
                 return;
             mNetworkAddress = value;
-            OnPropertyChanged(x => x.NetworkAddress);
+            OnPropertyChanged(nameof(NetworkAddress));
         }
     }
     public int Port
@@ -72,7 +72,7 @@ public abstract class ServerIdRemoteCommunicationSetting : ServerIdCommunication
             if (mPort == value)
                 return;
             mPort = value;
-            OnPropertyChanged(x => x.Port);
+            OnPropertyChanged(nameof(Port));
         }
     }
 }

@@ -37,7 +37,7 @@ public sealed class TcpSerialServerCommunicationSetting : TcpServerCommunication
             if (mDropAddress == value)
                 return;
             mDropAddress = value;
-            OnPropertyChanged(x => x.DropAddress);
+            OnPropertyChanged(nameof(DropAddress));
         }
     }
 }

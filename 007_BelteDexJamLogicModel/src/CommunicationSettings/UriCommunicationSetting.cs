@@ -31,7 +31,7 @@ public class UriCommunicationSetting : CommunicationSetting
             if (Equals(mUri, value))
                 return;
             mUri = value;
-            OnPropertyChanged(x => x.Uri);
+            OnPropertyChanged(nameof(Uri));
         }
     }
 

@@ -57,7 +57,7 @@ public sealed class WeatherStationCommunicationSetting : CommunicationSetting
                 StationLocation = concat;
             // Raised again here even though the StationLocation setter already notifies Station.
             // It fires even when StationLocation did not change.
-            OnPropertyChanged(x => x.Station);
+            OnPropertyChanged(nameof(Station));
         }
     }
 
@@ -83,7 +83,7 @@ public sealed class WeatherStationCommunicationSetting : CommunicationSetting
             string concat = String.Format("{0};{1}", Station, value);
             if (StationLocation != concat)
                 StationLocation = concat;
-            OnPropertyChanged(x => x.Location);
+            OnPropertyChanged(nameof(Location));
         }
     }
 
@@ -96,7 +96,7 @@ public sealed class WeatherStationCommunicationSetting : CommunicationSetting
             if (Equals(mProduct, value))
                 return;
             mProduct = value;
-            OnPropertyChanged(x => x.Product);
+            OnPropertyChanged(nameof(Product));
         }
     }
 
@@ -111,9 +111,9 @@ public sealed class WeatherStationCommunicationSetting : CommunicationSetting
             mStationLocation = value;
             // All three names are notified, because Station and Location are derived from this
             // field and bound views need refreshing.
-            OnPropertyChanged(x => x.Station);
-            OnPropertyChanged(x => x.Location);
-            OnPropertyChanged(x => x.StationLocation);
+            OnPropertyChanged(nameof(Station));
+            OnPropertyChanged(nameof(Location));
+            OnPropertyChanged(nameof(StationLocation));
         }
     }
 
@@ -126,7 +126,7 @@ public sealed class WeatherStationCommunicationSetting : CommunicationSetting
             if (Equals(mIssuer, value))
                 return;
             mIssuer = value;
-            OnPropertyChanged(x => x.Issuer);
+            OnPropertyChanged(nameof(Issuer));
         }
     }
 }

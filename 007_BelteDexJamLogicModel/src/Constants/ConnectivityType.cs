@@ -7,7 +7,10 @@ public enum ConnectivityType
 	Online = 0,
 	Virtual,
 	Offline,
-	Suspended
+	Suspended,
+	Push,
+	AtSpeed,
+	Unknown
 }
 
 /// <summary>

@@ -68,10 +68,11 @@ public enum DeviceState : ulong
     [PreserveEnum]DadError = 1L << 47, //0x800000000000
     [PreserveEnum]Deactivated = 1L << 48, //0x1000000000000
     /// <summary>
-    /// Reserved25 to Reserved38 fill bits 49 to 62 and carry no PreserveEnum.
+    /// Alarm takes bit 49 and Blank (a sign showing nothing) bit 50. Reserved27 to Reserved38 fill
+    /// bits 51 to 62 and carry no PreserveEnum.
     /// </summary>
-    Reserved25 = 1L << 49, //0x2000000000000
-    Reserved26 = 1L << 50, //0x4000000000000
+    [PreserveEnum]Alarm = 1L << 49, //0x2000000000000
+    [PreserveEnum]Blank = 1L << 50, //0x4000000000000
     Reserved27 = 1L << 51, //0x8000000000000
     Reserved28 = 1L << 52, //0x10000000000000
     Reserved29 = 1L << 53, //0x20000000000000

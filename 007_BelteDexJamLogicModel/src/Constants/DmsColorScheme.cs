@@ -9,5 +9,23 @@ public enum DmsColorScheme : byte
     Monochrome8Bit,
     ColorClassic,
     Color24Bit,
-    Beltedex4Color = 200
+    Beltedex4Color = 200,
+    // The MULTI engine's names: aliases, except Rgb888Gamma22 (24-bit, gamma 2.2).
+    Unknown = Undefined,
+    NotInitialise = Undefined,
+    Monochrome = Monochrome1Bit,
+    MonochromeBW = Monochrome1Bit,
+    BlackAndWhite = Monochrome1Bit,
+    OneBit = Monochrome1Bit,
+    Grayscale = Monochrome8Bit,
+    MonochromeAmber = Monochrome8Bit,
+    RGB = ColorClassic,
+    MultiColorClassic = ColorClassic,
+    Classic = ColorClassic,
+    RGB888 = Color24Bit,
+    Pixel = Color24Bit,
+    Multicolor = Color24Bit,
+    ConfigurableRGB = Color24Bit,
+    Rgb888Gamma22 = 5,
+    Beltedex4 = Beltedex4Color
 }

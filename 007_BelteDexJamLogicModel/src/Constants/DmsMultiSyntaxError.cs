@@ -25,5 +25,17 @@ namespace BelteDex.JamLogic.Model.Constants
         FontVersionId = 13,
         GraphicVersionId = 14,
         GraphicNotDefined = 15,
+        // The MULTI engine's names: aliases of the NTCIP values, then its own results.
+        NoError = Ok,
+        MultiNoError = Ok,
+        SyntaxError = Other,
+        ColorOutOfRange = UnsupportedTagValue,
+        InvalidFont = FontNotDefined,
+        CharNotInFont = CharacterNotDefined,
+        NumberOfPagesExceeded = TooManyPages,
+        GraphicNotFound = GraphicNotDefined,
+        JustificationChanged = 16,
+        NoPageBackgroundBeforeRectangles = 17,
+        NoPageBackgroundBeforeChars = 18,
     }
 }

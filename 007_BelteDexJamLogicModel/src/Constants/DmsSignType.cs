@@ -20,6 +20,22 @@ namespace BelteDex.JamLogic.Model.Constants
         PortableCms = 131,
         PortableVmsChar = 132,
         PortableVmsLine = 133,
-        PortableVmsFull = 134
+        PortableVmsFull = 134,
+        // Vendor sign types the MULTI engine lays out or adapts messages for.
+        ISign = 200,
+        LsRs232 = 201,
+        Ccb = 202,
+        CcbC = 203,
+        Tsdlb = 204,
+        Tl6b = 205,
+        SkyStarPo2 = 206,
+        Beltedex4SkyStarPo2 = 207,
+        SkyStarPo4 = 208,
+        Beltedex4SkyStarPo4 = 209,
+        VmsDmsPavicom = 210,
+        VmsDmsSevc = 211,
+        VmsDmsSevcWithFilter = 212,
+        VmsLinSevc = 213,
+        VmsLinSevcWithFilter = 214
     }
 }

@@ -8,5 +8,6 @@ namespace BelteDex.JamLogic.Model.Constants
         Manual,
         Device,
         Modem,
+        None,
     }
 }

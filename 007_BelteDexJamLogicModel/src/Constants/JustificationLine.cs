@@ -1,7 +1,7 @@
 namespace BelteDex.JamLogic.Model.Constants
 {
     /// <summary>
-    /// Starts at 1, so Default is 6 and 0 matches nothing.
+    /// The NTCIP values start at 1; Default (unset) is 0.
     /// </summary>
     public enum JustificationLine
     {
@@ -10,6 +10,19 @@ namespace BelteDex.JamLogic.Model.Constants
         Center,
         Right,
         Full,
-        Default
+        // The MULTI engine's "default / not set" value; the [jl] validation needs it below 1.
+        Default = 0,
+        Undefined = Default,
+        DefaultOrForced = Default,
+        NotInitialise = Default,
+        // The MULTI engine's names; the L/R pairs are the field (live value) placements.
+        Other = OtherJustifLine,
+        Justified = Full,
+        MiddleLine = Center,
+        LmajRmaj = OtherJustifLine,
+        RmajLmaj = Left,
+        LminmajRmaj = Center,
+        RminRmaj = Right,
+        LminRmin = Full
     }
 }

@@ -10,5 +10,12 @@ namespace BelteDex.JamLogic.Model.Constants
         Middle,
         Bottom,
         Default,
+        // The MULTI engine's names; CenterLines, NewLine and JustLine are ISign layouts.
+        Undefined = Default,
+        Other = OtherJustifPage,
+        Center = Middle,
+        CenterLines = 6,
+        NewLine = 7,
+        JustLine = 8,
     }
 }

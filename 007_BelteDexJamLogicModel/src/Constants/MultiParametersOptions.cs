@@ -17,6 +17,7 @@ namespace BelteDex.JamLogic.Model.Constants
 		PageConditions = 0x80L,
 		Conspicuity = 0x100L,
 		BeaconOnOff = 0x200L,
+		BeaconGlobalOption = 0x400L,
 		/// <summary>
 		/// 7 is FixedBlinking | FixedPageTime | Beacon2Modes.
 		/// </summary>

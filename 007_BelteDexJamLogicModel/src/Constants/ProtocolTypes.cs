@@ -12,8 +12,10 @@ namespace BelteDex.JamLogic.Model.Constants
 		QuickStep = 2,
 		Addco = 4,
 		/// <summary>
-		/// Bit 3 (0x8) is unassigned, so Houston starts at 0x10.
+		/// Bit 3 (0x8) is HybridMode, a mode of a protocol rather than a protocol, so All leaves it
+		/// out.
 		/// </summary>
+		HybridMode = 0x8,
 		Houston = 0x10,
 		G4 = 0x20,
 		Wavetronix = 0x40,
@@ -34,7 +36,7 @@ namespace BelteDex.JamLogic.Model.Constants
 		SierraWireless = 0x200000,
 		FTS360 = 0x400000,
 		/// <summary>
-		/// 0x7FFFF7 sets bits 0-22 except bit 3. It covers every protocol through FTS360, so it
+		/// 0x7FFFF7 sets bits 0-22 except bit 3 (HybridMode). It covers every protocol through FTS360, so it
 		/// must be widened when a higher bit is added.
 		/// </summary>
 		All = 0x7FFFF7

@@ -8,6 +8,10 @@ namespace BelteDex.JamLogic.Model.Constants
 	public enum SasTypes
 	{
 		/// <summary>
+		/// Any tag type; used as a filter value.
+		/// </summary>
+		All = -1,
+		/// <summary>
 		/// Undefined is 0 and has no Display attribute.
 		/// </summary>
 		Undefined = 0,

@@ -132,7 +132,7 @@ namespace BelteDex.JamLogic.Model.Containers
         {
             get
             {
-                return JsonConvert.SerializeObject(new Triple<string, TldLightState, byte>(Alias, ErrorMode, RadioChannel), Formatting.Indented);
+                return JsonConvert.SerializeObject(new { Alias, ErrorMode, RadioChannel }, Formatting.Indented);
             }
             set
             {

@@ -377,7 +377,7 @@ public class ReportSchema : FileContainer
         foreach (var property in root.DescendantsAndSelf().OfType<JProperty>().Where(p => p.Name == "$type"))
         {
             var typeName = property.Value.Type == JTokenType.String ? (string?)property.Value : null;
-            var type = typeName == null ? null : Type.GetType(typeName, false);
+            var type = typeName == null ? null : System.Type.GetType(typeName, false);
             if (type == null || !IsSupportedType(type))
                 throw new JsonSerializationException($"Type '{typeName}' is not supported in report schema data.");
         }

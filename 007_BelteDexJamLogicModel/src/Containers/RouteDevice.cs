@@ -246,7 +246,7 @@ public class RouteDevice : CommDevice, IRoute
             else if (WzActivities.Count == 0)
                 WzActivities.Add(value);
             else
-                WzActivities[^1] = value;
+                WzActivities[WzActivities.IndexOf(WzActivity)] = value;
 
             // WzActivities raises no notice when the list is changed in place, so only this one is
             // sent in the Add and replace branches.

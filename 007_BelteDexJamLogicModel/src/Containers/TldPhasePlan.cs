@@ -208,6 +208,7 @@ namespace BelteDex.JamLogic.Model.Containers
                 throw new Exception("TldPhasePlan structure version not expected!");
             br.ReadUInt32();
             int num2 = (int) br.ReadUInt32();
+            this.Name = string.Empty;
             for (int index = 0; index < num2; ++index)
                 this.Name += ((char) br.ReadByte()).ToString();
             br.ReadUInt32();

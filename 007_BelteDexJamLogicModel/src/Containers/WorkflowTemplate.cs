@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using ProtoBuf;
-using BelteDex.JamLogic.Model.File;
+using BelteDex.JamLogic.Model.Constants;
 
 namespace BelteDex.JamLogic.Model.Containers
 {
@@ -77,7 +77,7 @@ namespace BelteDex.JamLogic.Model.Containers
                 case "Har": return typeof(int);
                 case "MailingList":
                 case "HarAudio": return typeof(string);
-                default: return Type.GetType(type);
+                default: return System.Type.GetType(type);
             }
         }
         

@@ -5,7 +5,6 @@ using BelteDex.JamLogic.Model.Managers;
 using BelteDex.JamLogic.Model.Properties;
 using BelteDex.JamLogic.Model.TaskParams;
 using BelteDex.JamLogic.Model.TLD;
-using Task = BelteDex.JamLogic.Model.Containers.Task;
 
 namespace BelteDex.JamLogic.Model.TaskResults
 {

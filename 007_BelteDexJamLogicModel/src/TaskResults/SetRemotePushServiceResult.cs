@@ -5,7 +5,6 @@ using BelteDex.JamLogic.Model.Containers;
 using BelteDex.JamLogic.Model.CorbaWebAuthService.DAO;
 using BelteDex.JamLogic.Model.Properties;
 using BelteDex.JamLogic.Model.TaskParams;
-using Task = BelteDex.JamLogic.Model.Containers.Task;
 
 namespace BelteDex.JamLogic.Model.TaskResults
 {

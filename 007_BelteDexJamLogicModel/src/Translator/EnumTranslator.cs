@@ -44,7 +44,7 @@ namespace BelteDex.JamLogic.Model.Translator
                         case DeviceState.CriticalTemp: values.Add(LocalizationResource.TemperatureCritical); break;
                         case DeviceState.DeviceTimeout: values.Add(LocalizationResource.DeviceTimeout); break;
                         case DeviceState.DrumRotorSign: values.Add(LocalizationResource.DrumRotorError); break;
-                        case DeviceState.SystemError: values.Add(LocalizationResource.SystemError); break;
+                        case DeviceState.Error: values.Add(LocalizationResource.SystemError); break;
                         case DeviceState.GateBlocked: values.Add(LocalizationResource.GateBlockedError); break;
                         case DeviceState.GeoFence: values.Add(LocalizationResource.GeoFenceError); break;
                         case DeviceState.GpsError: values.Add(LocalizationResource.GPSError); break;
@@ -57,10 +57,10 @@ namespace BelteDex.JamLogic.Model.Translator
                         case DeviceState.NoSpeed: values.Add(LocalizationResource.NoSpeedError); break;
                         case DeviceState.IncompleteRoute: values.Add(LocalizationResource.IncompleteRoute); break;
                         case DeviceState.OpenDoor: values.Add(LocalizationResource.DoorOpen); break;
-                        case DeviceState.UnknownError: values.Add(LocalizationResource.UnknownError); break;
+                        case DeviceState.Other: values.Add(LocalizationResource.UnknownError); break;
                         case DeviceState.Photocell: values.Add(LocalizationResource.PhotocellError); break;
                         case DeviceState.Pixel: values.Add(LocalizationResource.PixelError); break;
-                        case DeviceState.PowerSourceError: values.Add(LocalizationResource.PowerSourceError); break;
+                        case DeviceState.Power: values.Add(LocalizationResource.PowerSourceError); break;
                         case DeviceState.TimeZoneError: values.Add(LocalizationResource.TimeZoneError); break;
                         case DeviceState.WarningTemp: values.Add(LocalizationResource.TemperatureWarning); break;
                         case DeviceState.MasterAlarm: values.Add(LocalizationResource.MasterAlarm); break;

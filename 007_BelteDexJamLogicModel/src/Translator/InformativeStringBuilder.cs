@@ -29,7 +29,7 @@ public static class InformativeStringBuilder
             return true;
         }
 
-        if (device is CommDevice commDevice && commDevice.CommunicationSetting?.Connectivity == CommunicationType.Push
+        if (device is CommDevice commDevice && commDevice.CommunicationSetting?.Connectivity == ConnectivityType.Push
             && commDevice.PushOptions != null)
         {
             // A null or 0 value for either heartbeat setting counts as absent. A push device needs
@@ -160,7 +160,7 @@ public static class InformativeStringBuilder
 
         // The condition matches the one in CanShowAutomateString. If the two drift apart, that
         // method may report content that this one does not produce, or the reverse.
-        if (device is CommDevice commDevice && commDevice.CommunicationSetting?.Connectivity == CommunicationType.Push
+        if (device is CommDevice commDevice && commDevice.CommunicationSetting?.Connectivity == ConnectivityType.Push
             && commDevice.PushOptions != null)
         {
             if ((commDevice.PushOptions.HbFrequency != null &&
@@ -426,7 +426,7 @@ public static class InformativeStringBuilder
             {
                 str = LocalizationResource.Running;
             }
-            else if (workflow.Value.Value == WorkflowStateDevice.Stop)
+            else if (workflow.Value.Value == WorkflowStateDevice.Stopped)
             {
                 str = LocalizationResource.Stopped;
             }

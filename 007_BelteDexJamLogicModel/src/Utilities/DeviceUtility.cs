@@ -370,7 +370,7 @@ namespace BelteDex.JamLogic.Model.Utilities
 		}
 
 		// Checks to see if the device is a TMG and has minimal version requirement
-		private static bool IsTmgVersionOverOrEqual(IEnumerable<Module> module, int major, int minor, bool exactMatch = false)
+		public static bool IsTmgVersionOverOrEqual(IEnumerable<Module> module, int major, int minor, bool exactMatch = false)
 		{
 			bool tmgHasMinVersion = false;
 			IEnumerable<Module> validTmgModule = module.Where(T => T.Type == ModuleType.Software && (T.Model.ToUpper().Contains("TMG") || T.Model.ToUpper().Contains("CLC")));

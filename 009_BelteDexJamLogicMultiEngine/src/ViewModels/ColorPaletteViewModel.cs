@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using BelteDex.JamLogic.MultiEngine;
 using BelteDex.JamLogic.MultiEngine.Constants;
+using BelteDex.JamLogic.MultiEngine.Localization;
 
 namespace BelteDex.JamLogic.MultiEngine.ViewModels
 {

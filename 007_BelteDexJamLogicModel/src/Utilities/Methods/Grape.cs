@@ -43,6 +43,11 @@ namespace BelteDex.JamLogic.Model.Utilities.Methods {
         }
     }
 
-    public class LogExtrapolationMethods {
+    namespace LogExtrapolationMethods {
+        /// <summary>
+        /// What a workflow uses to extrapolate device logs.
+        /// </summary>
+        public interface ILogExtrapolation {
+        }
     }
 }

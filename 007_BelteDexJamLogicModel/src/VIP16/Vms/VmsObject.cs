@@ -9,6 +9,7 @@ namespace BelteDex.JamLogic.Model.VIP16.Vms
   using ProtoBuf;
   using System.Net;
   using Utilities;
+  using BelteDex.Utilities;
 
   using BelteDex.JamLogic.Model.Extensions;
   using BelteDex.JamLogic.Model.Constants;
@@ -693,7 +694,7 @@ namespace BelteDex.JamLogic.Model.VIP16.Vms
         w.WriteUInt16BigEndian((ushort)_graph.Width);
         // Any scheme other than 1-bit monochrome is declared as the 24-bit graphic type, including
         // the four-colour scheme.
-        w.WriteUInt16BigEndian(_colorScheme == DmsColorScheme.Monochrome1Bit ? (ushort)DmsGraphicType.Bit1GraphicType : (ushort)DmsGraphicType.Color24BitGraphicType);
+        w.WriteUInt16BigEndian(_colorScheme == DmsColorScheme.Monochrome1Bit ? (ushort)DmsGraphicType.Monochrome1BitGraphicType : (ushort)DmsGraphicType.Color24BitGraphicType);
         w.WriteUInt16BigEndian((ushort)_graph.Id);//RFU
         w.WriteUInt16BigEndian((ushort)(_graph.TransparentColor != null ? 1 : 0));
 

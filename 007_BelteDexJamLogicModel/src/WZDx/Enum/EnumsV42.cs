@@ -25,6 +25,13 @@ public enum SpatialVerification
     /// </summary>
     [EnumMember(Value = "verified")]
     Verified,
+
+    /// <summary>
+    /// Not verified. Not a WZDx value; stored activities use it for locations and dates that
+    /// were not verified.
+    /// </summary>
+    [EnumMember(Value = "non-verified")]
+    NonVerified,
 }
 
 #endregion SpatialVerification

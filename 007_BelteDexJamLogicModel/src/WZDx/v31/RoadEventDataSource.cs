@@ -8,7 +8,7 @@ namespace BelteDex.JamLogic.Model.WZDx.v31;
 /// Describes one data source. The only constructor needs the owning feed info, which is kept but
 /// not serialized.
 /// </summary>
-[ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+[ProtoContract(ImplicitFields = ImplicitFields.AllPublic, SkipConstructor = true)]
 public class RoadEventDataSource
 {
     private RoadEventFeedInfo _parent;

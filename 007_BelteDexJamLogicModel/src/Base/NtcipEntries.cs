@@ -1,0 +1,43 @@
+using System;
+using ProtoBuf;
+
+namespace BelteDex.JamLogic.Model.NTCIPEntry
+{
+    // Rows of the NTCIP 1203 sign status tables a VMS reports.
+
+    [Serializable]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+    public class FanEntry
+    {
+    }
+
+    [Serializable]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+    public class HumiditySensorEntry
+    {
+    }
+
+    [Serializable]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+    public class LightSensorEntry
+    {
+    }
+
+    [Serializable]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+    public class PixelFailureEntry
+    {
+    }
+
+    [Serializable]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+    public class PowerEntry
+    {
+    }
+
+    [Serializable]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+    public class TemperatureSensorEntry
+    {
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Globalization;
+using ProtoBuf;
+using BelteDex.JamLogic.Model.Constants;
+
+namespace BelteDex.JamLogic.Model
+{
+    /// <summary>
+    /// A position in decimal degrees (WGS84).
+    /// </summary>
+    [Serializable]
+    [ProtoContract]
+    public class GpsPosition
+    {
+        [ProtoMember(1)]
+        public double Latitude { get; set; }
+
+        [ProtoMember(2)]
+        public double Longitude { get; set; }
+    }
+
+    /// <summary>
+    /// A speed, stored in km/h; null means no reading. Two speeds are equal when their km/h are.
+    /// </summary>
+    [Serializable]
+    [ProtoContract]
+    public class SpeedUnit
+    {
+        [ProtoMember(1)]
+        public float? Kmh { get; set; }
+
+        public override bool Equals(object obj) => obj is SpeedUnit other && Nullable.Equals(Kmh, other.Kmh);
+
+        public override int GetHashCode() => Kmh.GetHashCode();
+    }
+
+    /// <summary>
+    /// A distance, stored in metres; the other units are views of the same value. ValueBig/UnitBig
+    /// (km or mi) and ValueSmall (m or ft) follow the current culture: miles and feet where the
+    /// region is not metric, and in Great Britain, as the road signs there are.
+    /// </summary>
+    [Serializable]
+    [ProtoContract]
+    public class DistanceUnit
+    {
+        private const float MetresPerFoot = 0.3048f;
+        private const float MetresPerMile = 1609.344f;
+
+        [ProtoMember(1)]
+        public float? Metres { get; set; }
+
+        [ProtoIgnore]
+        public float? Feet
+        {
+            get => Metres / MetresPerFoot;
+            set => Metres = value * MetresPerFoot;
+        }
+
+        [ProtoIgnore]
+        public float? Kilometers
+        {
+            get => Metres / 1000f;
+            set => Metres = value * 1000f;
+        }
+
+        [ProtoIgnore]
+        public double? ValueBig => UsesImperialUnits(CultureInfo.CurrentCulture) ? Metres / (double)MetresPerMile : Metres / 1000d;
+
+        [ProtoIgnore]
+        public string UnitBig => UsesImperialUnits(CultureInfo.CurrentCulture) ? "mi" : "km";
+
+        [ProtoIgnore]
+        public double? ValueSmall => UsesImperialUnits(CultureInfo.CurrentCulture) ? Feet : Metres;
+
+        public override bool Equals(object obj) => obj is DistanceUnit other && Nullable.Equals(Metres, other.Metres);
+
+        public override int GetHashCode() => Metres.GetHashCode();
+
+        private static bool UsesImperialUnits(CultureInfo culture)
+        {
+            if (string.IsNullOrEmpty(culture.Name))
+                return false;
+            if (culture.IsNeutralCulture)
+                return culture.Name.ToLower() == "en";
+            var region = new RegionInfo(culture.Name);
+            return !region.IsMetric || region.Name == "GB";
+        }
+    }
+
+    /// <summary>
+    /// A temperature in degrees Celsius; null means no reading.
+    /// </summary>
+    [Serializable]
+    [ProtoContract]
+    public class TemperatureUnit
+    {
+        [ProtoMember(1)]
+        public float? Celsius { get; set; }
+    }
+
+    /// <summary>
+    /// A reading of one power source: volts and amperes, null when not reported.
+    /// </summary>
+    [Serializable]
+    [ProtoContract]
+    public class PowerUnit
+    {
+        [ProtoMember(1)]
+        public PowerTypeLogType Type { get; set; }
+
+        [ProtoMember(2)]
+        public float? Voltage { get; set; }
+
+        [ProtoMember(3)]
+        public float? Current { get; set; }
+    }
+}

@@ -1,0 +1,315 @@
+// Part of the plain stand-in for the JamLogic server (see Program.cs): the operations the client
+// calls, served from StandInState. Only Login and GetVersion work without a session token.
+using System.Data;
+using System.Runtime.CompilerServices;
+using Grpc.Core;
+using ProtoBuf.Grpc;
+using BelteDex.JamLogic.Model;
+using BelteDex.JamLogic.Model.Constants;
+using BelteDex.JamLogic.Model.Security;
+using BelteDex.JamLogic.Service.gRPCJamLogicServiceContract;
+using BelteDex.Utilities;
+using TaskStatus = BelteDex.JamLogic.Model.Constants.TaskStatus;
+
+namespace JamLogicServer
+{
+    public partial class JamLogicStandInService : IgRPCJamLogicService
+    {
+        private readonly StandInState _state;
+
+        public JamLogicStandInService(StandInState state)
+        {
+            _state = state;
+        }
+
+        /// <summary>
+        /// The user of the call's bearer token; Unauthenticated without a valid one.
+        /// </summary>
+        private User Authenticate(CallContext context)
+        {
+            var header = context.ServerCallContext?.RequestHeaders.GetValue("authorization");
+            lock (_state.Sync)
+            {
+                if (header != null && header.StartsWith("Bearer ") && _state.Tokens.TryGetValue(header.Substring(7), out var userId))
+                    return _state.Users[userId];
+            }
+
+            throw new RpcException(new Status(StatusCode.Unauthenticated, "No valid session token"));
+        }
+
+        public Task<GetVersionResult> GetVersion(GetVersionRequest request, CallContext context)
+        {
+            return Task.FromResult(new GetVersionResult { Result = _state.Version });
+        }
+
+        public Task<LoginResult> Login(LoginRequest request, CallContext context)
+        {
+            lock (_state.Sync)
+            {
+                var user = _state.Users.Values.FirstOrDefault(t => t.Email == request.UserName);
+                if (user == null || _state.Passwords.GetValueOrDefault(user.Id) != request.Password)
+                    throw new RpcException(new Status(StatusCode.Unauthenticated, "Wrong user name or password"));
+
+                var token = Guid.NewGuid().ToString("N");
+                _state.Tokens[token] = user.Id;
+                return Task.FromResult(new LoginResult
+                {
+                    Token = token,
+                    UserId = user.Id,
+                    UserName = user.Email,
+                    Language = user.DefaultLanguage,
+                    SelectedOrganization = _state.Enterprises.GetValueOrDefault(user.DefaultFkEnterprise)?.Name
+                });
+            }
+        }
+
+        public async IAsyncEnumerable<Callback> SubscribeToCallback(CallContext context)
+        {
+            Authenticate(context);
+            var reader = _state.Subscribe(out var unsubscribe);
+            try
+            {
+                await foreach (var callback in reader.ReadAllAsync(context.CancellationToken))
+                    yield return callback;
+            }
+            finally
+            {
+                unsubscribe();
+            }
+        }
+
+        public Task<GetPermissionsResult> GetPermissions(GetPermissionsRequest request, CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                return Task.FromResult(new GetPermissionsResult { Result = _state.Permissions.ToList() });
+        }
+
+        public Task<GetAllEnterprisesForUserResult> GetAllEnterprisesForUser(CallContext context)
+        {
+            var user = Authenticate(context);
+            lock (_state.Sync)
+                return Task.FromResult(new GetAllEnterprisesForUserResult
+                {
+                    Result = _state.Enterprises.Values.Where(t => user.SelectedEnterprises.Contains(t.Id)).ToList()
+                });
+        }
+
+        public Task<GetLabelsResult> GetLabels(CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                return Task.FromResult(new GetLabelsResult { Result = _state.Labels.ToList() });
+        }
+
+        public Task<GetContainersResult> GetContainers(GetContainersRequest request, CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                return Task.FromResult(new GetContainersResult
+                {
+                    Result = request.Ids.Where(_state.Containers.ContainsKey).Select(t => _state.Containers[t]).ToList()
+                });
+        }
+
+        public Task SetLogInterval(SetLogIntervalRequest request, CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                foreach (var deviceId in request.DeviceIds)
+                    _state.LogIntervals[deviceId] = request.Interval;
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Accepts the task and reports it on the callback streams as started, then done. No device
+        /// is commanded.
+        /// </summary>
+        public Task LaunchTask(LaunchTaskRequest request, CallContext context)
+        {
+            Authenticate(context);
+            var taskId = _state.NextId();
+            foreach (var (status, text, percent) in new[] { (TaskStatus.Executing, "Started", 0), (TaskStatus.Done, "Done", 100) })
+            {
+                _state.Broadcast(new Callback
+                {
+                    TaskFeedback = new TaskFeedback
+                    {
+                        TaskId = taskId,
+                        TaskType = request.Param.TaskType,
+                        Status = status,
+                        Details = new TaskFeedbackDetails { Progress = { new TaskProgress { Status = text, PercentComplete = percent } } }
+                    }
+                });
+            }
+            return Task.CompletedTask;
+        }
+
+        public Task<GetSecurityResult> GetSecurity(CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                return Task.FromResult(new GetSecurityResult
+                {
+                    Result = new SecurityData
+                    {
+                        Enterprises = _state.Enterprises.Values.ToList(),
+                        Users = _state.Users.Values.ToList(),
+                        Groups = _state.Groups.ToList(),
+                        RelEntTrusts = _state.RelEntTrusts.ToList()
+                    }
+                });
+        }
+
+        /// <summary>
+        /// Id 0 adds a user or organization, any other id replaces it. A user's lists add or
+        /// delete its organization and group memberships; an organization's list its trusts.
+        /// </summary>
+        public Task SaveSecurity(SaveSecurityRequest request, CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+            {
+                foreach (var pair in request.Enterprises)
+                {
+                    var enterprise = pair.First;
+                    if (enterprise.Id == 0)
+                        enterprise.Id = _state.NextId();
+                    _state.Enterprises[enterprise.Id] = enterprise;
+                    foreach (var change in pair.Second ?? new List<Pair<DataRowState, int>>())
+                    {
+                        _state.RelEntTrusts.RemoveAll(t => t.OwnerId == enterprise.Id && t.TrustId == change.Second);
+                        if (change.First == DataRowState.Added)
+                            _state.RelEntTrusts.Add(new RelEntTrust { OwnerId = enterprise.Id, TrustId = change.Second });
+                    }
+                }
+
+                foreach (var triplet in request.Users)
+                {
+                    var user = triplet.First;
+                    var old = _state.Users.GetValueOrDefault(user.Id);
+                    if (user.Id == 0)
+                        user.Id = _state.NextId();
+                    user.SelectedEnterprises = Apply(old?.SelectedEnterprises, triplet.Second);
+                    user.SelectedGroups = Apply(old?.SelectedGroups, triplet.Third);
+                    _state.Users[user.Id] = user;
+                }
+            }
+            return Task.CompletedTask;
+        }
+
+        private static List<int> Apply(List<int> ids, List<Pair<DataRowState, int>> changes)
+        {
+            var result = ids?.ToList() ?? new List<int>();
+            foreach (var change in changes ?? new List<Pair<DataRowState, int>>())
+            {
+                result.Remove(change.Second);
+                if (change.First == DataRowState.Added)
+                    result.Add(change.Second);
+            }
+            return result;
+        }
+
+        public Task<GetUserResult> GetUser(GetUserRequest request, CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+            {
+                if (!_state.Users.TryGetValue(request.UserId, out var user))
+                    throw new RpcException(new Status(StatusCode.NotFound, $"No user {request.UserId}"));
+                return Task.FromResult(new GetUserResult { Result = user });
+            }
+        }
+
+        public Task<GetUsersForOrganizationResult> GetUsersForOrganization(GetUsersForOrganizationRequest request, CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                return Task.FromResult(new GetUsersForOrganizationResult
+                {
+                    Result = _state.Users.Values.Where(t => t.SelectedEnterprises.Contains(request.OrganizationId)).Select(t => t.Id).ToList()
+                });
+        }
+
+        /// <summary>
+        /// Records the welcome message as sent; no mail leaves the stand-in.
+        /// </summary>
+        public Task SendWelcomeMessage(SendWelcomeMessageRequest request, CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+            {
+                if (!_state.Users.ContainsKey(request.UserId))
+                    throw new RpcException(new Status(StatusCode.NotFound, $"No user {request.UserId}"));
+                _state.WelcomeMessagesSent.Add(request.UserId);
+            }
+            return Task.CompletedTask;
+        }
+
+        public Task<GetWazeCustomMessagesResult> GetWazeCustomMessages(CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                return Task.FromResult(new GetWazeCustomMessagesResult { Result = _state.WazeMessages.ToList() });
+        }
+
+        /// <summary>
+        /// A message without id is added under a new id, one with an id replaces the stored text.
+        /// Returns the whole list.
+        /// </summary>
+        public Task<GetWazeCustomMessagesResult> SaveWazeCustomMessage(SaveWazeCustomMessageRequest request, CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+            {
+                var message = request.Message;
+                var stored = _state.WazeMessages.FirstOrDefault(t => message.Id != null && t.Id == message.Id);
+                if (stored != null)
+                    stored.Message = message.Message;
+                else
+                    _state.WazeMessages.Add(new WazeBankMessage { Id = _state.NextId(), Message = message.Message });
+                return Task.FromResult(new GetWazeCustomMessagesResult { Result = _state.WazeMessages.ToList() });
+            }
+        }
+
+        /// <summary>
+        /// The row in effect at Date: the latest before it, or at it when IncludeLast.
+        /// </summary>
+        public Task<GetLogResult> GetLog(GetLogRequest request, CallContext context)
+        {
+            Authenticate(context);
+            var rows = _state.GetLogRows(request.DeviceId, request.LogType, null, null);
+            return Task.FromResult(new GetLogResult
+            {
+                Result = rows.LastOrDefault(t => t.DateTime < request.Date || request.IncludeLast && t.DateTime == request.Date)
+            });
+        }
+
+        /// <summary>
+        /// The rows from StartDate up to EndDate, EndDate itself only when IncludeLast.
+        /// </summary>
+        public Task<GetLogsResult> GetLogs(GetLogsRequest request, CallContext context)
+        {
+            Authenticate(context);
+            var rows = _state.GetLogRows(request.DeviceId, request.LogType, request.Idx, request.SubType);
+            return Task.FromResult(new GetLogsResult
+            {
+                Result = rows.Where(t => t.DateTime >= request.StartDate &&
+                                         (t.DateTime < request.EndDate || request.IncludeLast && t.DateTime == request.EndDate)).ToList()
+            });
+        }
+
+        /// <summary>
+        /// The Nbr rows before Date, oldest first.
+        /// </summary>
+        public Task<GetPreviousLogsResult> GetPreviousLogs(GetPreviousLogsRequest request, CallContext context)
+        {
+            Authenticate(context);
+            var rows = _state.GetLogRows(request.DeviceId, request.LogType, request.Idx, request.SubType);
+            return Task.FromResult(new GetPreviousLogsResult
+            {
+                Result = rows.Where(t => t.DateTime < request.Date).TakeLast(request.Nbr).ToList()
+            });
+        }
+    }
+}

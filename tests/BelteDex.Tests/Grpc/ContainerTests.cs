@@ -1,0 +1,49 @@
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
+using BelteDex.JamLogic.Model;
+using BelteDex.JamLogic.Model.Containers;
+
+namespace BelteDex.Tests.Grpc
+{
+    [Collection("JamLogic stand-in")]
+    public class ContainerTests(StandInFixture server)
+    {
+        // GetContainers fills the Containers cache; a container saved on the server arrives whole
+        // on ContainerChangedFull and updates the cache.
+        [Fact]
+        public async Task ContainersAreFetchedAndKeptUpToDate()
+        {
+            server.State.SaveContainer(new Folder { Id = 10, Name = "Highway 20" });
+            using var client = await server.Connect();
+
+            await client.GetContainers(new List<int> { 10, 11 });
+            Assert.Equal("Highway 20", client.Containers.Lookup(10).Value.Name);
+            Assert.False(client.Containers.Lookup(11).HasValue);
+
+            var changed = client.ContainerChangedFull.FirstAsync().Timeout(TimeSpan.FromSeconds(10)).ToTask();
+            await WaitFor(() => server.State.SubscriberCount == 1); // this client's stream only
+            server.State.SaveContainer(new Folder { Id = 10, Name = "Highway 20 east" });
+
+            Assert.Equal(10, (await changed).Container.Id);
+            Assert.Equal("Highway 20 east", client.Containers.Lookup(10).Value.Name);
+        }
+
+        [Fact]
+        public async Task SetLogIntervalReachesTheServer()
+        {
+            using var client = await server.Connect();
+
+            await client.SetLogInterval(new List<int> { 21, 22 }, TimeSpan.FromMinutes(5));
+
+            Assert.Equal(TimeSpan.FromMinutes(5), server.State.LogIntervals[21]);
+            Assert.Equal(TimeSpan.FromMinutes(5), server.State.LogIntervals[22]);
+        }
+
+        internal static async Task WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+                await Task.Delay(25);
+            Assert.True(condition());
+        }
+    }
+}
