@@ -96,7 +96,7 @@ namespace BelteDex.JamLogic.PythonWorkflows
         public virtual LaneDirection GetDeviceUpstreamDirection(int deviceId)
         {
             if (_deviceLogProvider == null)
-                return LaneDirection.NS;
+                return LaneDirection.Unset;
 
             return _deviceLogProvider.GetDeviceUpstreamDirection(deviceId);
         }
@@ -326,9 +326,9 @@ namespace BelteDex.JamLogic.PythonWorkflows
                 foreach (var lane in lanesDefinition)
                 {
                     // If values less than a valid value is found then skip this bad value.
-                    var logsSpeed = Log[deviceId, nbrLogs, DeviceLogType.TrafficReport, lane, RadarLogType.Speed];
-                    var logsOccupancy = Log[deviceId, nbrLogs, DeviceLogType.TrafficReport, lane, RadarLogType.Occupancy];
-                    var logsCarCount = Log[deviceId, nbrLogs, DeviceLogType.TrafficReport, lane, RadarLogType.VehicleCount];
+                    var logsSpeed = Log[deviceId, nbrLogs, DeviceLogType.Lane, lane, RadarLogType.Speed];
+                    var logsOccupancy = Log[deviceId, nbrLogs, DeviceLogType.Lane, lane, RadarLogType.Occupancy];
+                    var logsCarCount = Log[deviceId, nbrLogs, DeviceLogType.Lane, lane, RadarLogType.VehiclesCount];
                     if (logsSpeed != null && logsOccupancy != null && logsCarCount != null)
                     {
                         // Both sets are lazy, so each Contains below enumerates the source again;
@@ -355,9 +355,9 @@ namespace BelteDex.JamLogic.PythonWorkflows
             }
             // Pre 2 lanes container filtering.
             {
-                var type = upstream ? DeviceLogType.UpstreamTrafficReport : DeviceLogType.DownstreamTrafficReport;
+                var type = upstream ? DeviceLogType.Radar : DeviceLogType.DownstreamRadar;
                 var logsSpeed = Log[deviceId, nbrLogs, type, null, RadarLogType.Speed];
-                var logsCarCount = Log[deviceId, nbrLogs, type, null, RadarLogType.VehicleCount];
+                var logsCarCount = Log[deviceId, nbrLogs, type, null, RadarLogType.VehiclesCount];
                 // This branch checks no occupancy; the minOccupancy argument is unused here.
                 if (logsSpeed == null || logsCarCount == null)
                     return new List<LogExtrapolationRow>();
@@ -413,10 +413,10 @@ namespace BelteDex.JamLogic.PythonWorkflows
             if (!valuesToGroup.Any() || !valuesToGroup[0].Any())
                 return ret;
             var index = 0;
-            // Reads sub-log index 0, 1, 2 and so on until the log has no rows for an index; each
-            // index adds one entry to the result.
+            // Reads sub-log index 0, 1, 2 and so on until the log has no rows for an index (null,
+            // empty or, with doThrow, the missing-value exception); each index adds one entry.
             var lastRow = Log[deviceId, nbLogsToCheck, logType, index, subType];
-            while (lastRow != null)
+            while (lastRow != null && lastRow.Count > 0)
             {
                 var best = -1;
                 // -1 marks an index with too few rows or no group that enough rows fall into.
@@ -426,7 +426,8 @@ namespace BelteDex.JamLogic.PythonWorkflows
                     // remaining rows must supply nbLogsSimilar - 1 more matches. E.g. 3 similar of
                     // 5 needs the latest plus 2 of the other 4; matches need not be adjacent.
                     var recentLog = lastRow.Last();
-                    lastRow.RemoveAt(lastRow.Count - 1);
+                    // A copy without the last row, so the cached rows stay whole.
+                    lastRow = lastRow.GetRange(0, lastRow.Count - 1);
                     List<object> group = null;
                     // The first value of the first group fixes the type every log value is
                     // converted to before comparing, so all groups are expected to hold that one
@@ -449,9 +450,22 @@ namespace BelteDex.JamLogic.PythonWorkflows
                 }
                 ret.Add(best);
                 index++;
-                lastRow = Log[deviceId, nbLogsToCheck, logType, index, subType];
+                lastRow = GetNextGroupRows(deviceId, nbLogsToCheck, logType, index, subType);
             }
             return ret;
+        }
+
+        private List<LogExtrapolationRow> GetNextGroupRows(int deviceId, int nbr, DeviceLogType logType, int index, object subType)
+        {
+            try
+            {
+                return Log[deviceId, nbr, logType, index, subType];
+            }
+            catch (NullReferenceException)
+            {
+                // Past the last sub-log: with doThrow the missing rows are reported by this exception.
+                return null;
+            }
         }
 
         private static void ThrowNullException(int deviceId, DeviceLogType logType, int? logId, object subTypeValue)

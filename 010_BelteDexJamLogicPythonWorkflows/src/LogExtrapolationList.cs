@@ -28,35 +28,35 @@ namespace BelteDex.JamLogic.PythonWorkflows
 		/// Single-row overloads pick the DeviceLogType from the subtype enum's type; passing a bare
 		/// int instead would bind to a different overload.
 		/// </summary>
-		public LogExtrapolationRow this[int deviceId, RadarLogType radarLogType] => this[deviceId, DeviceLogType.RadarLog, radarLogType];
-		public LogExtrapolationRow this[int deviceId, SpeedLogType speedLogType] => this[deviceId, DeviceLogType.SpeedLog, speedLogType];
-		public LogExtrapolationRow this[int deviceId, MeasurementLogType measurementLogType] => this[deviceId, DeviceLogType.MeasurementLog, measurementLogType];
-		public LogExtrapolationRow this[int deviceId, VoltageLogType voltageLogType] => this[deviceId, DeviceLogType.VoltageLog, voltageLogType];
-		public LogExtrapolationRow this[int deviceId, DirectionLogType directionLogType] => this[deviceId, DeviceLogType.DirectionLog, directionLogType];
+		public LogExtrapolationRow this[int deviceId, RadarLogType radarLogType] => this[deviceId, DeviceLogType.Radar, radarLogType];
+		public LogExtrapolationRow this[int deviceId, SpeedLogType speedLogType] => this[deviceId, DeviceLogType.Speed, speedLogType];
+		public LogExtrapolationRow this[int deviceId, MeasurementLogType measurementLogType] => this[deviceId, DeviceLogType.Measurement, measurementLogType];
+		public LogExtrapolationRow this[int deviceId, VoltageLogType voltageLogType] => this[deviceId, DeviceLogType.Voltage, voltageLogType];
+		public LogExtrapolationRow this[int deviceId, DirectionLogType directionLogType] => this[deviceId, DeviceLogType.Direction, directionLogType];
 
 		/// <summary>
 		/// The nbr overloads return up to nbr recent rows instead of one; there is no
 		/// VoltageLogType or PercentageLogType-free gap here beyond what is listed.
 		/// </summary>
-		public List<LogExtrapolationRow> this[int deviceId, int nbr, SpeedLogType speedLogType] => this[deviceId, nbr, DeviceLogType.SpeedLog, speedLogType];
-		public List<LogExtrapolationRow> this[int deviceId, int nbr, MeasurementLogType measurementLogType] => this[deviceId, nbr, DeviceLogType.MeasurementLog, measurementLogType];
-		public List<LogExtrapolationRow> this[int deviceId, int nbr, DirectionLogType directionLogType] => this[deviceId, nbr, DeviceLogType.DirectionLog, directionLogType];
-		public List<LogExtrapolationRow> this[int deviceId, int nbr, RadarLogType radarLogType] => this[deviceId, nbr, DeviceLogType.RadarLog, radarLogType];
+		public List<LogExtrapolationRow> this[int deviceId, int nbr, SpeedLogType speedLogType] => this[deviceId, nbr, DeviceLogType.Speed, speedLogType];
+		public List<LogExtrapolationRow> this[int deviceId, int nbr, MeasurementLogType measurementLogType] => this[deviceId, nbr, DeviceLogType.Measurement, measurementLogType];
+		public List<LogExtrapolationRow> this[int deviceId, int nbr, DirectionLogType directionLogType] => this[deviceId, nbr, DeviceLogType.Direction, directionLogType];
+		public List<LogExtrapolationRow> this[int deviceId, int nbr, RadarLogType radarLogType] => this[deviceId, nbr, DeviceLogType.Radar, radarLogType];
 
-		public LogExtrapolationRow this[int deviceId, DownstreamRadarLogType radarLogType] => this[deviceId, DeviceLogType.DownstreamRadarLog, radarLogType];
-		public List<LogExtrapolationRow> this[int deviceId, int nbr, DownstreamRadarLogType radarLogType] => this[deviceId, nbr, DeviceLogType.DownstreamRadarLog, radarLogType];
+		public LogExtrapolationRow this[int deviceId, DownstreamRadarLogType radarLogType] => this[deviceId, DeviceLogType.DownstreamRadar, radarLogType];
+		public List<LogExtrapolationRow> this[int deviceId, int nbr, DownstreamRadarLogType radarLogType] => this[deviceId, nbr, DeviceLogType.DownstreamRadar, radarLogType];
 
-		public LogExtrapolationRow this[int deviceId, TemperatureLogType radarLogType] => this[deviceId, DeviceLogType.TemperatureLog, radarLogType];
-		public List<LogExtrapolationRow> this[int deviceId, int nbr, TemperatureLogType radarLogType] => this[deviceId, nbr, DeviceLogType.TemperatureLog, radarLogType];
+		public LogExtrapolationRow this[int deviceId, TemperatureLogType radarLogType] => this[deviceId, DeviceLogType.Temperature, radarLogType];
+		public List<LogExtrapolationRow> this[int deviceId, int nbr, TemperatureLogType radarLogType] => this[deviceId, nbr, DeviceLogType.Temperature, radarLogType];
 
-		public LogExtrapolationRow this[int deviceId, PercentageLogType radarLogType] => this[deviceId, DeviceLogType.PercentageLog, radarLogType];
-		public List<LogExtrapolationRow> this[int deviceId, int nbr, PercentageLogType radarLogType] => this[deviceId, nbr, DeviceLogType.PercentageLog, radarLogType];
+		public LogExtrapolationRow this[int deviceId, PercentageLogType radarLogType] => this[deviceId, DeviceLogType.Percentage, radarLogType];
+		public List<LogExtrapolationRow> this[int deviceId, int nbr, PercentageLogType radarLogType] => this[deviceId, nbr, DeviceLogType.Percentage, radarLogType];
 
 		/// <summary>
 		/// Lane overloads put laneId into the logId slot and switch the log type to RadarLogByLane.
 		/// </summary>
-		public LogExtrapolationRow this[int deviceId, RadarLogType radarLogType, int laneId] => this[deviceId, DeviceLogType.RadarLogByLane, laneId, radarLogType];
-		public List<LogExtrapolationRow> this[int deviceId, int nbr, RadarLogType radarLogType, int laneId] => this[deviceId, nbr, DeviceLogType.RadarLogByLane, laneId, radarLogType];
+		public LogExtrapolationRow this[int deviceId, RadarLogType radarLogType, int laneId] => this[deviceId, DeviceLogType.Lane, laneId, radarLogType];
+		public List<LogExtrapolationRow> this[int deviceId, int nbr, RadarLogType radarLogType, int laneId] => this[deviceId, nbr, DeviceLogType.Lane, laneId, radarLogType];
 
 		/// <summary>
 		/// A null subtype value selects the log type without a subtype filter.

@@ -152,30 +152,30 @@ public class SandBox : IWorkflowActions
     public void WorkflowLog(string text, string level = "Information") => this._actions.WorkflowLog(text, level);
 
     public void BlankSign(int deviceId, string information = "") => this._actions.BlankSign(deviceId, information);
-    public void BlankSign(string deviceId, string information = "") => this._actions.BlankSign(deviceId, information);
+    public void BlankSign(string deviceId, string information = "") => this._actions.BlankSign(this.GetDeviceId(deviceId), information);
 
     public void ActivateAudio(int deviceId, string audioFile, string information = "") => this._actions.ActivateAudio(deviceId, audioFile, information);
-    public void ActivateAudio(string deviceId, string audioFile, string information = "") => this._actions.ActivateAudio(deviceId, audioFile, information);
+    public void ActivateAudio(string deviceId, string audioFile, string information = "") => this._actions.ActivateAudio(this.GetDeviceId(deviceId), audioFile, information);
 
     public void ActivateMessage(int deviceId, int messageId, string information = "") => this._actions.ActivateMessage(deviceId, messageId, information);
-    public void ActivateMessage(string deviceId, string messageId, string information = "") => this._actions.ActivateMessage(deviceId, messageId, information);
+    public void ActivateMessage(string deviceId, string messageId, string information = "") => this._actions.ActivateMessage(this.GetDeviceId(deviceId), this.GetDeviceId(messageId), information);
 
     public void ActivateScript(int deviceId, string script, string information = "", string name = "") => this._actions.ActivateScript(deviceId, script, information, name);
-    public void ActivateScript(string deviceId, string script, string information = "", string name = "") => this._actions.ActivateScript(deviceId, script, information, name);
+    public void ActivateScript(string deviceId, string script, string information = "", string name = "") => this._actions.ActivateScript(this.GetDeviceId(deviceId), script, information, name);
 
     public void ActivateDefaultMessage(int deviceId, string information = "") => this._actions.ActivateDefaultMessage(deviceId, information);
-    public void ActivateDefaultMessage(string deviceId, string information = "") => this._actions.ActivateDefaultMessage(deviceId, information);
+    public void ActivateDefaultMessage(string deviceId, string information = "") => this._actions.ActivateDefaultMessage(this.GetDeviceId(deviceId), information);
 
     public void GetStatus(int deviceId) => this._actions.GetStatus(deviceId);
-    public void GetStatus(string deviceId) => this._actions.GetStatus(deviceId);
+    public void GetStatus(string deviceId) => this._actions.GetStatus(this.GetDeviceId(deviceId));
 
     public void GetTrafficStatistics(int deviceId) => this._actions.GetTrafficStatistics(deviceId);
-    public void GetTrafficStatistics(string deviceId) => this._actions.GetTrafficStatistics(deviceId);
+    public void GetTrafficStatistics(string deviceId) => this._actions.GetTrafficStatistics(this.GetDeviceId(deviceId));
 
     public void LaunchTask(int deviceId, BelteDex.JamLogic.Model.TaskParams.TaskParam taskParam) => this._actions.LaunchTask(deviceId, taskParam);
 
     public void RebootResetBox(int deviceId) => this._actions.RebootResetBox(deviceId);
-    public void RebootResetBox(string deviceId) => this._actions.RebootResetBox(deviceId);
+    public void RebootResetBox(string deviceId) => this._actions.RebootResetBox(this.GetDeviceId(deviceId));
 
     public void SendEmailAlert(string mailingList, string subject, string body, bool html = false) => this._actions.SendEmailAlert(mailingList, subject, body, html);
 
@@ -183,10 +183,10 @@ public class SandBox : IWorkflowActions
         => this._actions.SendValvibexEmailAlert(mailingList, subject, body, html);
 
     public void ChangeTravelTime(int deviceId, float? time, TravelTimeState state) => this._actions.ChangeTravelTime(deviceId, time, state);
-    public void ChangeTravelTime(string deviceId, float? time, TravelTimeState state) => this._actions.ChangeTravelTime(deviceId, time, state);
+    public void ChangeTravelTime(string deviceId, float? time, TravelTimeState state) => this._actions.ChangeTravelTime(this.GetDeviceId(deviceId), time, state);
 
     public void ChangeTravelTimeState(int deviceId, TravelTimeState state) => this._actions.ChangeTravelTimeState(deviceId, state);
-    public void ChangeTravelTimeState(string deviceId, TravelTimeState state) => this._actions.ChangeTravelTimeState(deviceId, state);
+    public void ChangeTravelTimeState(string deviceId, TravelTimeState state) => this._actions.ChangeTravelTimeState(this.GetDeviceId(deviceId), state);
     public string[] GetDevicesInFolder(string folderId) => this._aqwAlgorithm.GetDevicesInFolder(this.GetDeviceId(folderId));
 
     /// <summary>
@@ -201,11 +201,11 @@ public class SandBox : IWorkflowActions
     /// finished result.
     /// </summary>
     public System.Collections.Generic.List<System.Collections.Generic.List<GrapeData>>? GetWorkzones(string[] deviceIds, double groupDistance, double grapeDistance, bool applyLandmarks, bool forceMilePost = false, int? firstVmsId = null) =>
-        this._aqwAlgorithm.GetWorkzones(deviceIds, groupDistance, grapeDistance, applyLandmarks, forceMilePost, firstVmsId, true, true).GetAwaiter().GetResult();
+        this._aqwAlgorithm.GetWorkzones(deviceIds.Select(t => this.GetDeviceId(t).ToString()).ToArray(), groupDistance, grapeDistance, applyLandmarks, forceMilePost, firstVmsId, true, true).GetAwaiter().GetResult();
 
     public void EventLogGetLogs(int deviceId) => this._actions.EventLogGetLogs(deviceId);
 
-    public void EventLogGetLogs(string deviceId) => this._actions.EventLogGetLogs(deviceId);
+    public void EventLogGetLogs(string deviceId) => this._actions.EventLogGetLogs(this.GetDeviceId(deviceId));
 
     public void GenerateReportFromWeb(string title, string url) => this._actions.GenerateReportFromWeb(title, url);
 
@@ -219,7 +219,7 @@ public class SandBox : IWorkflowActions
     /// side, plus the largest workzone SlowOut. The inner tuple is null when no related device has
     /// a position.
     /// </summary>
-    public Tuple<Tuple<int, int>?, int?>? IsInWorkzoneAndDeviceNear(string deviceId, ContainerType type, bool closestSignOnly = false, SasTypes sasType = SasTypes.ALL)
+    public Tuple<Tuple<int, int>?, int?>? IsInWorkzoneAndDeviceNear(string deviceId, ContainerType type, bool closestSignOnly = false, SasTypes sasType = SasTypes.All)
     {
         this.Trace("Checking workzone presence for " + deviceId);
         var device = this.GetDevice(deviceId) as Device;
@@ -227,16 +227,16 @@ public class SandBox : IWorkflowActions
         if (device?.Routes == null)
             return null;
 
-        var workzones = device.Routes.Where(t => t.Value.Item2 == ContainerType.WORKZONE).ToList();
+        var workzones = device.Routes.Where(t => t.Value.Item2 == ContainerType.Workzone).ToList();
 
         if (!workzones.Any())
             return null;
 
-        var logDirection = this.Log(device.Id.ToString(), DeviceLogType.VMS_DIRECTION);
+        var logDirection = this.Log(device.Id.ToString(), DeviceLogType.TrafficDirection);
 
         // The direction is needed later to decide each device's side. NONE cannot be signed, so it
         // ends the check.
-        if (logDirection?.Value == null || (DeviceDirection)logDirection.Value == DeviceDirection.NONE)
+        if (logDirection?.Value == null || (DeviceDirection)logDirection.Value == DeviceDirection.Unset)
         {
             this.Trace("No VMS direction set");
             return null;
@@ -273,18 +273,18 @@ public class SandBox : IWorkflowActions
                     if (relDevice is SasTagDevice asTag && asTag.SasProperties.Type != sasType)
                         continue;
 
-                    var logStatus = this.Log(relDevice.Id.ToString(), DeviceLogType.STATUS);
+                    var logStatus = this.Log(relDevice.Id.ToString(), DeviceLogType.Status);
 
                     // Related devices with no status, a disconnected status or a blank status are
                     // left out of the distance search.
                     if (logStatus?.Value is null
-                        || ((DeviceState)logStatus.Value).HasFlag(DeviceState.IS_DISCONNECTED)
-                        || ((DeviceState)logStatus.Value).HasFlag(DeviceState.BLANK))
+                        || ((DeviceState)logStatus.Value).HasFlag(DeviceState.CommunicationTimeout)
+                        || ((DeviceState)logStatus.Value).HasFlag(DeviceState.Blank))
                         continue;
 
                     if (closestSignOnly && relDevice is VmsDevice)
                     {
-                        var logDirRelated = this.Log(relDevice.Id.ToString(), DeviceLogType.VMS_DIRECTION);
+                        var logDirRelated = this.Log(relDevice.Id.ToString(), DeviceLogType.TrafficDirection);
 
                         if (logDirRelated == null || logDirRelated.Value == null || (DeviceDirection)logDirRelated.Value != (DeviceDirection)logDirection.Value)
                             continue;
@@ -300,7 +300,7 @@ public class SandBox : IWorkflowActions
 
         this.Trace("Checked devices: " + string.Join(",", devices.Select(t => t.Id.ToString()).ToList()));
 
-        var logLocation = this.Log(deviceId, DeviceLogType.GEOGRAPHICAL_POSITION);
+        var logLocation = this.Log(deviceId, DeviceLogType.Position);
 
         if (logLocation?.Value == null)
             return null;
@@ -308,7 +308,7 @@ public class SandBox : IWorkflowActions
         var distances = new System.Collections.Generic.List<Tuple<int, ContainerType>>();
         foreach (var dv in devices)
         {
-            var logPosition = this.Log(dv.Id.ToString(), DeviceLogType.GEOGRAPHICAL_POSITION);
+            var logPosition = this.Log(dv.Id.ToString(), DeviceLogType.Position);
 
             if (logPosition?.Value == null)
                 continue;
@@ -324,19 +324,19 @@ public class SandBox : IWorkflowActions
             // Directions not listed, such as NONE, never reach here because of the earlier return.
             switch ((DeviceDirection)logDirection.Value)
             {
-                case DeviceDirection.WEST:
+                case DeviceDirection.WB:
                     if (bearingToVms > 180)
                         distanceToVms *= -1;
                     break;
-                case DeviceDirection.EAST:
+                case DeviceDirection.EB:
                     if (bearingToVms < 180)
                         distanceToVms *= -1;
                     break;
-                case DeviceDirection.SOUTH:
+                case DeviceDirection.SB:
                     if (bearingToVms is > 90 and < 270)
                         distanceToVms *= -1;
                     break;
-                case DeviceDirection.NORTH:
+                case DeviceDirection.NB:
                     if (bearingToVms is < 90 or > 270)
                         distanceToVms *= -1;
                     break;
@@ -351,7 +351,7 @@ public class SandBox : IWorkflowActions
         this.Trace("Distances: " + string.Join(",", distances.Where(t => type.HasFlag(t.Item2)).Select(t => t.Item1.ToString()).ToList()));
 
         if (closestSignOnly)
-            this.Trace("DistancesSigns: " + string.Join(",", distances.Where(t => t.Item2 == ContainerType.VMS_LED_SIGN || t.Item2 == ContainerType.VMS_SIGN).Select(t => t.Item1.ToString()).ToList()));
+            this.Trace("DistancesSigns: " + string.Join(",", distances.Where(t => t.Item2 == ContainerType.Vms).Select(t => t.Item1.ToString()).ToList()));
 
         // A device at exactly 0 metres falls in neither list. The behind distances are made
         // positive so both minima compare as plain metres. An empty side reports 0, which is the
@@ -367,14 +367,14 @@ public class SandBox : IWorkflowActions
         if (closestSignOnly)
         {
             // Check if there's a closer VMS
-            var closerBehindVms = distances.Where(t => (t.Item2 == ContainerType.VMS_SIGN || t.Item2 == ContainerType.VMS_LED_SIGN) && t.Item1 < 0).Select(t => Math.Abs(t.Item1)).ToList();
+            var closerBehindVms = distances.Where(t => t.Item2 == ContainerType.Vms && t.Item1 < 0).Select(t => Math.Abs(t.Item1)).ToList();
             if (closerBehindVms.Any() && closerBehindVms.Min() < minBehind)
             {
                 this.Trace("Behind ignored due to closer VMS", null);
                 minBehind = 0;
             }
 
-            var closerAheadVms = distances.Where(t => (t.Item2 == ContainerType.VMS_SIGN || t.Item2 == ContainerType.VMS_LED_SIGN) && t.Item1 > 0).Select(t => t.Item1).ToList();
+            var closerAheadVms = distances.Where(t => t.Item2 == ContainerType.Vms && t.Item1 > 0).Select(t => t.Item1).ToList();
             if (closerAheadVms.Any() && closerAheadVms.Min() < minFront)
             {
                 this.Trace("Front ignored due to closer VMS", null);
@@ -394,12 +394,12 @@ public class SandBox : IWorkflowActions
     /// </summary>
     public bool IsVmsGeographicallyBetween(System.Collections.Generic.List<object?> workerPresentVmsIds, string vmsId)
     {
-        var vmsDirection = this.Log(vmsId, DeviceLogType.VMS_DIRECTION);
+        var vmsDirection = this.Log(vmsId, DeviceLogType.TrafficDirection);
 
         if (vmsDirection == null || vmsDirection.Value == null)
             return false;
 
-        var logLocation = this.Log(vmsId, DeviceLogType.GEOGRAPHICAL_POSITION);
+        var logLocation = this.Log(vmsId, DeviceLogType.Position);
 
         if (logLocation == null || logLocation.Value == null)
             return false;
@@ -423,11 +423,11 @@ public class SandBox : IWorkflowActions
         // skipped.
         foreach (var id in workerPresentVmsIds.Select(t => t.ToString()))
         {
-            var logDir = this.Log(id, DeviceLogType.VMS_DIRECTION);
+            var logDir = this.Log(id, DeviceLogType.TrafficDirection);
 
             if (logDir != null && logDir.Value != null && (DeviceDirection)logDir.Value == (DeviceDirection)vmsDirection.Value)
             {
-                var logLocRelated = this.Log(id, DeviceLogType.GEOGRAPHICAL_POSITION);
+                var logLocRelated = this.Log(id, DeviceLogType.Position);
 
                 if (logLocRelated != null && logLocRelated.Value != null)
                 {
@@ -467,16 +467,16 @@ public class SandBox : IWorkflowActions
         System.Collections.Generic.List<GpsPosition>? results = null;
         switch (direction)
         {
-            case DeviceDirection.SOUTH:
+            case DeviceDirection.SB:
                 results = devices.OrderBy(t => t.Latitude).ToList();
                 break;
-            case DeviceDirection.NORTH:
+            case DeviceDirection.NB:
                 results = devices.OrderByDescending(t => t.Latitude).ToList();
                 break;
-            case DeviceDirection.WEST:
+            case DeviceDirection.WB:
                 results = devices.OrderBy(t => t.Longitude).ToList();
                 break;
-            case DeviceDirection.EAST:
+            case DeviceDirection.EB:
                 results = devices.OrderByDescending(t => t.Longitude).ToList();
                 break;
         }
@@ -485,10 +485,10 @@ public class SandBox : IWorkflowActions
     }
 
     public void AddDeviceStatus(int deviceId, DeviceState state) => this._actions.AddDeviceStatus(deviceId, state);
-    public void AddDeviceStatus(string deviceId, DeviceState state) => this._actions.AddDeviceStatus(deviceId, state);
+    public void AddDeviceStatus(string deviceId, DeviceState state) => this._actions.AddDeviceStatus(this.GetDeviceId(deviceId), state);
 
     public void RemoveDeviceStatus(int deviceId, DeviceState state) => this._actions.RemoveDeviceStatus(deviceId, state);
-    public void RemoveDeviceStatus(string deviceId, DeviceState state) => this._actions.RemoveDeviceStatus(deviceId, state);
+    public void RemoveDeviceStatus(string deviceId, DeviceState state) => this._actions.RemoveDeviceStatus(this.GetDeviceId(deviceId), state);
 
     #endregion
 

@@ -6,11 +6,14 @@ namespace BelteDex.Utilities
     {
         /// <summary>
         /// Deep copy through a protobuf round trip, so T must be a protobuf contract. Only what
-        /// the contract serializes is copied. Null gives null.
+        /// the contract serializes is copied. Null gives null; strings and values (a DateTime held
+        /// as object, say) are immutable and come back as they are.
         /// </summary>
         public static T Clone<T>(T source)
         {
-            return source == null ? default : Serializer.DeepClone(source);
+            if (source == null) return default;
+            if (source is string || source.GetType().IsValueType) return source;
+            return Serializer.DeepClone(source);
         }
     }
 }
