@@ -6,21 +6,11 @@ namespace BelteDex.JamLogic.Model.Utilities
 {
     public static class Mathematics
     {
-        private const double EarthRadiusKm = 6371d;
-
         /// <summary>
-        /// Great-circle (haversine) distance in kilometres between two points given in degrees.
+        /// Great-circle distance in kilometres between two points given in degrees.
         /// </summary>
         public static double DistanceTo(double lat1, double lon1, double lat2, double lon2)
-        {
-            double dLat = ToRadians(lat2 - lat1);
-            double dLon = ToRadians(lon2 - lon1);
-            double a = Math.Sin(dLat / 2) * Math.Sin(dLat / 2)
-                       + Math.Cos(ToRadians(lat1)) * Math.Cos(ToRadians(lat2)) * Math.Sin(dLon / 2) * Math.Sin(dLon / 2);
-            return EarthRadiusKm * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));
-        }
-
-        private static double ToRadians(double degrees) => degrees * Math.PI / 180d;
+            => BelteDex.Geomatics.Utils.DistanceTo(lat1, lon1, lat2, lon2);
     }
 
     /// <summary>
