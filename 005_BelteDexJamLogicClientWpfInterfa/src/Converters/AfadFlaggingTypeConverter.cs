@@ -28,15 +28,15 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             {
                 case AfadFlaggingType.None:
                     return string.Empty;
-                case AfadFlaggingType.Solo:
+                case AfadFlaggingType.SoloSync:
                     return "Solo";
-                case AfadFlaggingType.Duo:
+                case AfadFlaggingType.DuoSync:
                     return "Duo";
-                case AfadFlaggingType.LeftSolo:
+                case AfadFlaggingType.SoloASync1:
                     return "Solo";
-                case AfadFlaggingType.RightSolo:
+                case AfadFlaggingType.SoloASync2:
                     return "Solo";
-                case AfadFlaggingType.LeftDuo:
+                case AfadFlaggingType.DuoASync:
                     return "Duo";
             }
 

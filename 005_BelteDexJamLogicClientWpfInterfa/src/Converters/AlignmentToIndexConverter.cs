@@ -24,7 +24,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 index = 2;
             if (line == JustificationLine.CORNER_BOTTOM_RIGHT)
                 index = 3;
-            if (line == JustificationLine.CENTER)
+            if (line == JustificationLine.Center)
                 index = 4;
             return index;
         }
@@ -46,7 +46,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             if (i == 3)
                 line = JustificationLine.CORNER_BOTTOM_RIGHT;
             if (i == 4)
-                line = JustificationLine.CENTER;
+                line = JustificationLine.Center;
             return line;
         }
     }

@@ -42,10 +42,10 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             {
                 switch ((ArrowModes)v)
                 {
-                    case ArrowModes.Merging_beacon:
+                    case ArrowModes.Beacon:
                         url = "/Data/ArrowGif/MFI_Beacon.gif";
                         break;
-                    case ArrowModes.Bi_Pairs:
+                    case ArrowModes.BidirectionalArrow:
                         url = "/Data/ArrowGif/MFI_BidirectionalArrow.gif";
                         break;
                     case ArrowModes.Blank:
@@ -54,25 +54,25 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                     case ArrowModes.Diamond:
                         url = "/Data/ArrowGif/MFI_Diamond.gif";
                         break;
-                    case ArrowModes.Merging_left:
+                    case ArrowModes.LeftArrow:
                         url = "/Data/ArrowGif/MFI_LeftArrow.gif";
                         break;
-                    case ArrowModes.Left_Chevrons:
+                    case ArrowModes.LeftChevron:
                         url = "/Data/ArrowGif/MFI_ChevronLeft.gif";
                         break;
-                    case ArrowModes.Left_Pairs:
+                    case ArrowModes.LeftSeqArrow:
                         url = "/Data/ArrowGif/MFI_LeftSeqArrow.gif";
                         break;
                     case ArrowModes.Line:
                         url = "/Data/ArrowGif/MFI_Line.gif";
                         break;
-                    case ArrowModes.Merging_right:
+                    case ArrowModes.RightArrow:
                         url = "/Data/ArrowGif/MFI_RightArrow.gif";
                         break;
-                    case ArrowModes.Right_Chevrons:
+                    case ArrowModes.RightChevron:
                         url = "/Data/ArrowGif/MFI_ChevronRight.gif";
                         break;
-                    case ArrowModes.Right_Pairs:
+                    case ArrowModes.RightSeqArrow:
                         url = "/Data/ArrowGif/MFI_RightSeqArrow.gif";
                         break;
                     // Modes with no case of their own show the blank GIF.
@@ -134,11 +134,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 {
                     // Single-image modes alternate with a blank frame to flash; for example
                     // Merging_left yields two frames, the arrow then blank.
-                    case ArrowModes.Merging_beacon:
+                    case ArrowModes.Beacon:
                         urls.Add("/Data/ArrowDissectedGif/MFI_Beacon.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_Blank.png");
                         break;
-                    case ArrowModes.Bi_Pairs:
+                    case ArrowModes.BidirectionalArrow:
                         urls.Add("/Data/ArrowDissectedGif/MFI_BidirectionalArrow.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_Blank.png");
                         break;
@@ -150,11 +150,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                         urls.Add("/Data/ArrowDissectedGif/MFI_DiamondLeft.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_DiamondRight.png");
                         break;
-                    case ArrowModes.Merging_left:
+                    case ArrowModes.LeftArrow:
                         urls.Add("/Data/ArrowDissectedGif/MFI_LeftArrow.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_Blank.png");
                         break;
-                    case ArrowModes.Left_Chevrons:
+                    case ArrowModes.LeftChevron:
                         urls.Add("/Data/ArrowDissectedGif/MFI_ChevronLeft1.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_ChevronLeft2.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_ChevronLeft3.png");
@@ -162,7 +162,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                         break;
                     // Sequential pairs step through two partial frames, then the full arrow, then
                     // blank, giving four frames.
-                    case ArrowModes.Left_Pairs:
+                    case ArrowModes.LeftSeqArrow:
                         urls.Add("/Data/ArrowDissectedGif/MFI_LeftSeqArrow1.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_LeftSeqArrow2.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_LeftArrow.png");
@@ -172,17 +172,17 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                         urls.Add("/Data/ArrowDissectedGif/MFI_Line.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_Blank.png");
                         break;
-                    case ArrowModes.Merging_right:
+                    case ArrowModes.RightArrow:
                         urls.Add("/Data/ArrowDissectedGif/MFI_RightArrow.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_Blank.png");
                         break;
-                    case ArrowModes.Right_Chevrons:
+                    case ArrowModes.RightChevron:
                         urls.Add("/Data/ArrowDissectedGif/MFI_ChevronRight1.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_ChevronRight2.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_ChevronRight3.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_Blank.png");
                         break;
-                    case ArrowModes.Right_Pairs:
+                    case ArrowModes.RightSeqArrow:
                         urls.Add("/Data/ArrowDissectedGif/MFI_RightSeqArrow1.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_RightSeqArrow2.png");
                         urls.Add("/Data/ArrowDissectedGif/MFI_RightArrow.png");
@@ -245,10 +245,10 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             {
                 switch ((ArrowModes)v)
                 {
-                    case ArrowModes.Merging_beacon:
+                    case ArrowModes.Beacon:
                         url = "/Data/ArrowImage/MFI_Beacon.png";
                         break;
-                    case ArrowModes.Bi_Pairs:
+                    case ArrowModes.BidirectionalArrow:
                         url = "/Data/ArrowImage/MFI_BidirectionalArrow.png";
                         break;
                     case ArrowModes.Blank:
@@ -257,27 +257,27 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                     case ArrowModes.Diamond:
                         url = "/Data/ArrowImage/MFI_Diamond.png";
                         break;
-                    case ArrowModes.Merging_left:
+                    case ArrowModes.LeftArrow:
                         url = "/Data/ArrowImage/MFI_LeftArrow.png";
                         break;
-                    case ArrowModes.Left_Chevrons:
+                    case ArrowModes.LeftChevron:
                         url = "/Data/ArrowImage/MFI_ChevronLeft.png";
                         break;
                     // Sequential pairs have no still image of their own and reuse the plain left
                     // arrow; Right_Pairs likewise reuses the right arrow.
-                    case ArrowModes.Left_Pairs:
+                    case ArrowModes.LeftSeqArrow:
                         url = "/Data/ArrowImage/MFI_LeftArrow.png";
                         break;
                     case ArrowModes.Line:
                         url = "/Data/ArrowImage/MFI_Line.png";
                         break;
-                    case ArrowModes.Merging_right:
+                    case ArrowModes.RightArrow:
                         url = "/Data/ArrowImage/MFI_RightArrow.png";
                         break;
-                    case ArrowModes.Right_Chevrons:
+                    case ArrowModes.RightChevron:
                         url = "/Data/ArrowImage/MFI_ChevronRight.png";
                         break;
-                    case ArrowModes.Right_Pairs:
+                    case ArrowModes.RightSeqArrow:
                         url = "/Data/ArrowImage/MFI_RightArrow.png";
                         break;
                 }

@@ -37,7 +37,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 case ContainerType.CAMERA_RIG_TEMPLATE:
                 case ContainerType.PARAMETERS:
                 case ContainerType.WORKFLOWS:
-                case ContainerType.FOLDER:
+                case ContainerType.Folder:
                 case  ContainerType.INCOMING_SPOOL:
                 case  ContainerType.RAW_SPOOL:
                 case ContainerType.PUBLISHING_SPOOL:
@@ -48,7 +48,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 case ContainerType.ARCHIVE_SPOOL:
                 case ContainerType.FTP_SPOOL:
                 case ContainerType.ORGANIZATION_SHARED_FTP_SPOOL:
-                case ContainerType.INPUT:
+                case ContainerType.Input:
                      // To show a new container type, add it to this list. Anything unlisted
                      // reaches the default branch and collapses.
                      visible = true;

@@ -29,7 +29,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 {
                     messageType = DefaultMessageType.Blank;
                 }
-                else if (messageTypeValue == DmsMessageMemoryType.Current)
+                else if (messageTypeValue == DmsMessageMemoryType.CurrentBuffer)
                 {
                     messageType = DefaultMessageType.Current;
                 }
@@ -57,7 +57,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Anything that is not a DefaultMessageType falls back to Current.
-            DmsMessageMemoryType messageType = DmsMessageMemoryType.Current;
+            DmsMessageMemoryType messageType = DmsMessageMemoryType.CurrentBuffer;
             if (value is DefaultMessageType messageTypeValue)
             {
                 if (messageTypeValue == DefaultMessageType.Blank)
@@ -66,7 +66,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 }
                 else if (messageTypeValue == DefaultMessageType.Current)
                 {
-                    messageType = DmsMessageMemoryType.Current;
+                    messageType = DmsMessageMemoryType.CurrentBuffer;
                 }
                 else if (messageTypeValue == DefaultMessageType.Schedule)
                 {

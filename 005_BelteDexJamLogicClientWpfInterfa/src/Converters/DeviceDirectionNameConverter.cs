@@ -21,11 +21,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             // A null value or any type other than DeviceDirection is treated as Unknown.
-            DeviceDirection direction = value is DeviceDirection directionValue ? directionValue : DeviceDirection.Unknown;
+            DeviceDirection direction = value is DeviceDirection directionValue ? directionValue : DeviceDirection.Unset;
 
             // A parameter of true hides Unknown as empty text. Without it, Unknown is translated
             // like any other direction. A parameter that cannot be parsed as a boolean throws.
-            if (System.Convert.ToBoolean(parameter) && direction == DeviceDirection.Unknown)
+            if (System.Convert.ToBoolean(parameter) && direction == DeviceDirection.Unset)
             {
                 return string.Empty;
             }

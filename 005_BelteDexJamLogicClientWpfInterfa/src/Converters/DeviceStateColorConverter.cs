@@ -30,7 +30,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             {
                 case TravelTimeState.Unknown:
                     return Colors.Gray;
-                case TravelTimeState.NoProblem:
+                case TravelTimeState.Ok:
                     return Colors.Green;
                 case TravelTimeState.CongestionMoving:
                     return Colors.Yellow;
@@ -85,7 +85,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             if (value is DeviceState deviceState)
             {
                 parameter = true;
-                state = deviceState == DeviceState.STATUS_OK ? TravelTimeState.NoProblem : TravelTimeState.Err;
+                state = deviceState == DeviceState.Ok ? TravelTimeState.Ok : TravelTimeState.Err;
             }
             else if (value is TravelTimeState ttmState)
             {
@@ -119,7 +119,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             TravelTimeState state = TravelTimeState.Unknown;
-            DeviceState deviceState = DeviceState.STATUS_OK;
+            DeviceState deviceState = DeviceState.Ok;
             int percent = 0;
             bool isCriticalFailure = false;
             // Later values of the same type overwrite earlier ones. Unrecognised and null values
@@ -146,7 +146,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 
             // A faulty device turns red unless the failure is critical and the percent is below 3.
             // In that case the travel-time state colour is kept.
-            if (deviceState != DeviceState.STATUS_OK)
+            if (deviceState != DeviceState.Ok)
             {
                 if (!isCriticalFailure || percent >= 3)
                 {

@@ -32,11 +32,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             DeviceState deviceState = (DeviceState)value;
             DeviceState requeredState = (DeviceState)parameter;
 
-            // STATUS_OK needs an exact match. Any other required state is matched as flags, so it
+            // Ok needs an exact match. Any other required state is matched as flags, so it
             // is true when every required bit is set, even if other bits are set too.
-            if (requeredState == DeviceState.STATUS_OK)
+            if (requeredState == DeviceState.Ok)
             {
-                isSuitable = deviceState == DeviceState.STATUS_OK;
+                isSuitable = deviceState == DeviceState.Ok;
             }
             else
             {
@@ -76,7 +76,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
         {
             Visibility result = Visibility.Collapsed;
             // When no DeviceState is among the values, the state is treated as OK.
-            DeviceState state = DeviceState.STATUS_OK;
+            DeviceState state = DeviceState.Ok;
             foreach (var value in values)
             {
                 if (value is DeviceState)
@@ -87,11 +87,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 
             DeviceState requeredState = (DeviceState)parameter;
 
-            if (requeredState == DeviceState.STATUS_OK && state == DeviceState.STATUS_OK)
+            if (requeredState == DeviceState.Ok && state == DeviceState.Ok)
             {
                 result = Visibility.Visible;
             }
-            else if (requeredState != DeviceState.STATUS_OK && state == requeredState)
+            else if (requeredState != DeviceState.Ok && state == requeredState)
             {
                 result = Visibility.Visible;
             }

@@ -23,24 +23,24 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
         {
             // Null and unknown types are treated as NonConfigurable, which has no case here and so
             // shows as empty text.
-            ContainerType type = value is ContainerType ? (ContainerType)value : ContainerType.NonConfigurable;
+            ContainerType type = value is ContainerType ? (ContainerType)value : ContainerType.Unknown;
 
             switch (type)
             {
-                case ContainerType.ITC_DMS:
+                case ContainerType.Vms:
                     {
                         return LocalizationResource.VMS;
                     }
 
                 // Some names are fixed literals and are not localized, unlike the
                 // LocalizationResource entries.
-                case ContainerType.ITC_TTM:
+                case ContainerType.Ptss:
                 case ContainerType.TTM2080:
                     {
                         return "PTSS";
                     }
 
-                case ContainerType.Radar:
+                case ContainerType.RadarDataLogger:
                 case ContainerType.RadarStd:
                     {
                         return "Radar";
@@ -55,21 +55,21 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                     {
                         return "Reset Box";
                     }
-                case ContainerType.BlueGEL:
+                case ContainerType.BlueGelDevice:
                     {
                         return "BlueGel";
                     }
-                case ContainerType.BlueMAC:
+                case ContainerType.BlueMacDevice:
                     {
                         return "BlueMac";
                     }
 
-                case ContainerType.SolarRegulator:
+                case ContainerType.Regulator:
                     {
                         return LocalizationResource.SolarRegulator;
                     }
 
-                case ContainerType.InputDevice:
+                case ContainerType.Input:
                 case ContainerType.InputDeviceStd:
                     {
                         return LocalizationResource.InputDevice;
@@ -90,7 +90,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                     {
                         return LocalizationResource.WeatherStation;
                     }
-                case ContainerType.Profiler:
+                case ContainerType.UsbRadarLogger:
                     {
                         // Profiler reuses the data logger window title as its name.
                         return LocalizationResource.UsbDataLoggerWindowTitle;
@@ -99,7 +99,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                     {
                         return LocalizationResource.LightTower;
                     }
-                case ContainerType.RadarPhoto:
+                case ContainerType.PhotoRadar:
                     {
                         return LocalizationResource.PhotoRadar;
                     }

@@ -46,7 +46,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             }
 
             // A missing or non-PowerSource first value counts as None.
-            PowerSource powerSource = values[0] as PowerSource? ?? PowerSource.None;
+            PowerSource powerSource = values[0] as PowerSource? ?? PowerSource.Unknown;
             if (!(values[1] is System.Collections.Generic.Dictionary<PowerTypeLogType, PowerUnit> powerStatusDict)
                  || powerStatusDict.Count <= 0)
             {
@@ -66,11 +66,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             {
                 powerUnitComponent = powerUnit;
             }
-            else if (powerStatusDict.TryGetValue(PowerTypeLogType.External, out powerUnit))
+            else if (powerStatusDict.TryGetValue(PowerTypeLogType.Line, out powerUnit))
             {
                 powerUnitComponent = powerUnit;
             }
-            else if (powerSource == PowerSource.Battery
+            else if (powerSource == PowerSource.BatteryUps
                      && powerStatusDict.TryGetValue(PowerTypeLogType.Battery, out powerUnit))
             {
                 powerUnitComponent = powerUnit;

@@ -30,7 +30,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 
             // Priority order: External, Battery, Solar, regardless of the active source. If none
             // are present, null is returned.
-            PowerUnit powerUnitComponent = powerUnit.FirstOrDefault(t => t.Type == PowerTypeLogType.External);
+            PowerUnit powerUnitComponent = powerUnit.FirstOrDefault(t => t.Type == PowerTypeLogType.Line);
             if (powerUnitComponent != null)
             {
                 return powerUnitComponent.VoltageString;

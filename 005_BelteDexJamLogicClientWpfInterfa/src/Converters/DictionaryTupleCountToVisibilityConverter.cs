@@ -25,7 +25,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 if (isAdmin && items.Count() > 0)
                     hasItems = true;
                 else
-                    hasItems = items.Where(t => t.Value.Item2 != ContainerType.INPUT).Count() > 0;
+                    hasItems = items.Where(t => t.Value.Item2 != ContainerType.Input).Count() > 0;
             }
 
 

@@ -26,7 +26,7 @@ public class LaneDirectionConverter : IValueConverter
                           CultureInfo culture)
     {
         // A null byte shows as Disabled, so the UI never sees a null direction.
-        LaneDirection laneDirection = LaneDirection.Disabled;
+        LaneDirection laneDirection = LaneDirection.Unset;
         if (value != null)
         {
             // The cast expects a boxed byte. Any byte value is accepted even when LaneDirection

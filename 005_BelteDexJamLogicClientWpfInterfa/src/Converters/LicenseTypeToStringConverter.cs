@@ -29,22 +29,22 @@ public class LicenseTypeToStringConverter : IValueConverter
         // for a non-LicenseType input. It does not fall through to the default case.
         switch ((LicenseType)value!)
         {
-            case LicenseType.LowSpeedAlert:
+            case LicenseType.AlertLowSpeed:
                 result = LocalizationResource.LicenseType_Alert_LowSpeed;
                 break;
-            case LicenseType.CommunicationLossAlert:
+            case LicenseType.AlertCommunicationLoss:
                 result = LocalizationResource.LicenseType_Alert_CommunicationLoss;
                 break;
-            case LicenseType.GeofenceAlert:
+            case LicenseType.AlertGeoFence:
                 result = LocalizationResource.LicenseType_Alert_GeoFence;
                 break;
-            case LicenseType.ActMsgAutomate:
+            case LicenseType.AutomateActivateMsg:
                 result = LocalizationResource.LicenseType_Automate_ActMsg;
                 break;
-            case LicenseType.DefectivePixelAlert:
+            case LicenseType.AlertDefectivePixel:
                 result = LocalizationResource.LicenseType_Alert_DefectivePixel;
                 break;
-            case LicenseType.AdvancedPush:
+            case LicenseType.AdvancedPushFeatures:
                 result = LocalizationResource.LicenseType_Push_Advanced;
                 break;
             // License types without a case here, including ones added to the enum later, show as

@@ -22,10 +22,10 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				// Any one of the four preemption flags makes the plan count as preempted. A null
 				// plan counts as not preempted.
 				retval = 
-					plan.HasFlag(TldActuators.Prep01) ||
-					plan.HasFlag(TldActuators.Prep02) ||
-					plan.HasFlag(TldActuators.Prep03) ||
-					plan.HasFlag(TldActuators.Prep04);
+					plan.HasFlag(TldActuators.Preemption1) ||
+					plan.HasFlag(TldActuators.Preemption2) ||
+					plan.HasFlag(TldActuators.Preemption3) ||
+					plan.HasFlag(TldActuators.Preemption4);
 
 			}
 

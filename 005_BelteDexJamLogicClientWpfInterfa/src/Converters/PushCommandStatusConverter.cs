@@ -29,12 +29,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 
 			// The first flag checked needs no separator check, because the builder is always empty
 			// at that point.
-			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateCongestion))
+			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateCongestionLevelConditions))
 			{
 				stringBuilder.Append(LocalizationResource.UpdateCongestionLevelConditions);
 			}
 
-			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateHbFreq))
+			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateHbFrequency))
 			{
 				// A line break goes in only when text already exists. Entries are therefore
 				// separated with no leading or trailing blank line, and this holds whichever flags
@@ -47,7 +47,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				stringBuilder.Append(LocalizationResource.UpdateHbFrequency);
 			}
 
-			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdatePublish))
+			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateSamplingPeriod))
 			{
 				if (!string.IsNullOrEmpty(stringBuilder.ToString()))
 				{
@@ -57,7 +57,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				stringBuilder.Append(LocalizationResource.UpdatePushPeriod);
 			}
 
-			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateWakeUpTime))
+			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateWakeUpTimeExt))
 			{
 				if (!string.IsNullOrEmpty(stringBuilder.ToString()))
 				{
@@ -75,7 +75,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				stringBuilder.Append(LocalizationResource.Reboot);
 			}
 
-			if (pushCommandStatus.HasFlag(PushCommandStatus.Syncronize))
+			if (pushCommandStatus.HasFlag(PushCommandStatus.Synchonize))
 			{
 				if (!string.IsNullOrEmpty(stringBuilder.ToString()))
 				{
@@ -84,7 +84,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				stringBuilder.Append(LocalizationResource.Sychronize);
 			}
 
-			if (pushCommandStatus.HasFlag(PushCommandStatus.MobileWzMode))
+			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateMobileWzMode))
 			{
 				if (!string.IsNullOrEmpty(stringBuilder.ToString()))
 				{
@@ -94,7 +94,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				stringBuilder.Append(LocalizationResource.UpdateMobileWzMode);
 			}
 
-			if (pushCommandStatus.HasFlag(PushCommandStatus.MobileWzGpsSampling))
+			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateMobileWzGpsSampling))
 			{
 				if (!string.IsNullOrEmpty(stringBuilder.ToString()))
 				{
@@ -104,7 +104,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				stringBuilder.Append(LocalizationResource.UpdateMobileWzGpsSampling);
 			}
 
-			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateDebugMode))
+			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdatePushDebugMode))
 			{
 				if (!string.IsNullOrEmpty(stringBuilder.ToString()))
 				{
@@ -114,7 +114,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				stringBuilder.Append(LocalizationResource.UpdatePushDebugMode);
 			}
 
-			if (pushCommandStatus.HasFlag(PushCommandStatus.MobileWzBearingTolerance))
+			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateBearingTolerence))
 			{
 				if (!string.IsNullOrEmpty(stringBuilder.ToString()))
 				{
@@ -124,7 +124,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				stringBuilder.Append(LocalizationResource.UpdateBearingTolerence);
 			}
 
-			if (pushCommandStatus.HasFlag(PushCommandStatus.MobileWzGpsTolerance))
+			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateGpsTolerence))
 			{
 				if (!string.IsNullOrEmpty(stringBuilder.ToString()))
 				{
@@ -134,7 +134,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				stringBuilder.Append(LocalizationResource.UpdateGpsTolerence);
 			}
 
-			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdatePusherFirmwarePending))
+			if (pushCommandStatus.HasFlag(PushCommandStatus.UpdateFirmware))
 			{
 				if (!string.IsNullOrEmpty(stringBuilder.ToString()))
 				{

@@ -33,7 +33,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             // Free passage is shown as above the slow threshold, e.g. "> 40" when SlowSpeed is 40.
             if (device is RadarDataLoggerDevice radarDevice)
             {
-                if (state == TravelTimeState.FreePassage)
+                if (state == TravelTimeState.Ok)
                 {
                     return "> " + radarDevice.SlowSpeed;
                 }
@@ -51,7 +51,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             // check. It still reaches that check after an unmatched radar state.
             if (device is SpeedTrailerDevice speedTrailer)
             {
-                if (state == TravelTimeState.FreePassage)
+                if (state == TravelTimeState.Ok)
                 {
                     return "> " + speedTrailer.SlowSpeed;
                 }
@@ -67,7 +67,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             else if(device is IRoute routeDevice)
             {
                 var converter = new MinuteToTimeSpanConverter();
-                if (state == TravelTimeState.FreePassage)
+                if (state == TravelTimeState.Ok)
                 {
                     return "< " + (string)converter.Convert(routeDevice.ModerateTravelTime, typeof(string), "{0:hh\\:mm\\:ss}", culture);
                 }

@@ -14,7 +14,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             condition = value is TravelTimeState value1 ? value1 : TravelTimeState.Default;
             switch (condition)
             {
-                case TravelTimeState.FreePassage:
+                case TravelTimeState.Ok:
                     return LocalizationResource.FreeFlow;
                 case TravelTimeState.Slow:
                     return LocalizationResource.Slow;

@@ -28,11 +28,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                     var deviceStates = (Dictionary<int, KeyValuePair<string, WorkflowStateDevice>>)value;
                     if (deviceStates.Count > 0)
                     {
-                        if (deviceStates.All(t => t.Value.Value == WorkflowStateDevice.Active))
+                        if (deviceStates.All(t => t.Value.Value == WorkflowStateDevice.Running))
                             return "Green";
-                        else if (deviceStates.Any(t => t.Value.Value == WorkflowStateDevice.Paused))
+                        else if (deviceStates.Any(t => t.Value.Value == WorkflowStateDevice.Error))
                             return isAdmin == true ? "Orange" : "Green";
-                        else if (deviceStates.All(t => t.Value.Value == WorkflowStateDevice.Suspended))
+                        else if (deviceStates.All(t => t.Value.Value == WorkflowStateDevice.Stopped))
                             return "Red";
                         else
                             return "Yellow";

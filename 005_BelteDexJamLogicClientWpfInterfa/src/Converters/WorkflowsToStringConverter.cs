@@ -21,7 +21,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var showDisabled = JlContext.Client.SelectedEnterprise.Options.SpecialPerms.HasFlag(EnterpriseSpecialPerms.ReadAllWorkflows);
+            var showDisabled = JlContext.Client.SelectedEnterprise.Options.SpecialPerms.HasFlag(EnterpriseSpecialPerms.SwzWizardAdminOnly);
             var editWorkflow = JlContext.Client.ClientPermissions.HavePermissions(AdminRights.EditWorkflow);
 
             // Only a dictionary of this exact shape is accepted; anything else returns null.

@@ -16,9 +16,9 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             // A null source (unset bool?) maps to None; any non-null value must be a bool or the
             // cast throws.
             if (value == null)
-                return YesNo.None;
+                return YesNo.Unknown;
             else
-                return ((bool)value == true) ? YesNo.Yes : ((bool)value == false) ? YesNo.No : YesNo.None;               
+                return ((bool)value == true) ? YesNo.Yes : ((bool)value == false) ? YesNo.No : YesNo.Unknown;               
                 
                                
 
@@ -35,7 +35,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 else
                     switch ((YesNo)value)
                     {
-                        case (YesNo)YesNo.None: return (bool?)null;
+                        case (YesNo)YesNo.Unknown: return (bool?)null;
                         case (YesNo)YesNo.Yes: return true;
                         case (YesNo)YesNo.No: return false;
                         // Enum values outside Yes, No and None fall back to null, the same as

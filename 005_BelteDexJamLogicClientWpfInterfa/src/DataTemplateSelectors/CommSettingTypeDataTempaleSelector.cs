@@ -19,15 +19,15 @@ public class CommSettingTypeDataTempaleSelector : DataTemplateSelector
     {
         // Anything that is not a CommunicationType is treated as None, which falls to the null arm
         // below.
-        var result = (item is CommunicationType type ? type : CommunicationType.None) switch
+        var result = (item is CommunicationType type ? type : CommunicationType.Null) switch
         {
-            CommunicationType.TcpIp => NetworkDataTemplate,
+            CommunicationType.Network => NetworkDataTemplate,
             CommunicationType.Udp => NetworkDataTemplate,
             CommunicationType.NtcIp => NetworkDataTemplate,
             CommunicationType.CalAmpTcpIp => NetworkDataTemplate,
             CommunicationType.SerialInterfaceRs485stdBuss => NetworkDataTemplate,
             CommunicationType.Input => InputDataTemplate,
-            CommunicationType.Http => UriDataTemplate,
+            CommunicationType.Uri => UriDataTemplate,
             CommunicationType.Internet => UriDataTemplate,
             CommunicationType.ConfigFile => UriDataTemplate,
             CommunicationType.MqttIp => EmptyDataTemplate,

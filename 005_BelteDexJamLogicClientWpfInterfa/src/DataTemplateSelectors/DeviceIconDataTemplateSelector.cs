@@ -34,12 +34,12 @@ public class DeviceIconDataTemplateSelector:DataTemplateSelector
                 return null;
         }
 
-        if (type == ContainerType.TLD)
+        if (type == ContainerType.Tld)
         {
             return TldTypeIconDataTemplate;
         }
 
-        if (type == ContainerType.SAS_TAG)
+        if (type == ContainerType.SasTag)
         {
             return SasTypeIconDataTemplate;
         }

@@ -29,7 +29,7 @@ public class WazeCustomMsgDeviceTypeTemplateSelector : DataTemplateSelector
             return null;
         }
 
-        if (device.Type == ContainerType.MFI)
+        if (device.Type == ContainerType.Mfi)
         {
             return MfiDataTemplate;
         }

@@ -69,25 +69,25 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Reports
             // these values at half size.
             int width = 0;
             int height = 0;
-            if (_device.Pattern == Pattern.fourWayTwoPhase)
+            if (_device.Pattern == Pattern.Cross)
             {
                 width = 200;
                 height = 200;
             }
 
-            if (_device.Pattern == Pattern.fourWayThreePhase)
+            if (_device.Pattern == Pattern.T)
             {
                 width = 200;
                 height = 150;
             }
 
-            if (_device.Pattern == Pattern.fourWayFourPhase || _device.Pattern == Pattern.fourWayFourPhaseLate)
+            if (_device.Pattern == Pattern.TwoWay || _device.Pattern == Pattern.Shuttle)
             {
                 width = 200;
                 height = 95;
             }
 
-            if (_device.Pattern == Pattern.twenPhaseHighSpeedHoldTime)
+            if (_device.Pattern == Pattern.One)
             {
                 width = 95;
                 height = 200;
@@ -176,7 +176,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Reports
                 writer.WriteLine(_deviceState);
                 writer.RenderEndTag();
 
-                var firmware = _device.Module.FirstOrDefault(t => t.Type == ModuleType.Firmware);
+                var firmware = _device.Module.FirstOrDefault(t => t.Type == ModuleType.Software);
                 if (firmware != null)
                 { writer.WriteLine("Version: {0}", WebUtility.HtmlEncode(firmware.Version.Split(',').First())); }
                 writer.WriteLine("Driving side: {0}", _device.DrivingSide);
@@ -450,25 +450,25 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Reports
         /// </summary>
         public async Task GetLogs()
         {
-            var log = await JlContext.Client.GetLog(_device.Id, DeviceLogType.IccDeviceState, _dateTime, false);
+            var log = await JlContext.Client.GetLog(_device.Id, DeviceLogType.Status, _dateTime, false);
             if (log != null)
             {
                 _deviceState = (DeviceState)Enum.ToObject(typeof(DeviceState), log.Value);
             }
 
-            log = await JlContext.Client.GetLog(_device.Id, DeviceLogType.TldUnitInfos, _dateTime, false);
+            log = await JlContext.Client.GetLog(_device.Id, DeviceLogType.UnitsInfos, _dateTime, false);
             if (log != null)
             {
                 _unitInfos = JsonConvert.DeserializeObject<List<UnitInfo>>((string)log.Value);
             }
 
-            log = await JlContext.Client.GetLog(_device.Id, DeviceLogType.TldPhasePlan, _dateTime, false);
+            log = await JlContext.Client.GetLog(_device.Id, DeviceLogType.PhasePlan, _dateTime, false);
             if (log != null)
             {
                 _phasePlan = JsonConvert.DeserializeObject<TldPhasePlan>((string)log.Value);
             }
 
-            log = await JlContext.Client.GetLog(_device.Id, DeviceLogType.TldCommStatus, _dateTime, false);
+            log = await JlContext.Client.GetLog(_device.Id, DeviceLogType.TldStatusComm, _dateTime, false);
             if (log != null)
             {
                 _statusComm = JsonConvert.DeserializeObject<List<TldStatusComm>>((string)log.Value);

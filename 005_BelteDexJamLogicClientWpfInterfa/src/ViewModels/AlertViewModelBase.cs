@@ -56,7 +56,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             Type = alarm.Type;
             // The alarm object must be the settings subclass matching its Type, or the cast
             // throws. A Type not listed leaves TypedViewModel null.
-            if (alarm.Type == AlarmType.CommLoss)
+            if (alarm.Type == AlarmType.CommunicationLoss)
             {
                 TypedViewModel = new CommLossAlertViewModel((CommunicationLossAlarmSetting)alarm, this);
             }
@@ -64,7 +64,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             {
                 TypedViewModel = new GeoFenceAlertViewModel((GeoFenceAlarmSetting)alarm, this);
             }
-            else if (alarm.Type == AlarmType.LowBatt)
+            else if (alarm.Type == AlarmType.LowBattery)
             {
                 TypedViewModel = new LowBattAlertViewModel((LowBatteryAlarmSetting)alarm, this);
             }
@@ -76,7 +76,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             {
                 TypedViewModel = new DefectivePixelAlertViewModel((DefectivePixelAlarmSettings)alarm, this);
             }
-            else if (alarm.Type == AlarmType.Temp)
+            else if (alarm.Type == AlarmType.Temperature)
             {
                 TypedViewModel = new TemperatureAlertViewModel((TemperatureAlarmSetting)alarm, this);
             }
@@ -84,7 +84,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             {
                 TypedViewModel = new NoSpeedAlertViewModel((NoSpeedAlarmSetting)alarm, this);
             }
-            else if (alarm.Type == AlarmType.Dashcam)
+            else if (alarm.Type == AlarmType.DashcamVideo)
             {
                 TypedViewModel = new DashcamAlertViewModel((DashcamAlarmSetting)alarm, this);
             }
@@ -116,11 +116,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             {
                 TypedViewModel = new DeploymentStatusChangedViewModel((DeploymentStatusChangedAlarmSetting)alarm, this);
             }
-            else if (alarm.Type == AlarmType.DeviceOffed)
+            else if (alarm.Type == AlarmType.DeviceOff)
             {
                 TypedViewModel = new DeviceOffAlertViewModel((DeviceOffAlarmSetting)alarm, this);
             }
-            else if (alarm.Type == AlarmType.RouteLengthChanged)
+            else if (alarm.Type == AlarmType.RouteLength)
             {
                 TypedViewModel = new RouteLengthAlertViewModel((RouteLengthChangedAlarmSetting)alarm, this);
             }
@@ -147,7 +147,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 DevicePickerArgs args = new()
                 {
                     Devices = JlContext.Client.Containers.Items.Where(c => DeviceIds.Where(t => !t.Second).Select(d => d.First).Contains(c.Id)).ToList(),
-                    VisibleTypes = ContainerType.Device | ContainerType.PlazaId,
+                    VisibleTypes = ContainerType.AllDevices | ContainerType.PlazaId,
                     Criterion = c => c is CommDevice && c.EnterpriseId == JlContext.Client.SelectedEnterprise.Id && (c as CommDevice).CommunicationSetting != null && DeviceUtility.IsAlarmValid(c as CommDevice, Type)
                     && !windowVm.AlertsByType.Any(a => a != this && new AlarmSettingEqualityComparer().Equals(a.TypedViewModel.Alarm, TypedViewModel.Alarm) && a.DeviceIds.Select(d => d.First).Contains(c.Id))
                 };
@@ -263,7 +263,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                     DeviceIds = new ObservableCollection<Triplet<int, bool, bool>>();
                 }
 
-                if (t == AlarmType.CommLoss)
+                if (t == AlarmType.CommunicationLoss)
                 {
                     TypedViewModel = new CommLossAlertViewModel(new CommunicationLossAlarmSetting(), this);
                 }
@@ -271,7 +271,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 {
                     TypedViewModel = new GeoFenceAlertViewModel(new GeoFenceAlarmSetting { Tolerance = 152.4 }, this);
                 }
-                else if (t == AlarmType.LowBatt)
+                else if (t == AlarmType.LowBattery)
                 {
                     TypedViewModel = new LowBattAlertViewModel(new LowBatteryAlarmSetting { Threshold = 11.5 }, this);
                 }
@@ -283,7 +283,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 {
                     TypedViewModel = new LampDefectAlertViewModel(new LampDefectAlarmSetting(), this);
                 }
-                else if (t == AlarmType.Dashcam)
+                else if (t == AlarmType.DashcamVideo)
                 {
                     // This reads the outgoing alarm before it is replaced. Id and DeviceId are
                     // reset again further down.
@@ -316,7 +316,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 {
                     TypedViewModel = new SlowTrafficAlertViewModel(new SlowTrafficAlarmSetting { DelayInMinutes = 5, SlowTrafficState = Model.Constants.TravelTimeState.LongTimeToNotifyUsers, IsDownstream = false, SlowTime = TimeSpan.Zero, InfiniteTime = TimeSpan.Zero }, this);
                 }
-                else if (t == AlarmType.Temp)
+                else if (t == AlarmType.Temperature)
                 {
                     TypedViewModel = new TemperatureAlertViewModel(new TemperatureAlarmSetting { ThresholdLow = -30, ThresholdHigh = 70 }, this);
                 }
@@ -336,11 +336,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 {
                     TypedViewModel = new DeploymentStatusChangedViewModel(new DeploymentStatusChangedAlarmSetting(), this);
                 }
-                else if (t == AlarmType.DeviceOffed)
+                else if (t == AlarmType.DeviceOff)
                 {
                     TypedViewModel = new DeviceOffAlertViewModel(new DeviceOffAlarmSetting(), this);
                 }
-                else if (t == AlarmType.RouteLengthChanged)
+                else if (t == AlarmType.RouteLength)
                 {
                     TypedViewModel = new RouteLengthAlertViewModel(new RouteLengthChangedAlarmSetting { Threshold = new DistanceUnit { Metres = 100 } }, this);
                 }
@@ -433,8 +433,8 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             // admins.
             if (!devices.Any())
             {
-                AvailableAlarms = [AlarmType.CommLoss, AlarmType.LowBatt, AlarmType.DefectivePixel, AlarmType.SlowTraffic, AlarmType.Temp, AlarmType.NoSpeed, AlarmType.BatteryTrend, AlarmType.GeoFence, AlarmType.Dashcam, AlarmType.BearingChanged, AlarmType.DisplayChanged,
-                    AlarmType.PhasePlanChanged, AlarmType.DeviceOffed, AlarmType.RouteLengthChanged, AlarmType.IncompleteRoute, AlarmType.LampDefect];
+                AvailableAlarms = [AlarmType.CommunicationLoss, AlarmType.LowBattery, AlarmType.DefectivePixel, AlarmType.SlowTraffic, AlarmType.Temperature, AlarmType.NoSpeed, AlarmType.BatteryTrend, AlarmType.GeoFence, AlarmType.DashcamVideo, AlarmType.BearingChanged, AlarmType.DisplayChanged,
+                    AlarmType.PhasePlanChanged, AlarmType.DeviceOff, AlarmType.RouteLength, AlarmType.IncompleteRoute, AlarmType.LampDefect];
                 if (WindowVm.IsJlAdmin)
                 {
                     AvailableAlarms.Add(AlarmType.SideOfTheRoadChanged);
@@ -451,13 +451,13 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 // add.
                 if (isDashcam)
                 {
-                    AvailableAlarms.Add(AlarmType.Dashcam);
+                    AvailableAlarms.Add(AlarmType.DashcamVideo);
                 }
                 else
                 {
-                    AvailableAlarms.Add(AlarmType.CommLoss);
-                    AvailableAlarms.Add(AlarmType.LowBatt);
-                    AvailableAlarms.Add(AlarmType.Temp);
+                    AvailableAlarms.Add(AlarmType.CommunicationLoss);
+                    AvailableAlarms.Add(AlarmType.LowBattery);
+                    AvailableAlarms.Add(AlarmType.Temperature);
                     AvailableAlarms.Add(AlarmType.BearingChanged);
 
                     AvailableAlarms.Add(AlarmType.BatteryTrend);
@@ -499,12 +499,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 }
                 if (isTdSupportingDevice)
                 {
-                    AvailableAlarms.Add(AlarmType.DeviceOffed);
+                    AvailableAlarms.Add(AlarmType.DeviceOff);
                 }
                 if (isTravelTime)
                 {
                     AvailableAlarms.Add(AlarmType.SlowTraffic);
-                    AvailableAlarms.Add(AlarmType.RouteLengthChanged);
+                    AvailableAlarms.Add(AlarmType.RouteLength);
                 }
                 if (isTravelTimeThresholds)
                 {

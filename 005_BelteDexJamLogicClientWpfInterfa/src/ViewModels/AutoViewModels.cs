@@ -39,7 +39,7 @@ public class AdvancedPushViewModel : ReactiveObject
             {
                 Devices = JlContext.Client.Containers.Items.Where(c => DeviceIds.Select(d => d.First).Contains(c.Id))
                     .ToList(),
-                VisibleTypes = ContainerType.Device,
+                VisibleTypes = ContainerType.AllDevices,
                 Criterion = c => c is VmsDevice vms && vms.EnterpriseId == JlContext.Client.SelectedEnterprise.Id &&
                                  vms.CommunicationSetting is not null
             };

@@ -57,12 +57,12 @@ public class AutomateViewModel : ReactiveObject
 			DevicePickerArgs devicePickerArgs = new DevicePickerArgs
 			{
 				Devices = JlContext.Client.Containers.Items.Where(c => DeviceIds.Select(d => d.First).Contains(c.Id)).ToList(),
-				VisibleTypes = ContainerType.Device | ContainerType.CommDevice |
-								ContainerType.RouteDevice | ContainerType.RadarDevice | ContainerType.VmsDevice |
-								ContainerType.ResetBoxDevice | ContainerType.BlueMacDevice | ContainerType.RegulatorDevice | ContainerType.HarDevice |
-								ContainerType.InputDevice | ContainerType.VisibilitySensorDevice|ContainerType.WeatherStationDevice|
-								ContainerType.LightTowerDevice | ContainerType.TldDevice | ContainerType.AfadDevice|
-								ContainerType.DadDevice,
+				VisibleTypes = ContainerType.AllDevices | ContainerType.AllCommDevices |
+								ContainerType.Route | ContainerType.RadarDataLogger | ContainerType.Vms |
+								ContainerType.ResetBox | ContainerType.BlueMacDevice | ContainerType.Regulator | ContainerType.Har |
+								ContainerType.Input | ContainerType.VisibilitySensor|ContainerType.WeatherStation|
+								ContainerType.LightTower | ContainerType.Tld | ContainerType.Afad|
+								ContainerType.Dad,
 				Criterion = c =>
 				{
 					if (!(c is CommDevice cd) || c.EnterpriseId != JlContext.Client.SelectedEnterprise.Id ||
@@ -75,21 +75,21 @@ public class AutomateViewModel : ReactiveObject
 					// periods of day can overlap: either period is Undefined, or both are equal.
 					// Example: Morning and Evening tasks may share a device; Morning and Undefined
 					// may not.
-					if (windowVm.AutomatesByType.Any(a => a != this && a.Type == Type && (a.Automate.PeriodOfDay == Model.Constants.PeriodOfDay.Undefined ||
-																Automate.PeriodOfDay == Model.Constants.PeriodOfDay.Undefined ||
+					if (windowVm.AutomatesByType.Any(a => a != this && a.Type == Type && (a.Automate.PeriodOfDay == Model.Constants.PeriodOfDay.All ||
+																Automate.PeriodOfDay == Model.Constants.PeriodOfDay.All ||
 																a.Automate.PeriodOfDay == Automate.PeriodOfDay) &&
 										a.DeviceIds.Select(d => d.First).Contains(c.Id)))
 					{
 						return false;
 					}
 
-					if (Type == TaskType.Execution)
+					if (Type == TaskType.GetStatus)
 					{
-						// Only a RouteDevice whose Type differs from ContainerType.RouteDevice
+						// Only a RouteDevice whose Type differs from ContainerType.Route
 						// qualifies, so a subtype passes but a plain route device does not. All
 						// listed device kinds are further limited to non ERLogicPro, non UDP
 						// links.
-						if ((c is RouteDevice && c.Type != ContainerType.RouteDevice) ||
+						if ((c is RouteDevice && c.Type != ContainerType.Route) ||
 							c is RadarDevice || c is VmsDevice || c is ResetBoxDevice || c is BlueMacDevice ||
 							c is RegulatorDevice || c is HarDevice || c is InputDevice || c is VisibilitySensorDevice ||
 							c is WeatherStationDevice || c is LightTowerDevice || c is TldDevice || c is AfadDevice ||
@@ -101,17 +101,17 @@ public class AutomateViewModel : ReactiveObject
 
 						return false;
 					}
-					else if (Type == TaskType.Call)
+					else if (Type == TaskType.GetModemInformations)
 					{
 						return cd.CommunicationSetting != null && cd.CommunicationSetting.ModemType != 0;
 					}
-					else if (Type == TaskType.Export)
+					else if (Type == TaskType.ActivateMessage)
 					{
 						return cd.CommunicationSetting != null &&
 							   cd.CommunicationSetting.Connectivity != ConnectivityType.Unknown &&
 							   c is VmsDevice;
 					}
-					else if (Type == TaskType.SetLightCondition)
+					else if (Type == TaskType.GetBrightness)
 					{
 						return cd.CommunicationSetting != null &&
 							   cd.CommunicationSetting.Connectivity != ConnectivityType.Unknown &&
@@ -289,7 +289,7 @@ public class AutomateViewModel : ReactiveObject
 		var type = Type;
 		// Setting Type to Execution before rebuilding AvailableAutomate keeps the bound value
 		// inside a list that always contains Execution; the saved type is put back afterwards.
-		Type = TaskType.Execution;
+		Type = TaskType.GetStatus;
 		// All() is true on an empty set, so with no devices selected Call, Export and (for admins)
 		// SetLightCondition are all offered.
 		var commuDevSelected =
@@ -302,23 +302,23 @@ public class AutomateViewModel : ReactiveObject
 		{
 			AvailableAutomate = new ObservableCollection<TaskType>
 			{
-				TaskType.Execution, TaskType.Call
+				TaskType.GetStatus, TaskType.GetModemInformations
 			};
 		}
 		else
 		{
 			AvailableAutomate = new ObservableCollection<TaskType>
 			{
-				TaskType.Execution
+				TaskType.GetStatus
 			};
 		}
 
 		if (vmsDevSelected)
 		{
-			AvailableAutomate.Add(TaskType.Export);
+			AvailableAutomate.Add(TaskType.ActivateMessage);
 			if (WindowVm.IsJlAdmin)
 			{
-				AvailableAutomate.Add(TaskType.SetLightCondition);
+				AvailableAutomate.Add(TaskType.GetBrightness);
 			}
 		}
 		Type = type;

@@ -36,21 +36,21 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
         // that result, and values without a case fall back to Unknown.
         return _taskResult switch
         {
-          ScheduledTaskStatus.Success => _taskResultSecond switch
+          ScheduledTaskStatus.Completed => _taskResultSecond switch
           {
             UserScheduledDeviceTaskStatus.Success => LocalizationResource.Success,
             UserScheduledDeviceTaskStatus.Timeout => LocalizationResource.Timeout,
             UserScheduledDeviceTaskStatus.NotSupported => LocalizationResource.NotSupported,
             UserScheduledDeviceTaskStatus.Error => LocalizationResource.Error,
-            UserScheduledDeviceTaskStatus.Disconnect => LocalizationResource.ConnectionError,
-            UserScheduledDeviceTaskStatus.Unknow => LocalizationResource.Unknown,
+            UserScheduledDeviceTaskStatus.ConnectionError => LocalizationResource.ConnectionError,
+            UserScheduledDeviceTaskStatus.Unknown => LocalizationResource.Unknown,
             _ => LocalizationResource.Unknown
           },
           ScheduledTaskStatus.Unknown => LocalizationResource.Unknown,
           ScheduledTaskStatus.Canceled => LocalizationResource.Canceled,
           ScheduledTaskStatus.Created => LocalizationResource.Created,
           ScheduledTaskStatus.Faulted => LocalizationResource.Faulted,
-          ScheduledTaskStatus.None => LocalizationResource.Nothing,
+          ScheduledTaskStatus.Nothing => LocalizationResource.Nothing,
           ScheduledTaskStatus.Running => LocalizationResource.Running,
           ScheduledTaskStatus.Retry => LocalizationResource.Running,
           ScheduledTaskStatus.WaitingToRun => LocalizationResource.WaitingToRun,

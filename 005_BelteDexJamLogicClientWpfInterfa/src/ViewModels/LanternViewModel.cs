@@ -44,7 +44,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 case LampModel.RightFlashingWhite:
                 case LampModel.LeftFlashingWhite:
                 case LampModel.SingleFlashingWhite:
-                case LampModel.Off:
+                case LampModel.Empty:
                     Color = AspectColor.Off;
                     break;
                 default:
@@ -54,7 +54,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 
             // Any status other than Running, not just an explicit failure, marks the lamp
             // defective.
-            Defect = model.Status != LampStatus.Running;
+            Defect = model.Status != LampStatus.Ok;
         }
         public AspectColor Color { get; set; }
 

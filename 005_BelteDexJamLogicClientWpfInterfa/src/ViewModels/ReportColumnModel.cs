@@ -40,7 +40,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                     var titleColumn = Column as ReportTitleColumn;
                     var titleModel = this as ReportTitleColumnModel;
 
-                    if (t == ReportDataSourceType.Container)
+                    if (t == ReportDataSourceType.ContainerProperty)
                     {
                         DataSource = new ReportDataSourceContainerModel() { Column = Column };
 
@@ -255,7 +255,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             LinkEnterpriseId = (((int)Column.LinkKeys) & 2) > 0;
             LinkDateTime = (((int)Column.LinkKeys) & 4) > 0;
 
-            if (Column.Data.Type == ReportDataSourceType.Container)
+            if (Column.Data.Type == ReportDataSourceType.ContainerProperty)
             {
                 // In each pair, First is the key the filter applies to (a property name here, a
                 // log element for device logs) and Second is the filter itself.
@@ -308,7 +308,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             if (Column == null || Column.Data == null)
                 return;
 
-            if (Column.Data.Type == ReportDataSourceType.Container)
+            if (Column.Data.Type == ReportDataSourceType.ContainerProperty)
             {
                 ((ReportDataSourceContainer)Column.Data).Filters = Filters.Select(t => new Pair<string, ReportFilter>(t.PropertyName, t.Filter)).ToList();
             }

@@ -26,7 +26,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             // New sources sort by log date and include the previous value by default.
             Data = new ReportDataSourceDeviceLog
             {
-                SortBy = ReportLogSourceElement.LogDate,
+                SortBy = ReportLogSourceElement.DateTime,
                 IncludePreviousValue = true,
             };
             Initialize();
@@ -42,7 +42,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             {
                 // Printing the log time forces the column's date link to require equal dates;
                 // other choices leave the compare mode as it was.
-                if(t == ReportLogSourceElement.LogTime)
+                if(t == ReportLogSourceElement.DateTime)
                 {
                     Column.DateLinkModeCompare = ReportDateLinkModeCompare.RequireEqual;
                 }

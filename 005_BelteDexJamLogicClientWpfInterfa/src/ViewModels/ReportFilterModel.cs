@@ -88,7 +88,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             RxHelpers.SubscribeEx(this.WhenAnyValue(t => t.SourceType), (t) =>
             {
                 // Both Property and PropertySort sources use the property path field.
-                if (t ==  ReportDataSourceType.Property || t == ReportDataSourceType.PropertySort)
+                if (t ==  ReportDataSourceType.ContainerProperty || t == ReportDataSourceType.PropertySort)
                     PropertyFieldVisible = Visibility.Visible;
                 else
                     PropertyFieldVisible = Visibility.Collapsed;

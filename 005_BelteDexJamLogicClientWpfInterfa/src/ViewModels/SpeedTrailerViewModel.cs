@@ -152,10 +152,10 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
          // connectivity.
          var commTypeIsDisable = (device != null) && ((device.CommunicationSetting == null) ||
                                    ((device.CommunicationSetting.Connectivity != ConnectivityType.None &&
-                                     (device.CommunicationSetting.Connectivity != ConnectivityType.IP))));
+                                     (device.CommunicationSetting.Connectivity != ConnectivityType.Online))));
 
          // The picture controls are hidden for Unknown and for the 240x50 model.
-         if (SpeedTrailerModel == SpeedTrailerModel.Unknown || SpeedTrailerModel == SpeedTrailerModel.VIP16_240x50)
+         if (SpeedTrailerModel == SpeedTrailerModel.Unknown || SpeedTrailerModel == SpeedTrailerModel.Sp715V)
          {
             this.StackBitmapsVisibility = Visibility.Hidden;
             TbitmapProps.Visible = Visibility.Hidden;
@@ -344,7 +344,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 
          RxHelpers.SubscribeEx(this.WhenAnyValue(t => t.SpeedTrailerModel), t =>
          {
-            if (SpeedTrailerModel == SpeedTrailerModel.VIP16_640x80_1000)
+            if (SpeedTrailerModel == SpeedTrailerModel.Sp3248V)
             {
                _vmsTemplate = Template;
                _vmsTemplate.CardHeight = Template.CardWidth = 16;
@@ -352,7 +352,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                _vmsTemplate.Height = 32;
                Template = _vmsTemplate;
             }
-            else if (SpeedTrailerModel == SpeedTrailerModel.VIP16_640x80_2000)
+            else if (SpeedTrailerModel == SpeedTrailerModel.Sp3264V)
             {
                _vmsTemplate = Template;
                _vmsTemplate.CardHeight = Template.CardWidth = 16;
@@ -468,7 +468,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             ProgressTaskValue = taskFeedback.Details.Progress.ToList()[0].PercentComplete;
          }
 
-         if (taskFeedback.Status == TaskStatus.Complete)
+         if (taskFeedback.Status == TaskStatus.Done)
          {
             ProgressTaskText = LocalizationResource.Done;
             ProgressTaskValue = 100;
@@ -476,7 +476,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             ReceiveEnabled = true;
             SendEnabled = true;
          }
-         else if (taskFeedback.Status == TaskStatus.Failed || taskFeedback.Status == TaskStatus.Canceled)
+         else if (taskFeedback.Status == TaskStatus.Error || taskFeedback.Status == TaskStatus.Canceled)
          {
             // A failed or canceled task is removed from the client's feedback list after turning
             // the text red.
@@ -618,7 +618,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             }
              
             // Structure done, Create directory for bitmap
-            if ((SpeedTrailerModel == SpeedTrailerModel.VIP16_640x80_1000) || (SpeedTrailerModel == SpeedTrailerModel.VIP16_640x80_2000))
+            if ((SpeedTrailerModel == SpeedTrailerModel.Sp3248V) || (SpeedTrailerModel == SpeedTrailerModel.Sp3264V))
             {
                // The image folder and IMAGE1 to IMAGE4.BMP, e.g. "E:\VMUSBIMG\IMAGE1.BMP", are
                // created or truncated only for the two 640x80 models.
@@ -734,7 +734,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
          // AccActif is reset before the flag is OR-ed in, so a beacon setting from an earlier call
          // cannot linger.
          _speedTrailerConfigParameters.Config.AccActif = AccActif.None;
-         _speedTrailerConfigParameters.Config.AccActif |= IsBeaconAlternate ? AccActif.BeaconAlternate : AccActif.None;
+         _speedTrailerConfigParameters.Config.AccActif |= IsBeaconAlternate ? AccActif.BeaconsMode : AccActif.None;
          // Casting to byte keeps every value, since the largest possible maximum is 199.
          _speedTrailerConfigParameters.Config.DTmin = (byte)TminProps.Value;
          _speedTrailerConfigParameters.Config.DTmax = (byte)TmaxProps.Value;
@@ -877,7 +877,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 
          RadarError = "";
          // Any radar unit other than KPH is treated as mph.
-         IsMph = status.Status.RadarSpeedUnit == SpeedUnits.KPH ? false : true;
+         IsMph = status.Status.RadarSpeedUnit == SpeedUnits.KmH ? false : true;
          if (!status.Status.RadarKeepClock)
          {
             if (RadarError.Length != 0)
@@ -962,16 +962,16 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
          // subscription, which resizes the template and recalculates visibility.
          if (displayInfo.Width == 48 && displayInfo.Height == 32)
          {
-            SpeedTrailerModel = SpeedTrailerModel.VIP16_640x80_1000;
+            SpeedTrailerModel = SpeedTrailerModel.Sp3248V;
             noNeedChange = true;
          }
          else if (displayInfo.Width == 64 && displayInfo.Height == 32)
          {
-            SpeedTrailerModel = SpeedTrailerModel.VIP16_640x80_2000;
+            SpeedTrailerModel = SpeedTrailerModel.Sp3264V;
          }
          else if (displayInfo.Width == 15 && displayInfo.Height == 7)
          {
-            SpeedTrailerModel = SpeedTrailerModel.VIP16_240x50;
+            SpeedTrailerModel = SpeedTrailerModel.Sp715V;
          }
          else
          {

@@ -68,11 +68,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 {
                     // User outcomes are consulted only once the task itself ran to completion; for
                     // any other TaskResult the colour comes from the TaskResult switch below.
-                    if(TaskResult == ScheduledTaskStatus.RanToCompletion)
+                    if(TaskResult == ScheduledTaskStatus.Completed)
                     {
                         switch(UserResult)
                         {
-                            case UserScheduledDeviceTaskStatus.Completed:
+                            case UserScheduledDeviceTaskStatus.Success:
                                 TextColor = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.LimeGreen);
                                 return LocalizationResource.Success;
                             case UserScheduledDeviceTaskStatus.Timeout:
@@ -87,7 +87,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                             // TaskFailed sets red but returns nothing here, so the status falls
                             // through to Text or, if Text is empty, to the TaskResult switch,
                             // which returns Completed while the colour is left red from this case.
-                            case UserScheduledDeviceTaskStatus.TaskFailed:
+                            case UserScheduledDeviceTaskStatus.Error:
                                 TextColor = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Red);
                                 break;
                             case UserScheduledDeviceTaskStatus.Unknown:
@@ -121,7 +121,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                         case ScheduledTaskStatus.Running:
                             TextColor = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.LimeGreen);
                             return LocalizationResource.Running;
-                        case ScheduledTaskStatus.RanToCompletion:
+                        case ScheduledTaskStatus.Completed:
                             TextColor = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.LimeGreen);
                             return LocalizationResource.Completed;
                         // Starting is shown with the same text as Running.

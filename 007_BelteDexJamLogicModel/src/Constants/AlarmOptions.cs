@@ -7,5 +7,8 @@ public enum AlarmOptions
     None = 0,
     IsDownstream = 1,
     IsByDirections = 2,
-    IsByLanes = 4
+    IsByLanes = 4,
+    // The no-speed alert's options.
+    NoSpeed = 8,
+    Stopped = 16
 }

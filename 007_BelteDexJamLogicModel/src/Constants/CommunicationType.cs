@@ -19,4 +19,12 @@ public enum CommunicationType
 	Rta,
     AuthenticatedUri,
     Null,
+    // Link kinds the client's communication-setting views name; appended so stored numbers stay.
+    Udp,
+    NtcIp,
+    CalAmpTcpIp,
+    SerialInterfaceRs485stdBuss,
+    Internet,
+    ConfigFile,
+    MqttIp,
 }

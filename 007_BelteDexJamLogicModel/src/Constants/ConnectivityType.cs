@@ -10,7 +10,8 @@ public enum ConnectivityType
 	Suspended,
 	Push,
 	AtSpeed,
-	Unknown
+	Unknown,
+	None
 }
 
 /// <summary>

@@ -137,5 +137,17 @@ public enum DeviceLogType
     [PreserveEnum]DadDisplayMode = 114,
     [PreserveEnum]DadDrivewaySide = 115,
     [PreserveEnum]DadEvent = 116,
-    [PreserveEnum]DadEventDetail = 117
+    [PreserveEnum]DadEventDetail = 117,
+    // Log kinds the client's report editor offers.
+    [PreserveEnum]CameraPlate = 118,
+    [PreserveEnum]CameraPosition = 119,
+    [PreserveEnum]EthernetInterface = 120,
+    [PreserveEnum]EvidentiaryRadar = 121,
+    [PreserveEnum]GenericTemperature = 122,
+    [PreserveEnum]PDM = 123,
+    [PreserveEnum]PowerSupply = 124,
+    [PreserveEnum]Snapshot = 125,
+    [PreserveEnum]Supervisor = 126,
+    [PreserveEnum]Trigger = 127,
+    [PreserveEnum]Violation = 128
 }

@@ -36,6 +36,15 @@ namespace BelteDex.JamLogic.Model.Constants
         VmsDmsSevc = 211,
         VmsDmsSevcWithFilter = 212,
         VmsLinSevc = 213,
-        VmsLinSevcWithFilter = 214
+        VmsLinSevcWithFilter = 214,
+        // Card-built signs the preview draws with gaps between cards: columns and rows of cards,
+        // or rows only.
+        FiberOptics = 215,
+        ForeweAndRearward = 216,
+        RollupSign = 217,
+        UpwardOpening = 218,
+        // Card and corner signs, sized with one pixel of gap between adjacent cards.
+        CardSign = 219,
+        CornerSign = 220
     }
 }

@@ -10,6 +10,11 @@ namespace BelteDex.JamLogic.Model.Constants
         Center,
         Right,
         Full,
+        // Corner placements (bottom-left, top-left, top-right, bottom-right), after the NTCIP values.
+        CORNER_BOTTOM_LEFT = 6,
+        CORNER_TOP_LEFT = 7,
+        CORNER_TOP_RIGHT = 8,
+        CORNER_BOTTOM_RIGHT = 9,
         // The MULTI engine's "default / not set" value; the [jl] validation needs it below 1.
         Default = 0,
         Undefined = Default,

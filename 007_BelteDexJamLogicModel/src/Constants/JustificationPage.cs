@@ -17,5 +17,6 @@ namespace BelteDex.JamLogic.Model.Constants
         CenterLines = 6,
         NewLine = 7,
         JustLine = 8,
+        Full = 9,
     }
 }

@@ -9,6 +9,8 @@ namespace BelteDex.JamLogic.Model.Constants
         T,
         TwoWay,
         Shuttle,
-        One
+        One,
+        // No layout: the intersection control draws no heads. Appended so stored numbers stay.
+        Undefined
     }
 }

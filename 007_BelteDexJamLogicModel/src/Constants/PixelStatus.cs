@@ -15,6 +15,12 @@ namespace BelteDex.JamLogic.Model.Constants
 		MechanicalError = 0x8,
 		StuckOff = 0x10,
 		PartialFailure = 0x20,
-		ColumnError = 0x40
+		ColumnError = 0x40,
+		// Colour failures, several statuses at once, and a working pixel, on free bits.
+		FailingGreen = 0x80,
+		FailingAmber = 0x100,
+		FailingRed = 0x200,
+		MultiStatus = 0x400,
+		Good = 0x800
 	}
 }

@@ -14,5 +14,15 @@ namespace BelteDex.JamLogic.Model.Constants
         UKntis,
         Wejo,
         Valhalla,
+        ByLaneSpeedTable,
+        RadarRoute,
+        SecondaryByLaneSpeedTable,
+        DadRoute,
+        SasRoute,
+        SasDadRoute,
+        VmsWorkzone,
+        SpeedKillerWorkzone,
+        TravelTime,
+        TravelTimeCircular,
     }
 }

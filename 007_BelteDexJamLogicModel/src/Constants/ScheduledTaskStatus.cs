@@ -13,6 +13,8 @@ namespace BelteDex.JamLogic.Model.Constants
         Completed,
         Canceled,
         Faulted,
-        Unknown
+        Unknown,
+        Retry,
+        Starting
     }
 }

@@ -11,4 +11,5 @@ public enum TaskStatus {
 	Done = 4,
 	TimedOut = 5,
 	Unknown = 6,
+	Canceled = 7,
 }

@@ -11,4 +11,12 @@ public enum TravelTimeState : uint {
 	VerySlow = 50,
 	Stopped = 80,
 	InTrouble = 100,
+	// The client's congestion colours, error, design default and alert placeholder; set above the
+	// rising range.
+	CongestionMoving = 200,
+	CongestionStopped = 201,
+	CongestionQueingDelayRed = 202,
+	Err = 203,
+	Default = 204,
+	LongTimeToNotifyUsers = 205,
 }

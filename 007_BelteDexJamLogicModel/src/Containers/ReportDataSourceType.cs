@@ -11,5 +11,6 @@ public enum ReportDataSourceType
 	Time = 3,
 	EnterpriseNames = 4,
 	Formula = 5,
-	MaintenanceLog = 6
+	MaintenanceLog = 6,
+	PropertySort = 7
 }

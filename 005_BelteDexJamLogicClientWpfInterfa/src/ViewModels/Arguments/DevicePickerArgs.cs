@@ -16,20 +16,20 @@ public class DevicePickerArgs : ViewModelArgs
     /// the flag set.
     /// </summary>
     public DevicePickerArgs() =>
-        VisibleTypes = ContainerType.CorridorPackage
-                        | ContainerType.Device
-                        | ContainerType.DmsDevice
+        VisibleTypes = ContainerType.Corridor
+                        | ContainerType.AllDevices
+                        | ContainerType.Vms
                         | ContainerType.DmsGroup
                         | ContainerType.SasDevice
                         | ContainerType.SasGroup
                         | ContainerType.SpeedTrailer
-                        | ContainerType.RwisDevice
-                        | ContainerType.VmsDevice
+                        | ContainerType.WeatherStation
+                        | ContainerType.Vms
                         | ContainerType.VmsGroup
-                        | ContainerType.WorkzoneDevice
+                        | ContainerType.Workzone
                         | ContainerType.WorkzoneGroup
                         | ContainerType.PtssGroup
-                        | ContainerType.PtssDevice
+                        | ContainerType.Ptss
                         | ContainerType.ResetBox;
     
     /// <summary>

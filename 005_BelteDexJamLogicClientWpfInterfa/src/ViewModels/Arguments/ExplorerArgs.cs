@@ -28,7 +28,7 @@ public class ExplorerArgs : ViewModelArgs
     public ExplorerArgs(
         ExplorerWindowMode mode,
         ContainerType visibleType,
-        ContainerType saveType = ContainerType.InvalidContainer)
+        ContainerType saveType = ContainerType.Unknown)
     {
         Mode = mode;
         VisibleType = visibleType;
@@ -39,7 +39,7 @@ public class ExplorerArgs : ViewModelArgs
         ExplorerWindowMode mode,
         ContainerType visibleType,
         string fileName,
-        ContainerType saveType = ContainerType.InvalidContainer)
+        ContainerType saveType = ContainerType.Unknown)
     {
         Mode = mode;
         VisibleType = visibleType;
@@ -58,7 +58,7 @@ public class ExplorerArgs : ViewModelArgs
         VmsTemplate template,
         MultiParameters multiParameters,
         List<Module> modules,
-        ContainerType saveType = ContainerType.InvalidContainer)
+        ContainerType saveType = ContainerType.Unknown)
     {
         Mode = mode;
         VisibleType = visibleType;
@@ -76,7 +76,7 @@ public class ExplorerArgs : ViewModelArgs
         ContainerType visibleType,
         Pattern ptssPattern,
         DrivingSide drivingSide,
-        ContainerType saveType = ContainerType.InvalidContainer)
+        ContainerType saveType = ContainerType.Unknown)
     {
         Mode = mode;
         VisibleType = visibleType;

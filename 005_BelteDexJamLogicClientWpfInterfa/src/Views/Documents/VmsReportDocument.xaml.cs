@@ -168,7 +168,7 @@ public partial class VmsReportDocument
 
             // creating in-depth preview of defective pixels
             var clone = device.VmsTemplate.Clone();
-            clone.ColorScheme = DmsColorScheme.Color256;
+            clone.ColorScheme = DmsColorScheme.Color24Bit;
             var multiSequence =
                 new MultiEngine.Sequence(device.MultiParameters, clone);
 
@@ -224,7 +224,7 @@ public partial class VmsReportDocument
                 BitmapScalingMode.NearestNeighbor);
 
             // getting list of stuck off pixels
-            var temp = this.GetFailedPixelsRowGroup(pixelStatus, PixelStatus.On, device.VmsTemplate.CardWidth,
+            var temp = this.GetFailedPixelsRowGroup(pixelStatus, PixelStatus.StuckOn, device.VmsTemplate.CardWidth,
                 device.VmsTemplate.CardHeight);
             // The stuck-off, stuck-on, mechanical, column and unknown lists each drop their
             // subsection when they have no rows, so only failure kinds that occur are printed.
@@ -238,7 +238,7 @@ public partial class VmsReportDocument
             }
 
             // getting list of stuck on pixels
-            temp = this.GetFailedPixelsRowGroup(pixelStatus, PixelStatus.Off, device.VmsTemplate.CardWidth,
+            temp = this.GetFailedPixelsRowGroup(pixelStatus, PixelStatus.StuckOff, device.VmsTemplate.CardWidth,
                 device.VmsTemplate.CardHeight);
             if (temp.Rows.Count == 0)
             {
@@ -250,7 +250,7 @@ public partial class VmsReportDocument
             }
 
             // getting list of mechanical error pixels
-            temp = this.GetFailedPixelsRowGroup(pixelStatus, PixelStatus.MechanicalFailure,
+            temp = this.GetFailedPixelsRowGroup(pixelStatus, PixelStatus.MechanicalError,
                 device.VmsTemplate.CardWidth, device.VmsTemplate.CardHeight);
             if (temp.Rows.Count == 0)
             {
@@ -262,7 +262,7 @@ public partial class VmsReportDocument
             }
 
             // getting list of column error pixels
-            temp = this.GetFailedPixelsRowGroup(pixelStatus, PixelStatus.ColumnFailure, device.VmsTemplate.CardWidth,
+            temp = this.GetFailedPixelsRowGroup(pixelStatus, PixelStatus.ColumnError, device.VmsTemplate.CardWidth,
                 device.VmsTemplate.CardHeight);
             if (temp.Rows.Count == 0)
             {

@@ -287,7 +287,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Views.UserControls
             if (Device is PtssDevice)
             {
                 var program = (PhasePlanProgramContent)_selectedProgram.Content;
-                var args1 = new ExplorerArgs(ExplorerWindowMode.Open, ContainerType.TrafficLightPhasePlan,
+                var args1 = new ExplorerArgs(ExplorerWindowMode.Open, ContainerType.PhasePlan,
                     (Device as PtssDevice).TrafficLightIntersections.Pattern, (Device as PtssDevice).TrafficLightIntersections.DrivingSide);
                 args1.Folder = FolderHolder.Folder;
                 // Anything but true, such as cancel or close, leaves the program and folder
@@ -315,7 +315,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Views.UserControls
                 var program = _selectedProgram.Content as MessageProgramContent;
                 var device = Device as VmsDevice;
                 var args1 = new ExplorerArgs(ExplorerWindowMode.Open,
-                    ContainerType.Message | ContainerType.SpeedTrailerTrigger,
+                    ContainerType.Message | ContainerType.SpeedTrailerTriggers,
                     device.VmsTemplate,
                     device.MultiParameters,
                     device.Module.ToList());
@@ -356,7 +356,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Views.UserControls
         private void AddWorkflow_Click(object sender, EventArgs args)
         {
             var program = (ActivateWorkflowProgramContent)_selectedProgram.Content;
-            var args1 = new ExplorerArgs(ExplorerWindowMode.Open, ContainerType.Workflow, ContainerType.None);
+            var args1 = new ExplorerArgs(ExplorerWindowMode.Open, ContainerType.Workflow, ContainerType.Unknown);
             args1.Folder = FolderHolder.Folder;
             if (JlContext.Presenters.PresentExplorerWindow(args1).ShowModal() != true) return;
             FolderHolder.Folder = args1.SelectedFolder.Id;
@@ -1081,7 +1081,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Views.UserControls
                             {
                                 Time = (uint)time.TotalSeconds,
                                 Type = DayPlanActionType.ActivateTask,
-                                TaskType = TaskType.ExecuteSpeedTrailerTriggers,
+                                TaskType = TaskType.SetSpeedTrailerTriggers,
                                 TaskParam = new SetSpeedTrailerTriggersTaskParam
                                 {
                                     DeviceId = Device.Id,

@@ -30,7 +30,7 @@ public class IntersectionUserControl : Control
             new FrameworkPropertyMetadata(Pattern.Undefined, OnPatternChanged));
 
         DrivingSideProperty = DependencyProperty.Register(nameof(DrivingSide), typeof(DrivingSide), typeof(IntersectionUserControl),
-            new FrameworkPropertyMetadata(DrivingSide.LeftHand, OnDrivingSideChanged));
+            new FrameworkPropertyMetadata(DrivingSide.Left, OnDrivingSideChanged));
 
         CurrentPhaseProperty = DependencyProperty.Register(nameof(CurrentPhase), typeof(TrafficLightPhase), typeof(IntersectionUserControl),
             new FrameworkPropertyMetadata(null, OnCurrentPhaseChanged));
@@ -86,11 +86,11 @@ public class IntersectionUserControl : Control
         // change both restart its state from the phase values.
         _algo = new PtssDirectionsAlgo(Pattern);
         // The index order here has to match the order the heads are added in OnPatternChanged and
-        // the mapping in SetPhaseDirection and CurrentPhase_PropertyChanged; e.g. in Pattern034
+        // the mapping in SetPhaseDirection and CurrentPhase_PropertyChanged; e.g. in T
         // index 2 is the East head and carries RightState.
         switch (Pattern)
         {
-            case Pattern.Pattern000:
+            case Pattern.Cross:
                 _algo.SetDirection(0, newPhase.BottomState);
                 Signals[0].Direction = newPhase.BottomState;
                 _algo.SetDirection(1, newPhase.LeftState);
@@ -101,7 +101,7 @@ public class IntersectionUserControl : Control
                 Signals[3].Direction = newPhase.RightState;
                 break;
 
-            case Pattern.Pattern034:
+            case Pattern.T:
                 _algo.SetDirection(0, newPhase.BottomState);
                 Signals[0].Direction = newPhase.BottomState;
                 _algo.SetDirection(1, newPhase.LeftState);
@@ -110,15 +110,15 @@ public class IntersectionUserControl : Control
                 Signals[2].Direction = newPhase.RightState;
                 break;
 
-            case Pattern.Pattern050:
-            case Pattern.Pattern052:
+            case Pattern.TwoWay:
+            case Pattern.Shuttle:
                 _algo.SetDirection(0, newPhase.LeftState);
                 Signals[0].Direction = newPhase.LeftState;
                 _algo.SetDirection(1, newPhase.RightState);
                 Signals[1].Direction = newPhase.RightState;
                 break;
 
-            case Pattern.Pattern004:
+            case Pattern.One:
                 _algo.SetDirection(0, newPhase.BottomState);
                 Signals[0].Direction = newPhase.BottomState;
                 break;
@@ -138,7 +138,7 @@ public class IntersectionUserControl : Control
 
         switch (Pattern)
         {
-            case Pattern.Pattern000:
+            case Pattern.Cross:
                 if (index is 0) CurrentPhase.BottomState = dir;
                 else
                 if (index is 1) CurrentPhase.LeftState = dir;
@@ -148,7 +148,7 @@ public class IntersectionUserControl : Control
                 if (index is 3) CurrentPhase.RightState = dir;
                 break;
 
-            case Pattern.Pattern034:
+            case Pattern.T:
                 if (index is 0) CurrentPhase.BottomState = dir;
                 else
                 if (index is 1) CurrentPhase.LeftState = dir;
@@ -156,14 +156,14 @@ public class IntersectionUserControl : Control
                 if (index is 2) CurrentPhase.RightState = dir;
                 break;
 
-            case Pattern.Pattern050:
-            case Pattern.Pattern052:
+            case Pattern.TwoWay:
+            case Pattern.Shuttle:
                 if (index is 0) CurrentPhase.LeftState = dir;
                 else
                     if (index is 1) CurrentPhase.RightState = dir;
                 break;
 
-            case Pattern.Pattern004:
+            case Pattern.One:
                 if (index is 0) CurrentPhase.BottomState = dir;
                 break;
         }
@@ -249,7 +249,7 @@ public class IntersectionUserControl : Control
 
     [Description("Gets or sets comment.")]
     [Category("Custom Properties")]
-    [DefaultValue(Pattern.Pattern000)]
+    [DefaultValue(Pattern.Cross)]
     public Pattern Pattern { [DebuggerStepThrough] get { if (!_isCachedPatternValueValid) { _cachedPatternValue = (Pattern)GetValue(PatternProperty)!; _isCachedPatternValueValid = true; } return _cachedPatternValue; } [DebuggerStepThrough] set { SetValue(PatternProperty, value); _cachedPatternValue = value; _isCachedPatternValueValid = true; } }
 
     /// <summary>Identifies the <see cref="Pattern"/> dependency property.</summary>
@@ -288,7 +288,7 @@ public class IntersectionUserControl : Control
         // Pattern.Undefined and any unlisted value leave Signals empty.
         switch ((Pattern)e.NewValue)
         {
-            case Pattern.Pattern000:
+            case Pattern.Cross:
                 signals.Add(new Ptss(Position.South, 1) { TurnOffTheLight = o.TurnOffTheLight });
                 signals.Add(new Ptss(Position.West, 2) { TurnOffTheLight = o.TurnOffTheLight });
                 signals.Add(new Ptss(Position.North, 3) { TurnOffTheLight = o.TurnOffTheLight });
@@ -296,19 +296,19 @@ public class IntersectionUserControl : Control
 
                 break;
 
-            case Pattern.Pattern034:
+            case Pattern.T:
                 signals.Add(new Ptss(Position.South, 1) { TurnOffTheLight = o.TurnOffTheLight });
                 signals.Add(new Ptss(Position.West, 2) { TurnOffTheLight = o.TurnOffTheLight });
                 signals.Add(new Ptss(Position.East, 3) { TurnOffTheLight = o.TurnOffTheLight });
                 break;
 
-            case Pattern.Pattern050:
-            case Pattern.Pattern052:
+            case Pattern.TwoWay:
+            case Pattern.Shuttle:
                 signals.Add(new Ptss(Position.West, 1) { TurnOffTheLight = o.TurnOffTheLight });
                 signals.Add(new Ptss(Position.East, 2) { TurnOffTheLight = o.TurnOffTheLight });
                 break;
 
-            case Pattern.Pattern004:
+            case Pattern.One:
                 signals.Add(new Ptss(Position.South, 1) { TurnOffTheLight = o.TurnOffTheLight });
                 break;
         }
@@ -325,7 +325,7 @@ public class IntersectionUserControl : Control
 
     [Description("Gets or sets comment.")]
     [Category("Custom Properties")]
-    [DefaultValue(DrivingSide.LeftHand)]
+    [DefaultValue(DrivingSide.Left)]
     public DrivingSide DrivingSide { [DebuggerStepThrough] get { if (!_isCachedDrivingSideValueValid) { _cachedDrivingSideValue = (DrivingSide)GetValue(DrivingSideProperty)!; _isCachedDrivingSideValueValid = true; } return _cachedDrivingSideValue; } [DebuggerStepThrough] set { SetValue(DrivingSideProperty, value); _cachedDrivingSideValue = value; _isCachedDrivingSideValueValid = true; } }
 
     /// <summary>Identifies the <see cref="DrivingSide"/> dependency property.</summary>
@@ -400,7 +400,7 @@ public class IntersectionUserControl : Control
         // which the subscription only ensures while a phase is set.
         switch (Pattern)
         {
-            case Pattern.Pattern000:
+            case Pattern.Cross:
                 Signals[0].TurnOffTheLight = TurnOffTheLight;
                 Signals[0].Direction = CurrentPhase!.BottomState;
                 Signals[1].TurnOffTheLight = TurnOffTheLight;
@@ -411,7 +411,7 @@ public class IntersectionUserControl : Control
                 Signals[3].Direction = CurrentPhase.RightState;
                 break;
 
-            case Pattern.Pattern034:
+            case Pattern.T:
                 Signals[0].TurnOffTheLight = TurnOffTheLight;
                 Signals[0].Direction = CurrentPhase!.BottomState;
                 Signals[1].TurnOffTheLight = TurnOffTheLight;
@@ -420,15 +420,15 @@ public class IntersectionUserControl : Control
                 Signals[2].Direction = CurrentPhase.RightState;
                 break;
 
-            case Pattern.Pattern050:
-            case Pattern.Pattern052:
+            case Pattern.TwoWay:
+            case Pattern.Shuttle:
                 Signals[0].TurnOffTheLight = TurnOffTheLight;
                 Signals[0].Direction = CurrentPhase!.LeftState;
                 Signals[1].TurnOffTheLight = TurnOffTheLight;
                 Signals[1].Direction = CurrentPhase.RightState;
                 break;
 
-            case Pattern.Pattern004:
+            case Pattern.One:
                 Signals[0].TurnOffTheLight = TurnOffTheLight;
                 Signals[0].Direction = CurrentPhase!.BottomState;
                 break;
@@ -466,7 +466,7 @@ public class IntersectionUserControl : Control
         Direction dir = _algo.CycleDirection(index);
         // The single-head layout takes whatever the cycle returns, Off included; every other
         // layout accepts a non-Off result directly and falls through to the reset below on Off.
-        if (Pattern is Pattern.Pattern004 || dir is not Direction.Off)
+        if (Pattern is Pattern.One || dir is not Direction.Undefined)
         {
             SetPhaseDirection(index, dir);
             return;
@@ -475,8 +475,8 @@ public class IntersectionUserControl : Control
         //  reset and retry
         for (int i = 0; i < _algo.NbPtss; i++)
         {
-            _algo.SetDirection(i, Direction.Off);
-            SetPhaseDirection(i, Direction.Off);
+            _algo.SetDirection(i, Direction.Undefined);
+            SetPhaseDirection(i, Direction.Undefined);
         }
 
         SetPhaseDirection(index, _algo.CycleDirection(index));

@@ -12,5 +12,13 @@ public enum AdminRights : long
 	UserLogs = 32,            // 0x00000020
 	Alerts = 0x40,
 	Licenses = 0x80,
-	Automates = 0x100
+	Automates = 0x100,
+	// Free bits 1-4, 9, 11 and 12 for the rights the client checks.
+	CATALOG_ADMIN = 0x2,
+	ConfigureOPZ = 0x4,
+	EditWorkflow = 0x8,
+	EnterpriseAdmin = 0x10,
+	RelayServerView = 0x200,
+	RelayServerEdit = 0x800,
+	webinfo_admin = 0x1000
 }

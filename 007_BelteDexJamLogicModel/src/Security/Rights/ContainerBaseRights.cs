@@ -10,6 +10,7 @@ public enum ContainerBaseRights : long
 	Unknown = 0,                      // 0x00000000
 	Read = 1,                         // 0x00000001
 	Write = 2,                        // 0x00000002
+	Delete = 4,                       // 0x00000004
 	GetStatus = 256,                  // 0x00000100
 	GetTimeZoneAndDateTime = 512,     // 0x00000200
 	ViewStatistics = 1024,            // 0x00000400

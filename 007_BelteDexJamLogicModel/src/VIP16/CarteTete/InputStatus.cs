@@ -7,5 +7,6 @@ public enum InputStatus
 {
 	Ok,
 	Fail,
-	Unknown
+	Unknown,
+	Unused
 }

@@ -22,4 +22,15 @@ public enum LampModel
 	Backlight = 16, // 0x00000010
 	PedestrianWalk = 32, // 0x00000020
 	PedestrianWait = 33, // 0x00000021
+	// Flashing, NCA and NCF lamps, numbered on from the pedestrian lamps.
+	RightFlashingRed = 34,
+	LeftFlashingRed = 35,
+	SingleFlashingRed = 36,
+	NcaYellow = 37,
+	NcfYellow = 38,
+	NcaGreen = 39,
+	NcfGreen = 40,
+	RightFlashingWhite = 41,
+	LeftFlashingWhite = 42,
+	SingleFlashingWhite = 43,
 }

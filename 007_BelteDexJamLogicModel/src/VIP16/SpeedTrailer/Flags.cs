@@ -37,6 +37,7 @@ public enum AccPres : byte
 [Flags]
 public enum AccActif : ushort
 {
+    None = 0x0000,
     BeaconsMode = 0x0001,
     Beacons = 0x0002,
     Police = 0x0004,

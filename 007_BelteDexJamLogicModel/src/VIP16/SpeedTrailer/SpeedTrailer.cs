@@ -17,5 +17,6 @@ public enum SpeedTrailerModel
     Sp710V,
     Sp715V,
     Sp3248V,
-    Sp3264V
+    Sp3264V,
+    Unknown
 }
