@@ -14,7 +14,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using BelteDex.JamLogic.gRPCJamLogicClient;
-using BelteDex.JamLogic.Model.Enums;
 using BelteDex.JamLogic.Model.Interfaces;
 
 namespace BelteDex.JamLogic.Client.CommTest
@@ -34,13 +33,13 @@ namespace BelteDex.JamLogic.Client.CommTest
       public CommTest() => InitializeComponent();
 
       /// <summary>
-      /// Each read re-parses the setting, so every use gets a new list; an entry that is not an
-      /// absolute URI throws UriFormatException here.
+      /// Each read re-parses the setting, so every use gets a new list; empty entries are skipped,
+      /// and an entry that is not an absolute URI throws UriFormatException here.
       /// </summary>
       private static List<Uri> JamLogicServers =>
-         Properties.Settings.Default.ServerList.Split(';').Select(t => new Uri(t)).ToList();
+         Properties.Settings.Default.ServerList.Split(';', StringSplitOptions.RemoveEmptyEntries).Select(t => new Uri(t)).ToList();
 
-      private static List<Uri> UriTests => Properties.Settings.Default.TestUriList.Split(';').Select(t => new Uri(t)).ToList();
+      private static List<Uri> UriTests => Properties.Settings.Default.TestUriList.Split(';', StringSplitOptions.RemoveEmptyEntries).Select(t => new Uri(t)).ToList();
 
       // Stop test
       private void Stop()
@@ -53,11 +52,11 @@ namespace BelteDex.JamLogic.Client.CommTest
       {
          try
          {
-            // Only logs the problem; the run goes on, and with an empty list First() below would
-            // throw.
+            // Without a server there is nothing to test (First() below needs one).
             if (JamLogicServers == null || !JamLogicServers.Any())
             {
                AppendText("Error, bad configuration file");
+               return;
             }
 
             Stop();
@@ -252,8 +251,8 @@ namespace BelteDex.JamLogic.Client.CommTest
             AppendText($"Timezone: {localTimezone.Id}, IsDaylight: {isDaylight}. Name: {(isDaylight ? localTimezone.DaylightName : localTimezone.StandardName)}");
 
             lastException = null;
-            // Starts true because success here means the clock was read; any failed try sets it
-            // false for good, even if the retry works.
+            // Starts true because success here means the clock was read; a failed try sets it
+            // false and a working retry sets it back.
             hasOk = true;
 
             var serverTime = DateTime.UtcNow;
@@ -265,6 +264,7 @@ namespace BelteDex.JamLogic.Client.CommTest
                {
                   // Get NTP time
                   serverTime = Utilities.GetNetworkTime();
+                  hasOk = true;
                   break;
                }
                catch (Exception ex)
@@ -275,8 +275,8 @@ namespace BelteDex.JamLogic.Client.CommTest
                }
             }
 
-            // If the first try failed and the second worked, hasOk is false, so the time check is
-            // skipped even though serverTime holds the fetched value.
+            // If the first try failed and the second worked, the time is checked and the failure
+            // gives the partial message below.
             if (hasOk)
             {
                var localTime = DateTime.UtcNow;
@@ -341,9 +341,6 @@ namespace BelteDex.JamLogic.Client.CommTest
                   }
                   AppendText($"Resolved ip for DNS {hostName}: {sb}");
                   hasOk = true;
-                  // The loop stops at the first host that resolves, so later hosts are never tried
-                  // and earlier failures give the partial message.
-                  break;
                }
                catch (Exception ex)
                {

@@ -128,6 +128,14 @@ namespace BelteDex.Imaging
         }
 
         /// <summary>
+        /// Doubles both sides: each pixel becomes a 2x2 block. Example: a 2x1 frame gives 4x2.
+        /// </summary>
+        public static uint[] ScaleImagePixels(uint[] pixels, int width, int height)
+        {
+            return NearestNeighborFit(pixels, width, height, width * 2, height * 2);
+        }
+
+        /// <summary>
         /// Makes every coloured pixel opaque, in place. Pixels that are 0 (the gaps of a segmented
         /// view) stay fully transparent.
         /// </summary>

@@ -519,7 +519,7 @@ namespace BelteDex.JamLogic.MultiControl.WPF.Controls
 
             // Any graphic fails the check when the parameters state options without graphic
             // support. Parameters with no options set allow graphics.
-            if (parameters.SupportedOptions.HasValue && !parameters.SupportedOptions.Value.HasFlag(Model.Constants.MultiParametersOptions.SUPPORTS_FORMAT_GRAPHIC) && m.Graphics.Any())
+            if (parameters.SupportedOptions.HasValue && !parameters.SupportedOptions.Value.HasFlag(Model.Constants.MultiParametersOptions.Graphic) && m.Graphics.Any())
             {
                 return false;
             }
@@ -527,7 +527,7 @@ namespace BelteDex.JamLogic.MultiControl.WPF.Controls
             var seq = new Sequence(parameters, vmsTemplate);
             seq.LoadScript(m.Script, m.Graphics.ToList(), true);
 
-            return error == 0 && unsupportedTagCount == 0 && seq.Overflow == MatrixDrawingOverflow.NoOverflow;
+            return error == 0 && unsupportedTagCount == 0 && seq.Overflow == MatrixDrawingOverflow.None;
         }
 
         private void UpdateViewModel()
@@ -556,7 +556,7 @@ namespace BelteDex.JamLogic.MultiControl.WPF.Controls
                     Sequence.LoadScript(MultiScript, Graphics?.ToList(), true);
                 }
 
-                ViewModel.IsTooBig = Sequence.Overflow != MatrixDrawingOverflow.NoOverflow;
+                ViewModel.IsTooBig = Sequence.Overflow != MatrixDrawingOverflow.None;
                 // The static preview shows the first step at time 0.
                 Foreground = new ImageBrush(CreateBitmapFromMulti(Sequence.DrawForTime(0), VmsTemplate, MultiParameters, PixelsVisible == Visibility.Visible, 1));
 
@@ -740,7 +740,7 @@ namespace BelteDex.JamLogic.MultiControl.WPF.Controls
         private static void VmsTemplateChanged(DependencyObject rawVmsControl, DependencyPropertyChangedEventArgs args)
         {
             // Values that are not a VmsTemplate, null included, are ignored.
-            if (rawVmsControl is not VmsControl vc || args.NewValue is not VmsTemplate)
+            if (rawVmsControl is not VmsControl vc || args.NewValue is not Model.Templates.VmsTemplate)
             {
                 return;
             }

@@ -477,13 +477,13 @@ namespace BelteDex.JamLogic.MultiControl.WPF.Controls
         }
 
         /// <summary>
-        /// A stroke format does not go into the message directly. It raises SelectRoute instead,
+        /// A travel-time format does not go into the message directly. It raises SelectRoute instead,
         /// with a null target, so the command routes from the element that has keyboard focus.
         /// </summary>
         private static void AddFormatHandler(object sender, ExecutedRoutedEventArgs e)
         {
             MultiFormatViewModel formatView = e.Parameter as MultiFormatViewModel;
-            if (formatView != null && formatView.FormatType == MultiFormatType.MULTI_FORMAT_STROKE)
+            if (formatView != null && formatView.FormatType == MultiFormatType.TravelTime)
             {
                 SelectRoute.Execute(null, null);
             }
