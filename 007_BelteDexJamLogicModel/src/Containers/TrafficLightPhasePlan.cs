@@ -125,8 +125,8 @@ namespace BelteDex.JamLogic.Model.Containers
         }
 
         /// <summary>
-        /// Replaces the cycles of an existing Normal sequence. When none exists, CreateNewSequence
-        /// runs and its return value is discarded.
+        /// Replaces the cycles of the Normal sequence. When none exists, a new Normal sequence is
+        /// added with these cycles.
         /// </summary>
         public void SetNormalSequence(List<TrafficLightCycle> value)
         {
@@ -137,7 +137,7 @@ namespace BelteDex.JamLogic.Model.Containers
             }
             else
             {
-                CreateNewSequence(SequenceType.Normal, 10, 10);
+                AddSequence(CreateNewSequence(SequenceType.Normal, 10, 10)).Cycles = value;
             }
         }
 
@@ -157,12 +157,12 @@ namespace BelteDex.JamLogic.Model.Containers
 
         /// <summary>
         /// Overwrites the single cycle in place. If the sequence holds zero or several cycles, the
-        /// value is ignored. When the lookup finds nothing, the sequence from CreateNewSequence is
-        /// used for this call only.
+        /// value is ignored. When the lookup finds nothing, a sequence from CreateNewSequence is
+        /// added to the plan first.
         /// </summary>
         public void SetTriggerCycle1(TrafficLightCycle value)
         {
-            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Detector1) ?? CreateNewSequence(SequenceType.Detector1, 10, 10);
+            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Detector1) ?? AddSequence(CreateNewSequence(SequenceType.Detector1, 10, 10));
             if (sequence.Cycles.Count() == 1)
             {
                 sequence.Cycles[0] = value;
@@ -185,7 +185,7 @@ namespace BelteDex.JamLogic.Model.Containers
 
         public void SetTriggerCycle2(TrafficLightCycle value)
         {
-            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Detector2) ?? CreateNewSequence(SequenceType.Detector2, 10, 10);
+            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Detector2) ?? AddSequence(CreateNewSequence(SequenceType.Detector2, 10, 10));
             if (sequence.Cycles.Count() == 1)
             {
                 sequence.Cycles[0] = value;
@@ -204,7 +204,7 @@ namespace BelteDex.JamLogic.Model.Containers
 
         public void SetTriggerCycle3(TrafficLightCycle value)
         {
-            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Detector3) ?? CreateNewSequence(SequenceType.Detector3, 10, 10);
+            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Detector3) ?? AddSequence(CreateNewSequence(SequenceType.Detector3, 10, 10));
             if (sequence.Cycles.Count() == 1)
             {
                 sequence.Cycles[0] = value;
@@ -223,7 +223,7 @@ namespace BelteDex.JamLogic.Model.Containers
 
         public void SetTriggerCycle4(TrafficLightCycle value)
         {
-            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Detector4) ?? CreateNewSequence(SequenceType.Detector4, 10, 10);
+            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Detector4) ?? AddSequence(CreateNewSequence(SequenceType.Detector4, 10, 10));
             if (sequence.Cycles.Count() == 1)
             {
                 sequence.Cycles[0] = value;
@@ -242,7 +242,7 @@ namespace BelteDex.JamLogic.Model.Containers
 
         public void SetEmergencyCycle(TrafficLightCycle value)
         {
-            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Emergency) ?? CreateNewSequence(SequenceType.Emergency, 10, 10);
+            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Emergency) ?? AddSequence(CreateNewSequence(SequenceType.Emergency, 10, 10));
             if (sequence.Cycles.Count() == 1)
             {
                 sequence.Cycles[0] = value;
@@ -261,7 +261,7 @@ namespace BelteDex.JamLogic.Model.Containers
 
         public void SetManualCycle(TrafficLightCycle value)
         {
-            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Manual) ?? CreateNewSequence(SequenceType.Manual, 10, 10);
+            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Manual) ?? AddSequence(CreateNewSequence(SequenceType.Manual, 10, 10));
             if (sequence.Cycles.Count() == 1)
             {
                 sequence.Cycles[0] = value;
@@ -280,7 +280,7 @@ namespace BelteDex.JamLogic.Model.Containers
 
         public void SetPedestrianCycle(TrafficLightCycle value)
         {
-            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Pedestrian) ?? CreateNewSequence(SequenceType.Pedestrian, 10, 10);
+            TrafficLightSequence sequence = Sequences.SingleOrDefault(t => t.Type == SequenceType.Pedestrian) ?? AddSequence(CreateNewSequence(SequenceType.Pedestrian, 10, 10));
             if (sequence.Cycles.Count() == 1)
             {
                 sequence.Cycles[0] = value;
@@ -299,6 +299,12 @@ namespace BelteDex.JamLogic.Model.Containers
             var cycle = new TrafficLightCycle();
             cycle.Phases.Add(phase);
             sequence.Cycles.Add(cycle);
+            return sequence;
+        }
+
+        private TrafficLightSequence AddSequence(TrafficLightSequence sequence)
+        {
+            Sequences.Add(sequence);
             return sequence;
         }
 

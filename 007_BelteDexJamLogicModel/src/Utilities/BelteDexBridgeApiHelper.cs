@@ -12,7 +12,7 @@ using BelteDex.Utilities;
 namespace BelteDex.JamLogic.Model.Utilities {
     public class BelteDexBridgeApiHelper {
         readonly IHttpClientFactory _httpClientFactory;
-        const string BaseUrl = "https://api.example:8086/api";
+        static string BaseUrl => Properties.Settings.Default.BridgeApiBaseUrl;
         const string ApiToken = "YOUR_API_TOKEN";
         JsonSerializerOptions _jsonOptions;
 
