@@ -214,6 +214,14 @@ namespace BelteDex.JamLogic.gRPCJamLogicClient
                 _containers.AddOrUpdate(result.Result);
         }
 
+        /// <summary>
+        /// Saves the container on the server; the result is the id it is stored under.
+        /// </summary>
+        public async Task<int> SaveContainer(ContainerBase container, SaveContainerOptions options)
+        {
+            return (await _service.SaveContainer(new SaveContainerRequest { Container = container, Options = options }))?.Result ?? 0;
+        }
+
         public async Task<LogRow> GetLog(int deviceId, DeviceLogType logType, DateTime date, bool includeLast)
         {
             return (await _service.GetLog(new GetLogRequest { DeviceId = deviceId, LogType = logType, Date = date, IncludeLast = includeLast }))?.Result;

@@ -69,13 +69,13 @@ public class SimulatedLogExtrapolationExpressionBase : LogExtrapolationExpressio
 
         // The current state is the last logged congestion status strictly before sb.UtcNow, unless
         // the caller supplies one; with no log it falls back to the enum default.
-        TravelTimeState currState = initState ?? sb.Log(deviceId.ToString(), 2, DeviceLogType.TrafficCongestionStatus)?.Where(t => t.TimeStamp < sb.UtcNow).Select(t => (TravelTimeState)(long)t.Value!).LastOrDefault() ?? default(TravelTimeState);
+        TravelTimeState currState = initState ?? sb.Log(deviceId.ToString(), 2, DeviceLogType.TravelTimeState)?.Where(t => t.TimeStamp < sb.UtcNow).Select(t => (TravelTimeState)(long)t.Value!).LastOrDefault() ?? default(TravelTimeState);
         // Both series are fetched deep enough for the longer of the two hysteresis windows, so
         // either window can be cut from the same list afterwards.
-        List<Pair<DateTime, double?>> occupancies = sb.Log(deviceId.ToString(), Math.Max(hIn, hOut), RadarLogType.VehicleSpeedInMph)?.Where(t => t.Value != null).Select(t => new Pair<DateTime, double?> { First = t.TimeStamp, Second = (double?)t.Value }).ToList() ?? [];
+        List<Pair<DateTime, double?>> occupancies = sb.Log(deviceId.ToString(), Math.Max(hIn, hOut), RadarLogType.Speed)?.Where(t => t.Value != null).Select(t => new Pair<DateTime, double?> { First = t.TimeStamp, Second = (double?)t.Value }).ToList() ?? [];
         // Zero and null vehicle counts are dropped, so a minute with no traffic never counts
         // toward any window.
-        List<Pair<DateTime, long?>> vehicles = sb.Log(deviceId.ToString(), Math.Max(hIn, hOut), RadarLogType.VehicleCount)?.Where(t => t.Value != null && (long?)t.Value > 0).Select(t => new Pair<DateTime, long?> { First = t.TimeStamp, Second = (long?)t.Value }).ToList() ?? [];
+        List<Pair<DateTime, long?>> vehicles = sb.Log(deviceId.ToString(), Math.Max(hIn, hOut), RadarLogType.VehiclesCount)?.Where(t => t.Value != null && (long?)t.Value > 0).Select(t => new Pair<DateTime, long?> { First = t.TimeStamp, Second = (long?)t.Value }).ToList() ?? [];
         // A quick-step template decides on speed alone, so missing vehicle counts only stop the
         // evaluation when it is not quick-step.
         if (!occupancies.Any() || (!vehicles.Any() && !isQuickStep))
@@ -103,7 +103,7 @@ public class SimulatedLogExtrapolationExpressionBase : LogExtrapolationExpressio
             // with 5 samples and hIn = 5, one reading 5 minutes old already blocks the change.
             if (delayOcc.All(t => t.Second < stoppedSpeed && t.First.AddMinutes(hIn) > sb.UtcNow) && (isQuickStep || delayVeh.All(t => t.Second > stoppedCount && t.First.AddMinutes(hIn) > sb.UtcNow)))
             {
-                return TravelTimeState.Stop;
+                return TravelTimeState.Stopped;
             }
         }
 
@@ -140,7 +140,7 @@ public class SimulatedLogExtrapolationExpressionBase : LogExtrapolationExpressio
 
         // Free is reached only through the recovery windows below, so a state that is already free
         // needs no further check.
-        if (currState == TravelTimeState.Free)
+        if (currState == TravelTimeState.Ok)
         {
             return currState;
         }
@@ -156,7 +156,7 @@ public class SimulatedLogExtrapolationExpressionBase : LogExtrapolationExpressio
         // stricter than the Slow recovery test that follows.
         if (occDelay.All(t => t.Second >= freeFlowSpeed && t.First.AddMinutes(hOut) > sb.UtcNow) && (isQuickStep || vehDelay.All(t => t.Second > freeFlowCount && t.First.AddMinutes(hOut) > sb.UtcNow)))
         {
-            return TravelTimeState.Free;
+            return TravelTimeState.Ok;
         }
 
         // A higher state that is not yet back to free-flow speed can still step down to Slow if no
@@ -172,7 +172,7 @@ public class SimulatedLogExtrapolationExpressionBase : LogExtrapolationExpressio
     {
         if (_configurationBridge.GetDevice(deviceId).GetAwaiter().GetResult() is not RtmsDevice rtmsDevice)
         {
-            return LaneDirection.None;
+            return LaneDirection.Unset;
         }
 
         return rtmsDevice.UpstreamDirection;

@@ -9,7 +9,7 @@ namespace BelteDex.Utilities
         /// the contract serializes is copied. Null gives null; strings and values (a DateTime held
         /// as object, say) are immutable and come back as they are.
         /// </summary>
-        public static T Clone<T>(T source)
+        public static T Clone<T>(this T source)
         {
             if (source == null) return default;
             if (source is string || source.GetType().IsValueType) return source;

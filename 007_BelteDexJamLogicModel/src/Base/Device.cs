@@ -32,6 +32,8 @@ namespace BelteDex.JamLogic.Model.Containers
         private string landmark;
         private double? milePost;
         private Dictionary<int, Tuple<string, ContainerType>> routes;
+        private DeviceDirection direction;
+        private string road;
 
         protected Device()
         {
@@ -60,6 +62,8 @@ namespace BelteDex.JamLogic.Model.Containers
             Landmark = device.Landmark;
             MilePost = device.MilePost;
             Routes = device.Routes;
+            Direction = device.Direction;
+            Road = device.Road;
         }
 
         [ProtoMember(1)]
@@ -112,6 +116,15 @@ namespace BelteDex.JamLogic.Model.Containers
         /// </summary>
         [ProtoMember(15)]
         public Dictionary<int, Tuple<string, ContainerType>> Routes { get => routes; set => SetField(ref routes, value); }
+
+        /// <summary>
+        /// The traffic direction the device faces, and the road it stands on.
+        /// </summary>
+        [ProtoMember(16)]
+        public DeviceDirection Direction { get => direction; set => SetField(ref direction, value); }
+
+        [ProtoMember(17)]
+        public string Road { get => road; set => SetField(ref road, value); }
 
         private void SetField<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {

@@ -80,6 +80,12 @@ namespace BelteDex.JamLogic.Model
 
         [ProtoMember(2)]
         public int DeviceId { get; set; }
+
+        /// <summary>
+        /// Whether the route's worm value for this device is a percentage.
+        /// </summary>
+        [ProtoMember(3)]
+        public bool IsWormValueInPercent { get; set; }
     }
 
     /// <summary>
@@ -94,6 +100,18 @@ namespace BelteDex.JamLogic.Model
 
         [ProtoMember(2)]
         public string Type { get; set; }
+
+        [ProtoMember(3)]
+        public int Id { get; set; }
+
+        [ProtoMember(4)]
+        public string Description { get; set; }
+
+        /// <summary>
+        /// The value of a variable that is not a container (number, text, mailing list, ...).
+        /// </summary>
+        [ProtoMember(5)]
+        public string Constant { get; set; }
     }
 
     /// <summary>
@@ -108,5 +126,24 @@ namespace BelteDex.JamLogic.Model
 
         [ProtoMember(2)]
         public string Type { get; set; }
+
+        /// <summary>
+        /// The template variable this one gives a value to; the value is the device, message or
+        /// folder id, or the constant, after the template variable's type.
+        /// </summary>
+        [ProtoMember(3)]
+        public int WorkflowTemplateVariableId { get; set; }
+
+        [ProtoMember(4)]
+        public int? DeviceId { get; set; }
+
+        [ProtoMember(5)]
+        public int? MessageId { get; set; }
+
+        [ProtoMember(6)]
+        public int? FolderId { get; set; }
+
+        [ProtoMember(7)]
+        public string Constant { get; set; }
     }
 }

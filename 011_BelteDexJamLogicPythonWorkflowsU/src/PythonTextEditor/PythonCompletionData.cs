@@ -175,7 +175,7 @@ public class PythonCompletionDataProvider
 
                     AutocompletionInProgress = false;
 
-                    if (dir is List list)
+                    if (dir is PythonList list)
                     {
                         items.AddRange(from object member in list
                             select new PythonCompletionData((string) member, name, null));

@@ -147,8 +147,9 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
 
             // Only updates to the template being edited are applied. A template that was never
             // saved has Id 0 and ignores every update. Handling runs on the dispatcher because it
-            // touches UI-bound state.
-            _containerChangedSubscription = _configurationBridge.Client.ContainerChangedFull.ObserveOn(DispatcherScheduler.Current).Subscribe(t =>
+            // touches UI-bound state (System.Reactive 7 hides DispatcherScheduler; the UI thread's
+            // synchronization context is that dispatcher).
+            _containerChangedSubscription = _configurationBridge.Client.ContainerChangedFull.ObserveOn(new SynchronizationContextScheduler(SynchronizationContext.Current)).Subscribe(t =>
             {
                 if (_workflowToEdit == null || _workflowToEdit.Id == 0 || t.Container.Id != _workflowToEdit.Id)
                 {
@@ -373,7 +374,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
             set
             {
                 this.RaiseAndSetIfChanged(ref _workflowName, value);
-                this.RaiseAndSetIfChanged(ref _title, $"{LocalizationResource.WorkflowTemplateEditor}: {value}");
+                this.RaiseAndSetIfChanged(ref _title, $"{LocalizationResource.WorkflowTemplateEditor}: {value}", nameof(Title));
             }
         }
 
@@ -422,7 +423,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
                 _buildWorkflowsEngine.LoadWorkflow(wsTemp, true);
 
                 var scope = _buildWorkflowsEngine.RunWorkflow(wsTemp.Id,
-                    WorkflowSimulationViewModel.BuildVariableList(TemplateVariables, true), null, DateTime.UtcNow, DateTime.UtcNow, true, 0);
+                    WorkflowSimulationViewModel.BuildVariableList(_simulationConfig?.Variables ?? (IEnumerable<WorkflowTemplateVariableViewModel>)TemplateVariables, true), null, DateTime.UtcNow, DateTime.UtcNow, true, 0);
 
                 // The watch tree is cleared only after the run succeeds. A failing run keeps the
                 // previous tree and shows the formatted exception instead.
@@ -459,7 +460,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
         /// </summary>
         private static readonly Type[] IgnoredTypes =
         {
-            typeof(PythonModule), typeof(PythonType), typeof(PythonFunction), typeof(TypeGroup), typeof(NamespaceTracker), typeof(OldClass), typeof(OldInstance)
+            typeof(PythonModule), typeof(PythonType), typeof(PythonFunction), typeof(TypeGroup), typeof(NamespaceTracker)
         };
 
         private static bool IsVariableNameWatched(string name)

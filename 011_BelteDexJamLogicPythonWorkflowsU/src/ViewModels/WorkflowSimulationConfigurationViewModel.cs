@@ -13,7 +13,6 @@ using BelteDex.JamLogic.gRPCJamLogicClient;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
-using BelteDex.JamLogic.Model.Containers.Messages;
 using BelteDex.JamLogic.PythonWorkflows;
 
 namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
@@ -181,6 +180,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
             set => this.RaiseAndSetIfChanged(ref _from, value);
         }
 
+        [ValidatesViaMethod(Name = nameof(ToGreaterThanFrom))]
         public DateTime? To
         {
             get => _to;
@@ -406,7 +406,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
             {
                 // Counter logs, other than lane logs, get LogId 0 so that the fan-out below picks
                 // them up. Non-counter keys keep LogId null and are downloaded once.
-                if (u.LogType != DeviceLogType.Audio_Lanes && u.IsCounter)
+                if (u.LogType != DeviceLogType.Lane && u.IsCounter)
                 {
                     return new DeviceLogKey(t.Device.Id,
                                             u.LogType,
@@ -438,10 +438,10 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
                 }
             }
 
-            // Audio_Lanes keys are replaced, not kept: each one is expanded into one key per lane
+            // Lane keys are replaced, not kept: each one is expanded into one key per lane
             // reported by the server, and the original key without a LogId is dropped through
             // Except.
-            var audioRadarLogKeys = logsToDownload.Where(t => t.LogType == DeviceLogType.Audio_Lanes).ToList();
+            var audioRadarLogKeys = logsToDownload.Where(t => t.LogType == DeviceLogType.Lane).ToList();
             var logsForLanes = logsToDownload.Except(audioRadarLogKeys);
             var lanesKeys = await RxHelpers.SelectManyAsync(audioRadarLogKeys, GetLaneLogKeys);
 
@@ -456,15 +456,15 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
                                  {
                                      return new List<DeviceLogKey>
                                      {
-                                         new DeviceLogKey(d.Id, DeviceLogType.Audio_Radar, RadarLogType.Radar),
-                                         new DeviceLogKey(d.Id, DeviceLogType.Audio_Downstream_Radar, DownstreamRadarLogType.Default)
+                                         new DeviceLogKey(d.Id, DeviceLogType.Radar, null),
+                                         new DeviceLogKey(d.Id, DeviceLogType.DownstreamRadar, null)
                                      };
                                  }
                                  else if (d is RadarDevice)
                                  {
                                      return new List<DeviceLogKey>
                                      {
-                                         new DeviceLogKey(d.Id, DeviceLogType.Audio_Radar, RadarLogType.Radar),
+                                         new DeviceLogKey(d.Id, DeviceLogType.Radar, null),
                                      };
                                  }
                                  else
@@ -488,12 +488,12 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
                     {
                         if (device is RtmsDevice)
                         {
-                            routeLogKeys.Add(new DeviceLogKey(device.Id, DeviceLogType.Audio_Radar, RadarLogType.Radar));
-                            routeLogKeys.Add(new DeviceLogKey(device.Id, DeviceLogType.Audio_Downstream_Radar, DownstreamRadarLogType.Default));
+                            routeLogKeys.Add(new DeviceLogKey(device.Id, DeviceLogType.Radar, null));
+                            routeLogKeys.Add(new DeviceLogKey(device.Id, DeviceLogType.DownstreamRadar, null));
                         }
                         else if (device is RadarDevice)
                         {
-                            routeLogKeys.Add(new DeviceLogKey(device.Id, DeviceLogType.Audio_Radar, RadarLogType.Radar));
+                            routeLogKeys.Add(new DeviceLogKey(device.Id, DeviceLogType.Radar, null));
                         }
                     }
                 }

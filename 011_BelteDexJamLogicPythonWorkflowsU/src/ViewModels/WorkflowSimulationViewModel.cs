@@ -105,7 +105,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
                 _workflowsEngine.LoadWorkflow(workflowTemplate, true);
 
                 Busy = true;
-                _logsFactory.Now = _logsFactory.StartTime;
+                _logsFactory.Now = WorkflowSimulationConfigurationViewModel.ConfigurationBridge.ToLocalTime(_logsFactory.StartTime);
                 _logsFactory.UtcNow = WorkflowSimulationConfigurationViewModel.ConfigurationBridge.ToUtcTime(_logsFactory.Now);
 
                 // Stops at the finish time or on cancel. Either way execution falls through to
@@ -133,7 +133,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
                     // Now and UtcNow follow CurrentTime, so the next run sees the simulated clock,
                     // not the wall clock.
                     _logsFactory.CurrentTime = _logsFactory.CurrentTime.Add(_config.Period);
-                    _logsFactory.Now = _logsFactory.CurrentTime;
+                    _logsFactory.Now = WorkflowSimulationConfigurationViewModel.ConfigurationBridge.ToLocalTime(_logsFactory.CurrentTime);
                     _logsFactory.UtcNow = WorkflowSimulationConfigurationViewModel.ConfigurationBridge.ToUtcTime(_logsFactory.Now);
                     Value++;
                 }
@@ -170,9 +170,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
                     case "Message":
                     case "FolderAQW":
                         v.ValueInWorkflow = variable.Name;
-                        // When isSimulated is true, the selected ids are replaced by the single
-                        // fixed id shown here.
-                        v.ValueInSandBox = isSimulated ? new[] { 3618 } : variable.Values.Select(t => t.Id).ToArray();
+                        v.ValueInSandBox = variable.Values.Select(t => t.Id).ToArray();
                         break;
                     case "MailingList":
                     case "HarAudio":

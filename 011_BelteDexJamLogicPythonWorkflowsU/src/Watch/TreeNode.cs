@@ -37,6 +37,14 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.Watch
         }
 
         /// <summary>
+        /// A node without parent or children, such as the root of a watch tree.
+        /// </summary>
+        public TreeNode(ImageSource iconImage, string name, string text, string type)
+            : this(iconImage, name, text, type, null, null)
+        {
+        }
+
+        /// <summary>
         /// The childNodes factory is invoked immediately with the new node as its parent. Work is
         /// deferred only when the factory returns an iterator.
         /// </summary>
