@@ -112,6 +112,18 @@ namespace JamLogicServer
                 });
         }
 
+        /// <summary>
+        /// Stores the container, under a new id when it has none, and answers that id.
+        /// </summary>
+        public Task<SaveContainerResult> SaveContainer(SaveContainerRequest request, CallContext context)
+        {
+            Authenticate(context);
+            if (request.Container.Id == 0)
+                request.Container.Id = _state.NextId();
+            _state.SaveContainer(request.Container);
+            return Task.FromResult(new SaveContainerResult { Result = request.Container.Id });
+        }
+
         public Task SetLogInterval(SetLogIntervalRequest request, CallContext context)
         {
             Authenticate(context);

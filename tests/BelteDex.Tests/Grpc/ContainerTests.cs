@@ -1,6 +1,7 @@
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using BelteDex.JamLogic.Model;
+using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
 
 namespace BelteDex.Tests.Grpc
@@ -8,8 +9,8 @@ namespace BelteDex.Tests.Grpc
     [Collection("JamLogic stand-in")]
     public class ContainerTests(StandInFixture server)
     {
-        // GetContainers fills the Containers cache; a container saved on the server arrives whole
-        // on ContainerChangedFull and updates the cache.
+        // GetContainers fills the Containers cache; a container the client saves arrives whole on
+        // ContainerChangedFull and updates the cache, and a new one gets an id of its own.
         [Fact]
         public async Task ContainersAreFetchedAndKeptUpToDate()
         {
@@ -22,10 +23,13 @@ namespace BelteDex.Tests.Grpc
 
             var changed = client.ContainerChangedFull.FirstAsync().Timeout(TimeSpan.FromSeconds(10)).ToTask();
             await WaitFor(() => server.State.SubscriberCount == 1); // this client's stream only
-            server.State.SaveContainer(new Folder { Id = 10, Name = "Highway 20 east" });
+            Assert.Equal(10, await client.SaveContainer(new Folder { Id = 10, Name = "Highway 20 east" }, SaveContainerOptions.SaveContainer));
 
             Assert.Equal(10, (await changed).Container.Id);
             Assert.Equal("Highway 20 east", client.Containers.Lookup(10).Value.Name);
+            var id = await client.SaveContainer(new Folder { Name = "Highway 30" }, SaveContainerOptions.SaveContainer);
+            await client.GetContainers(new List<int> { id });
+            Assert.Equal("Highway 30", client.Containers.Lookup(id).Value.Name);
         }
 
         [Fact]
