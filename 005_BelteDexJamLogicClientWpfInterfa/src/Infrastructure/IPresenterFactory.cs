@@ -119,6 +119,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
         IWindow PresentWorkzoneHistoryWindow();
         IWindow PresentSwzDesignWindow(SwzDesignArgs args);
         IWindow PresentSwzDesignProgramsWindow(SwzDesignProgramsArgs args);
+        IWindow PresentSpeedTrailerWindow(SpeedTrailerArgs args);
         /// <summary>
         /// Several device windows share DeviceListArgs and act on a list of devices.
         /// </summary>

@@ -7,7 +7,6 @@ using System.Windows.Interop;
 using Microsoft.Win32;
 using TaskDialogInterop;
 using BelteDex.Controls;
-using BelteDex.JamLogic.Client.CustomServerExceptions;
 using BelteDex.JamLogic.Client.WpfInterface.Services.Interfaces;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.Client.WpfInterface.Views;

@@ -62,6 +62,14 @@ public enum ContainerType : long
     ExternalWorkzoneFolder   = 0x1000000000000L,
     Dad                      = 0x2000000000000L,
 	/// <summary>
+	/// Groups of devices of one kind, offered by the client's device picker (DevicePickerArgs).
+	/// </summary>
+    DmsGroup                 = 0x4000000000000L,
+    SasGroup                 = 0x8000000000000L,
+    VmsGroup                 = 0x10000000000000L,
+    WorkzoneGroup            = 0x20000000000000L,
+    PtssGroup                = 0x40000000000000L,
+	/// <summary>
 	/// Every device that communicates. The hex comment is the combined mask value.
 	/// </summary>
 	AllCommDevices			= Vms | Ptss | RadarDataLogger | Tld | Route | Rtms | JanusMod | Camera | ResetBox | UsbRadarLogger | WeatherStation | BlueGelDevice | BlueMacDevice | SegmentInputDevice | Regulator | Har | VisibilitySensor | SpeedTrailer | LightTower | PhotoRadar | Modem | Mfi | WorkzoneMarker | Workzone | Afad | SasTag | Dad, //0x2DEC0F8013F3F

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TaskDialogInterop;
 using BelteDex.Controls;
-using BelteDex.Controls.WindowsMessageBox;
 using Window = System.Windows.Window;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Services.Interfaces

@@ -20,7 +20,7 @@ public class DevicePickerArgs : ViewModelArgs
                         | ContainerType.AllDevices
                         | ContainerType.Vms
                         | ContainerType.DmsGroup
-                        | ContainerType.SasDevice
+                        | ContainerType.SasTag
                         | ContainerType.SasGroup
                         | ContainerType.SpeedTrailer
                         | ContainerType.WeatherStation

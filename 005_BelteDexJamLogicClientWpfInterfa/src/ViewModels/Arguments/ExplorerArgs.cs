@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
-using BelteDex.JamLogic.Client.WpfInterface.Views.Explorer;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Reactive.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Input;
+using DynamicData;
+using BelteDex.JamLogic.Client.WpfInterface.Commands;
+using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
+using BelteDex.JamLogic.Model.Containers;
+
+namespace BelteDex.JamLogic.Client.WpfInterface
+{
+    /// <summary>
+    /// The client's shell: a menu, the toolbar of ToolbarViewModel and the containers the client
+    /// holds. Each command whose window or action is in this code is handled here by opening that
+    /// window through the presenter; the other commands stay unbound and so disabled.
+    /// </summary>
+    public partial class MainWindow : JamLogicWindow
+    {
+        private readonly IDisposable _containersSubscription;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            DataContext = JlContext.ViewModels.CreateToolbarViewModel();
+            Toolbar.Visibility = JlContext.Application.ShowToolbar ? Visibility.Visible : Visibility.Collapsed;
+            ServerText.Text = JlContext.Client.ServerName;
+
+            _containersSubscription = JlContext.Client.Containers.Connect()
+                .ObserveOn(JlContext.Scheduler)
+                .Bind(out ReadOnlyObservableCollection<ContainerBase> containers)
+                .Subscribe();
+            Containers.ItemsSource = containers;
+            Closed += (_, _) => _containersSubscription.Dispose();
+
+            Bind(JamLogicCommands.Quit, () => JlContext.Application.Quit());
+            Bind(JamLogicCommands.OpenUserManagementWindow, OpenSecurityManager);
+            Bind(JamLogicCommands.ChangePassword, () => JlContext.Presenters.PresentChangePasswordWindow().ShowModal());
+            Bind(JamLogicCommands.ChangeEnterprise, () => JlContext.Presenters.PresentChooseEnterpriseWindow(new ChooseEnterpriseArgs()).ShowModal());
+            Bind(JamLogicCommands.ChangeControllerPasswords, () => JlContext.Presenters.PresentChangeControllerPasswordsWindow().ShowModal());
+            Bind(JamLogicCommands.UpdateController, () => JlContext.Presenters.PresentUpdateControllerWindow().ShowModal());
+            Bind(JamLogicCommands.UpdatePushersFirmware, () => JlContext.Presenters.PresentUpdatePushersFirmwareWindow().ShowModal());
+            Bind(JamLogicCommands.ImportUsbRadarLogs, () => JlContext.Presenters.PresentUsbRadarLoggerWindow().ShowModal());
+            Bind(JamLogicCommands.SmartWorkzoneDesign, () => JlContext.Presenters.PresentSwzDesignWindow(new SwzDesignArgs()).ShowModeless());
+
+            BindSelected<SpeedTrailerDevice>(JamLogicCommands.SpeedTrailerTriggers,
+                device => JlContext.Presenters.PresentSpeedTrailerWindow(new SpeedTrailerArgs(device)).ShowModal());
+            BindSelected<Device>(JamLogicCommands.DateTimeSetup,
+                device => JlContext.Presenters.PresentDateTimeSetupWindow(new DateTimeSetupArgs(device)).ShowModal());
+            BindSelected<Device>(JamLogicCommands.SnmpSecurity,
+                device => JlContext.Presenters.PresentSnmpSecurityWindow(new SnmpSecurityArgs(device)).ShowModal());
+            BindSelected<Device>(JamLogicCommands.DefaultMessageParameters,
+                device => JlContext.Presenters.PresentDefaultMessageParametersWindow(new DefaultMessageParametersArgs(device)).ShowModal());
+            BindSelected<VmsDevice>(JamLogicCommands.UsbDataProfile,
+                device => JlContext.Presenters.PresentUsbDataProfileWindow(new UsbDataProfileArgs(device)).ShowModal());
+            BindSelected<Device>(JamLogicCommands.EditMaintenanceLogs,
+                device => JlContext.Presenters.PresentMaintenanceLogEditorWindow(new MaintenanceLogEditorArgs { Device = device }).ShowModal());
+            BindSelected<Device>(JamLogicCommands.MaintenanceLogsReport,
+                device => JlContext.Presenters.PresentMaintenanceLogReportWindow(new MaintenanceLogReportArgs { SelectedDevices = new List<Device> { device } }).ShowModal());
+            BindSelected<DadDevice>(JamLogicCommands.ConfigureDad,
+                device => JlContext.Presenters.PresentConfigureDadWindow(new DeviceListArgs { Devices = new List<ContainerBase> { device } }).ShowModal());
+            BindSelected<PtssDevice>(JamLogicCommands.ViewIntersection,
+                device => JlContext.Presenters.PresentViewIntersectionWindow(new DeviceListArgs { Devices = new List<ContainerBase> { device } }).ShowModeless());
+            BindSelected<ContainerBase>(JamLogicCommands.Share,
+                container => JlContext.Presenters.PresentShareEditorWindow(new ShareEditorArgs(new List<ContainerBase> { container })).ShowModal());
+        }
+
+        /// <summary>
+        /// Reads the users and organizations from the server and opens the security manager on
+        /// them.
+        /// </summary>
+        private static async Task OpenSecurityManager()
+        {
+            var securityData = await JlContext.Client.GetSecurity();
+            JlContext.Presenters.PresentSecurityManagerWindow(new SecurityManagerArgs(securityData)).ShowModal();
+        }
+
+        private void CommTest_Click(object sender, RoutedEventArgs e)
+        {
+            Run(() => JlContext.Application.CommTest(this));
+        }
+
+        /// <summary>
+        /// The Waze custom messages of the organization: pick one or, as administrator, add one.
+        /// </summary>
+        private void WazeCustomMessages_Click(object sender, RoutedEventArgs e)
+        {
+            Run(() => JlContext.Presenters.PresentWazeCustomMessageSelectorWindow(new WazeCustomMessageSelectorArgs()).ShowModal());
+        }
+
+        private void Bind(RoutedCommand command, Action action)
+        {
+            CommandBindings.Add(new CommandBinding(command, (_, _) => Run(action)));
+        }
+
+        private void Bind(RoutedCommand command, Func<Task> action)
+        {
+            CommandBindings.Add(new CommandBinding(command, async (_, _) =>
+            {
+                try
+                {
+                    await action();
+                }
+                catch (Exception ex)
+                {
+                    JlContext.MessageBox.ShowException(ex);
+                }
+            }));
+        }
+
+        /// <summary>
+        /// A command on the selected container, enabled when it is a T.
+        /// </summary>
+        private void BindSelected<T>(RoutedCommand command, Action<T> action)
+            where T : ContainerBase
+        {
+            CommandBindings.Add(new CommandBinding(command,
+                (_, _) => Run(() => action((T)Containers.SelectedItem)),
+                (_, e) => e.CanExecute = Containers.SelectedItem is T));
+        }
+
+        private static void Run(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception ex)
+            {
+                JlContext.MessageBox.ShowException(ex);
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using ReactiveUI;
+
+namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
+{
+    /// <summary>
+    /// A mailing list being edited (MailingListsArgs.CurrentMailingList, parent of EMailViewModel).
+    /// Declared for the presenter contract; its members come with EMailViewModel (issue 12).
+    /// </summary>
+    public class MailingListViewModel : ReactiveObject
+    {
+    }
+}

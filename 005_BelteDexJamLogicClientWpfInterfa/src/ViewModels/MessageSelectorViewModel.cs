@@ -1,0 +1,13 @@
+using ReactiveUI;
+using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
+
+namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
+{
+    /// <summary>
+    /// Picks a message (IViewModelFactory.CreateMessageSelectorViewModel). Declared for the
+    /// factory contract; its members come with the windows that host it (issue 12).
+    /// </summary>
+    public class MessageSelectorViewModel : ReactiveObject, IUserControlViewModel
+    {
+    }
+}
