@@ -28,6 +28,8 @@ namespace BelteDex.JamLogic.Client.WpfInterface
         {
             base.OnStartup(e);
 
+            // Registers the localised enum texts (LocalizedEnumConverter's static constructor).
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Converters.LocalizedEnumConverter).TypeHandle);
             JlContext.Scheduler = new SynchronizationContextScheduler(SynchronizationContext.Current);
             RxApp.MainThreadScheduler = JlContext.Scheduler;
             JlContext.Application = new ApplicationService();

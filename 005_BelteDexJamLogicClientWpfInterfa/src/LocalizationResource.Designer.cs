@@ -26,6 +26,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface
         public static string Batteries => ResourceManager.GetString(nameof(Batteries), Culture);
         public static string Camera => ResourceManager.GetString(nameof(Camera), Culture);
         public static string Canceled => ResourceManager.GetString(nameof(Canceled), Culture);
+        public static string ChangePassword => ResourceManager.GetString(nameof(ChangePassword), Culture);
         public static string CommunicationLoss => ResourceManager.GetString(nameof(CommunicationLoss), Culture);
         public static string Completed => ResourceManager.GetString(nameof(Completed), Culture);
         public static string ConfigurationFileAlreadyExist => ResourceManager.GetString(nameof(ConfigurationFileAlreadyExist), Culture);
@@ -74,7 +75,10 @@ namespace BelteDex.JamLogic.Client.WpfInterface
         public static string NotSupported => ResourceManager.GetString(nameof(NotSupported), Culture);
         public static string Nothing => ResourceManager.GetString(nameof(Nothing), Culture);
         public static string OK => ResourceManager.GetString(nameof(OK), Culture);
+        public static string OldPasswordIncorrect => ResourceManager.GetString(nameof(OldPasswordIncorrect), Culture);
         public static string Output => ResourceManager.GetString(nameof(Output), Culture);
+        public static string PasswordEmpty => ResourceManager.GetString(nameof(PasswordEmpty), Culture);
+        public static string PasswordsDoNotMatch => ResourceManager.GetString(nameof(PasswordsDoNotMatch), Culture);
         public static string PeriodicityDay => ResourceManager.GetString(nameof(PeriodicityDay), Culture);
         public static string PeriodicityProgram => ResourceManager.GetString(nameof(PeriodicityProgram), Culture);
         public static string PhotoRadar => ResourceManager.GetString(nameof(PhotoRadar), Culture);
@@ -121,5 +125,6 @@ namespace BelteDex.JamLogic.Client.WpfInterface
         public static string WestShort => ResourceManager.GetString(nameof(WestShort), Culture);
         public static string WorkzoneMarker => ResourceManager.GetString(nameof(WorkzoneMarker), Culture);
         public static string Yes => ResourceManager.GetString(nameof(Yes), Culture);
+        public static string resx => ResourceManager.GetString(nameof(resx), Culture);
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows;
@@ -9,6 +10,10 @@ using DynamicData;
 using BelteDex.JamLogic.Client.WpfInterface.Commands;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.Model.Containers;
+using BelteDex.JamLogic.Model.Security.Rights;
+using BelteDex.JamLogic.Model.Utilities.Methods;
+using BelteDex.JamLogic.PythonWorkflows;
+using BelteDex.JamLogic.PythonWorkflowsUI;
 
 namespace BelteDex.JamLogic.Client.WpfInterface
 {
@@ -44,6 +49,9 @@ namespace BelteDex.JamLogic.Client.WpfInterface
             Bind(JamLogicCommands.UpdatePushersFirmware, () => JlContext.Presenters.PresentUpdatePushersFirmwareWindow().ShowModal());
             Bind(JamLogicCommands.ImportUsbRadarLogs, () => JlContext.Presenters.PresentUsbRadarLoggerWindow().ShowModal());
             Bind(JamLogicCommands.SmartWorkzoneDesign, () => JlContext.Presenters.PresentSwzDesignWindow(new SwzDesignArgs()).ShowModeless());
+            CommandBindings.Add(new CommandBinding(JamLogicCommands.EditWorkflow,
+                (_, _) => Run(OpenWorkflowEditor),
+                (_, e) => e.CanExecute = JlContext.Client.ClientPermissions.HavePermissions(AdminRights.EditWorkflow)));
 
             BindSelected<SpeedTrailerDevice>(JamLogicCommands.SpeedTrailerTriggers,
                 device => JlContext.Presenters.PresentSpeedTrailerWindow(new SpeedTrailerArgs(device)).ShowModal());
@@ -75,6 +83,21 @@ namespace BelteDex.JamLogic.Client.WpfInterface
         {
             var securityData = await JlContext.Client.GetSecurity();
             JlContext.Presenters.PresentSecurityManagerWindow(new SecurityManagerArgs(securityData)).ShowModal();
+        }
+
+        /// <summary>
+        /// Opens 011's workflow editor over the client. Its debug, release and build engines run on
+        /// the simulated logs of one factory; the AQW provider gives them the client's folders and
+        /// devices. The SWZ templates are read from the SwzTemplatePath setting.
+        /// </summary>
+        private void OpenWorkflowEditor()
+        {
+            var aqw = new ClientAqwServiceProvider(JlContext.Client);
+            var bridge = new WorkflowConfigurationBridge(JlContext.Client, aqw);
+            var factory = new SimulatedLogExtrapolationFactory(bridge);
+            var swzTemplatePath = Path.Combine(AppContext.BaseDirectory, Properties.Settings.Default.SwzTemplatePath);
+            PythonWorkflowsEngine Engine() => new PythonWorkflowsEngine(factory, new AqwAlgorithm(aqw), swzTemplatePath);
+            new WorkflowEditorWindow(Engine(), Engine(), Engine(), factory, bridge) { Owner = this }.Show();
         }
 
         private void CommTest_Click(object sender, RoutedEventArgs e)

@@ -286,12 +286,68 @@ namespace BelteDex.JamLogic.gRPCJamLogicClient
         }
 
         /// <summary>
+        /// False when the old password is not the user's.
+        /// </summary>
+        public async Task<bool> ChangePassword(string oldPassword, string newPassword)
+        {
+            return (await _service.ChangePassword(new ChangePasswordRequest { OldPassword = oldPassword, NewPassword = newPassword }))?.Result ?? false;
+        }
+
+        /// <summary>
+        /// Makes the organization the session works in on the server, then here.
+        /// </summary>
+        public async Task ChangeSelectedEnterprise(Enterprise enterprise)
+        {
+            await _service.ChangeSelectedEnterprise(new ChangeSelectedEnterpriseRequest { Id = enterprise.Id });
+            SelectedEnterprise = enterprise;
+        }
+
+        /// <summary>
+        /// The names of the audio files the server holds for HAR devices.
+        /// </summary>
+        public async Task<IEnumerable<string>> GetHarAudioFiles()
+        {
+            return (await _service.GetHarAudioFiles())?.Result;
+        }
+
+        /// <summary>
         /// The task's progress arrives later on TaskFeedback / TaskFeedbacks, its result on
         /// TaskResult.
         /// </summary>
         public Task LaunchTask(TaskParam param)
         {
             return _service.LaunchTask(new LaunchTaskRequest { Param = param });
+        }
+
+        public async Task<IEnumerable<MaintenanceLog>> GetMaintenanceLogs(IEnumerable<int> deviceIds, DateTime start, DateTime end, string searchPattern)
+        {
+            return (await _service.GetMaintenanceLogs(new GetMaintenanceLogsRequest
+            {
+                DeviceIds = deviceIds, Start = start, End = end, SearchPattern = searchPattern
+            }))?.Result ?? Enumerable.Empty<MaintenanceLog>();
+        }
+
+        /// <summary>
+        /// Returns the saved logs, new ones with the ids the server gave them.
+        /// </summary>
+        public async Task<IEnumerable<MaintenanceLog>> SaveMaintenanceLogs(IEnumerable<MaintenanceLog> logs)
+        {
+            return (await _service.SaveMaintenanceLogs(new SaveMaintenanceLogsRequest { Logs = logs }))?.Result ?? Enumerable.Empty<MaintenanceLog>();
+        }
+
+        public Task SaveShares(int containerId, int parentId, List<KeyValuePair<int, SharePermission>> shares)
+        {
+            return _service.SaveShares(new SaveSharesRequest { ContainerId = containerId, ParentId = parentId, Shares = shares });
+        }
+
+        public Task UpdatePusherFirmware(int deviceId, string serverAddress)
+        {
+            return _service.UpdatePusherFirmware(new UpdatePusherFirmwareRequest { DeviceId = deviceId, ServerAddress = serverAddress });
+        }
+
+        public async Task<IEnumerable<MailingList>> GetMailingLists()
+        {
+            return (await _service.GetMailingLists())?.Result ?? Enumerable.Empty<MailingList>();
         }
 
         public void Dispose()

@@ -8,6 +8,11 @@ namespace BelteDex.JamLogic.Model
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class MaintenanceLog
     {
+        public int Id { get; set; }
+        public int DeviceId { get; set; }
+        public System.DateTime Date { get; set; } = System.DateTime.Now;
+        public string Author { get; set; }
+        public string Description { get; set; }
     }
 
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
@@ -33,6 +38,15 @@ namespace BelteDex.JamLogic.Model
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class ContainerMapModel
     {
+        /// <summary>
+        /// The kind of container shown on the map (the client picks its marker and icon by it).
+        /// </summary>
+        public Constants.ContainerType Type { get; set; }
+
+        /// <summary>
+        /// Where the container stands; null when it has no position.
+        /// </summary>
+        public GpsPosition Position { get; set; }
     }
 
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
@@ -68,6 +82,13 @@ namespace BelteDex.JamLogic.Model
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class ScheduledDeviceTaskResults
     {
+        public int DeviceId { get; set; }
+        public BelteDex.JamLogic.Model.Constants.TaskType TaskType { get; set; }
+        public BelteDex.JamLogic.Model.Constants.ScheduledTaskStatus TaskResult { get; set; }
+        public BelteDex.JamLogic.Model.Constants.UserScheduledDeviceTaskStatus UserResult { get; set; }
+        public DateTime Lastupdate { get; set; }
+        public float Progress { get; set; }
+        public string Text { get; set; }
     }
 
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]

@@ -29,6 +29,32 @@ namespace BelteDex.Imaging
         }
 
         /// <summary>
+        /// Packs pixels into a bit string, the reverse of BitString2UintString: a pixel other than
+        /// 0 gives litBit, a dark one unlitBit, most significant bit first. Example: width 3,
+        /// height 1, pixels color, 0, color with (1, 0) give the byte 0b1010_0000.
+        /// </summary>
+        public static byte[] UintString2BitString(int width, int height, uint[] pixels, int litBit, int unlitBit)
+        {
+            var bitString = new byte[(width * height + 7) / 8];
+            for (int i = 0; i < width * height && i < pixels.Length; i++)
+            {
+                if ((pixels[i] != 0 ? litBit : unlitBit) != 0)
+                {
+                    bitString[i >> 3] |= (byte)(0x80 >> (i & 7));
+                }
+            }
+            return bitString;
+        }
+
+        /// <summary>
+        /// Encodes a 1-bit bitmap (BitString2UintString layout) as a PNG image, lit pixels white.
+        /// </summary>
+        public static byte[] GetBitmapStreamFromMonochromeArray(int width, int height, byte[] bitString)
+        {
+            return GetBitmapStreamFromColorArray(width, height, BitString2UintString(width, height, 0xFFFFFF, bitString));
+        }
+
+        /// <summary>
         /// Decodes a stored graphic image into opaque ARGB pixels, row after row.
         /// </summary>
         public static uint[] LoadColorBitmapFromStream(this byte[] image)
@@ -63,6 +89,20 @@ namespace BelteDex.Imaging
                     return data.ToArray();
                 }
             }
+        }
+
+        /// <summary>
+        /// Encodes pixels given as three bytes each (red, green, blue, row by row) as an opaque PNG
+        /// image.
+        /// </summary>
+        public static byte[] GetBitmapStreamFromColorArray(int width, int height, byte[] rgb)
+        {
+            var pixels = new uint[width * height];
+            for (int i = 0; i < pixels.Length; i++)
+            {
+                pixels[i] = (uint)(rgb[i * 3] << 16 | rgb[i * 3 + 1] << 8 | rgb[i * 3 + 2]);
+            }
+            return GetBitmapStreamFromColorArray(width, height, pixels);
         }
 
         /// <summary>

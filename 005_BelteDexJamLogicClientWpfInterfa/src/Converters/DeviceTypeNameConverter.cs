@@ -35,13 +35,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 // Some names are fixed literals and are not localized, unlike the
                 // LocalizationResource entries.
                 case ContainerType.Ptss:
-                case ContainerType.TTM2080:
                     {
                         return "PTSS";
                     }
 
                 case ContainerType.RadarDataLogger:
-                case ContainerType.RadarStd:
                     {
                         return "Radar";
                     }
@@ -70,7 +68,6 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                     }
 
                 case ContainerType.Input:
-                case ContainerType.InputDeviceStd:
                     {
                         return LocalizationResource.InputDevice;
                     }
@@ -86,7 +83,6 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                     }
 
                 case ContainerType.WeatherStation:
-                case ContainerType.WeatherStationStd:
                     {
                         return LocalizationResource.WeatherStation;
                     }
@@ -134,7 +130,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                         return LocalizationResource.Afad;
                     }
 
-                case ContainerType.SchSynchronizationUnit:
+                case ContainerType.SasTag:
                     {
                         return "SAS";
                     }

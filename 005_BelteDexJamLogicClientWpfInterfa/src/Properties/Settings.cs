@@ -75,5 +75,17 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Properties
             get => (bool)this[nameof(ShowToolbar)];
             set => this[nameof(ShowToolbar)] = value;
         }
+
+        /// <summary>
+        /// The folder of the SWZ workflow templates (name.py) that the workflow editor's engines
+        /// load; a relative path is taken from the folder of the executable.
+        /// </summary>
+        [UserScopedSetting]
+        [DefaultSettingValue("SwzTemplates")]
+        public string SwzTemplatePath
+        {
+            get => (string)this[nameof(SwzTemplatePath)];
+            set => this[nameof(SwzTemplatePath)] = value;
+        }
     }
 }

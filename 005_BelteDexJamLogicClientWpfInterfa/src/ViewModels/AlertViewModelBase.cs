@@ -11,7 +11,6 @@ using BelteDex.JamLogic.Model.Comparer;
 using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
 using BelteDex.JamLogic.Model.Utilities;
-using BelteDex.JamLogic.Presentation;
 using BelteDex.Utilities;
 using System.Linq.Expressions;
 using System;

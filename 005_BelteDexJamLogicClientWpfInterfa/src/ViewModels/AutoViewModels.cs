@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
-using Castle.Core.Internal;
 using Microsoft.Extensions.Logging;
 using ReactiveUI;
 using System;
@@ -13,7 +12,6 @@ using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
-using BelteDex.JamLogic.Model.Helpers;
 using BelteDex.Utilities;
 using Enumerable = System.Linq.Enumerable;
 

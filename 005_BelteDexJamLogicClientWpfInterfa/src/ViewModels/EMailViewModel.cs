@@ -1,7 +1,5 @@
 using ReactiveUI;
 using System.Linq;
-using BelteDex.JamLogic.Client.WpfInterface.DTO;
-using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Base;
 using System;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels

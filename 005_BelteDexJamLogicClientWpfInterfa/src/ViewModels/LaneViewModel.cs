@@ -62,7 +62,7 @@ public class LaneViewModel : ReactiveObject
 
         RxHelpers.SubscribeEx(
             this.ObservableForProperty(t => t.LaneEdgeReference, t => t),
-            t => { Lanes.LaneEdgeReference = LaneEdgeReference; }
+            t => { Lanes.LaneEdgeReference = LaneEdgeReference.GetValueOrDefault(); }
         );
 
         RxHelpers.SubscribeEx(

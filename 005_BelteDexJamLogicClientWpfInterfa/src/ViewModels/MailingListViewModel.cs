@@ -8,5 +8,10 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
     /// </summary>
     public class MailingListViewModel : ReactiveObject
     {
+        /// <summary>
+        /// The list's addresses (EMailViewModel rows); EMailViewModel checks duplicates against its
+        /// source collection.
+        /// </summary>
+        public System.Windows.Data.ListCollectionView Emails { get; set; }
     }
 }

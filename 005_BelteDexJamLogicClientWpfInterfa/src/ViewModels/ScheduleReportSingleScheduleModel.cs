@@ -7,7 +7,6 @@ using System;
 using System.Linq;
 using System.Reactive;
 using System.Reactive.Linq;
-using BelteDex.JamLogic.Model.Localization;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {

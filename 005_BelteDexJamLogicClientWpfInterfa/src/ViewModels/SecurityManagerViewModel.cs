@@ -16,6 +16,7 @@ using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.Client.WpfInterface.Views;
 using BelteDex.JamLogic.Model.Security;
+using Rights = BelteDex.JamLogic.Model.Security.Rights;
 using BelteDex.Utilities;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels

@@ -17,28 +17,18 @@ using BelteDex.Imaging;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.Client.WpfInterface.Views;
-using BelteDex.JamLogic.Client.WpfInterface.Views.ContentPages;
-using BelteDex.JamLogic.Commands;
-using BelteDex.JamLogic.Constants;
-using BelteDex.JamLogic.Containers;
-using BelteDex.JamLogic.Devices;
 using BelteDex.JamLogic.gRPCJamLogicClient;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
 using BelteDex.JamLogic.Model.TaskParams;
+using BelteDex.JamLogic.Model.TaskResults;
 using BelteDex.JamLogic.Model.Templates;
 using BelteDex.JamLogic.Model.VIP16.Common;
 using BelteDex.JamLogic.Model.VIP16.SpeedTrailer;
-using BelteDex.JamLogic.Model.VIP16.SpeedTrailer.SpeedTrailerConfigStructure;
-using BelteDex.JamLogic.ModelCore;
+using static BelteDex.JamLogic.Model.VIP16.SpeedTrailer.SpeedTrailerConfigStructure;
 using BelteDex.JamLogic.MultiControl.WPF.Controls;
 using BelteDex.JamLogic.MultiEngine;
-using BelteDex.JamLogic.ObservableModel.Containers;
-using BelteDex.JamLogic.Plug.ViewModel;
-using BelteDex.JamLogic.Presentation;
-using BelteDex.JamLogic.Presentation.Configuration;
-using BelteDex.JamLogic.Presentation.ViewModel;
 using BelteDex.Utilities;
 using TaskStatus = BelteDex.JamLogic.Model.Constants.TaskStatus;
 
@@ -67,7 +57,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 
       private readonly MultiParameters _multiParams;
 
-      private SpeedTrailerTriggers _speedTrailerConfigParameters = new SpeedTrailerTriggers();
+      private SpeedTrailerTriggers _speedTrailerConfigParameters = new SpeedTrailerTriggers { Config = new SpeedTrailerTriggersObject() };
       private SpeedTrailerStatusParameters _speedTrailerStatusParameters;
       private string _progressTaskText;
       private double _progressTaskValue;
@@ -445,10 +435,38 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
       private void PrepareSignals()
       {
          // events: result and feedback:
-         _waitForTaskResult = RxHelpers.SubscribeEx(JlContext.Client.TaskResult, t => { });
+         _waitForTaskResult = RxHelpers.SubscribeEx(JlContext.Client.TaskResult.Where(t => t.DeviceId == _args.Device.Id).ObserveOn(JlContext.Scheduler),
+            OnTaskResult);
 
          _waitForTaskFeedback = RxHelpers.SubscribeEx(JlContext.Client.TaskFeedback.ObserveOn(JlContext.Scheduler),
-            t => { });
+            OnTaskUpdate);
+      }
+
+      /// <summary>
+      /// The display info gives the model and bitmap size and is followed by a status read; the
+      /// status brings the error flags and the thresholds and bitmap the trailer holds.
+      /// </summary>
+      private void OnTaskResult(TaskResult taskResult)
+      {
+         if (taskResult is GetDisplayInfoResult displayInfoResult && displayInfoResult.DisplayInfo != null)
+         {
+            _displayInfo = displayInfoResult.DisplayInfo;
+            UpdateSpeedTrailerModel(_displayInfo);
+            RxHelpers.SubscribeEx(Observable.FromAsync(() => JlContext.Client.LaunchTask(new GetSpeedTrailerStatusTaskParam { DeviceId = _args.Device.Id })));
+         }
+         else if (taskResult is GetSpeedTrailerStatusResult statusResult && statusResult.SpeedTrailerStatusParam != null)
+         {
+            SpeedTrailerStatusParameters = statusResult.SpeedTrailerStatusParam;
+            if (SpeedTrailerStatusParameters.Status != null)
+            {
+               UpdateStatusInfos(SpeedTrailerStatusParameters);
+            }
+
+            if (SpeedTrailerStatusParameters.Triggers?.Config != null && _displayInfo != null)
+            {
+               UpdateConfigInfos(SpeedTrailerStatusParameters.Triggers);
+            }
+         }
       }
 
       /// <summary>
@@ -593,7 +611,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             structure.Add(new HornTrigger { Value = _speedTrailerConfigParameters.Config.HTrig });
             // Only the lowest bit of AccActif is written, so the beacon mode is always 0 or 1.
             structure.Add(new BeaconsMode { Value = (byte)((int)_speedTrailerConfigParameters.Config.AccActif & 1) });
-             structure.Add(new SpeedUnit { Value = _speedTrailerConfigParameters.Config.SpeedUnit });
+             structure.Add(new SpeedTrailerConfigStructure.SpeedUnit { Value = _speedTrailerConfigParameters.Config.SpeedUnit });
 
             // FileMode.Create truncates any file left in place. Other readers may open it while it
             // is written.
@@ -775,7 +793,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
          StrigProps.Value = param.Config.STrig;
          HtrigProps.Value = param.Config.HTrig;
 
-         IsBeaconAlternate = param.Config.HTrig == 1;
+         IsBeaconAlternate = (param.Config.AccActif & AccActif.BeaconsMode) != 0;
 
          // All four pictures receive the same single bitmap, sized to the last display info.
          // Graphics[0] exists because the constructor gives each message one Graphic.

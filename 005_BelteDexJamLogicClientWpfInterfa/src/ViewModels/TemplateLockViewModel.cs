@@ -1,4 +1,3 @@
-using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Base;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {

@@ -101,11 +101,11 @@ public sealed class UsbLoggerFileDecodeObject
                 throw new InvalidDataException("This is not a valid Log file.");
             }
 
-            DeviceType = ContainerType.StandaloneLoggerLogging;
+            DeviceType = ContainerType.RadarDataLogger;
         }
         else
         {
-            DeviceType = ContainerType.UsbLoggerLog;
+            DeviceType = ContainerType.UsbRadarLogger;
         }
 
         FileVersion = r.ReadUInt16BigEndian();
@@ -113,7 +113,7 @@ public sealed class UsbLoggerFileDecodeObject
         // USB logger files store the card id as one big-endian ushort, while standalone logger
         // files store eight ASCII bytes, so the header length differs by six bytes between the two
         // kinds.
-        CardId = DeviceType == ContainerType.UsbLoggerLog ? r.ReadUInt16BigEndian().ToString(CultureInfo.InvariantCulture) : Encoding.ASCII.GetString(r.ReadBytes(8));
+        CardId = DeviceType == ContainerType.UsbRadarLogger ? r.ReadUInt16BigEndian().ToString(CultureInfo.InvariantCulture) : Encoding.ASCII.GetString(r.ReadBytes(8));
         SpeedUnit = r.ReadUInt16BigEndian();
         StampPeriod = r.ReadUInt16BigEndian();
         Sensitivity = r.ReadUInt16BigEndian();

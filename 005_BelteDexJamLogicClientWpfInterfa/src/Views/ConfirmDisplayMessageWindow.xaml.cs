@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
-using BelteDex.JamLogic.Client.WpfInterface.Views.Styles;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Views
 {

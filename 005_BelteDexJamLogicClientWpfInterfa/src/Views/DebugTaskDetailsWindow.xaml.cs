@@ -1,7 +1,6 @@
 using System.Windows;
 using TaskDialogInterop;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
-using BelteDex.JamLogic.Client.WpfInterface.Resources;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Views

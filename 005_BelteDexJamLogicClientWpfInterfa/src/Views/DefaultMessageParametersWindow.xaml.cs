@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Microsoft.Win32;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
-using BelteDex.JamLogic.Client.WpfInterface.Views.Extensions;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Views
 {

@@ -4,8 +4,6 @@ using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
 using System.Windows.Interop;
 using TaskDialogInterop;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
-using BelteDex.JamLogic.Client.WpfInterface.Resources;
-using BelteDex.JamLogic.Client.WpfInterface.Views.Styles;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Views
 {

@@ -2,9 +2,7 @@ using System.Windows;
 using System.Windows.Interop;
 using TaskDialogInterop;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
-using BelteDex.JamLogic.Client.WpfInterface.Resources;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
-using BelteDex.JamLogic.Client.WpfInterface.Views.Styles;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Views
 {

@@ -4,7 +4,6 @@ using System.Reactive.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using BelteDex.JamLogic.Client.WpfInterface.Constants;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
 using BelteDex.JamLogic.Model;
 

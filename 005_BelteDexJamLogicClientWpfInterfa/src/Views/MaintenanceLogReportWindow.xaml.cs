@@ -1,6 +1,5 @@
 #nullable enable
 using System;
-using BelteDex.JamLogic.Client.WpfInterface.Constants;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Views;

@@ -1,4 +1,3 @@
-using BelteDex.JamLogic.Client.WpfInterface.Constants;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Views;

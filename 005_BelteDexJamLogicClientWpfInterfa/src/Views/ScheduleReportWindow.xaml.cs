@@ -3,11 +3,9 @@ using System.Windows;
 using System.Runtime.CompilerServices;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using ReactiveUI;
-using BelteDex.JamLogic.Client.WpfInterface.Models;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Scheduling;
-using BelteDex.JamLogic.Utilities;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Views;
 

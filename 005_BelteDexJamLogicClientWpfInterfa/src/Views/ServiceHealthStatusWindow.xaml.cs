@@ -1,13 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
-using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Message;
 using BelteDex.JamLogic.Model;
-using BelteDex.JamLogic.Utilities;
 using System.Runtime.CompilerServices;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using ReactiveUI;
-using BelteDex.JamLogic.Client.WpfInterface.Models;
 using BelteDex.JamLogic.Model.Scheduling;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Views;

@@ -4,10 +4,8 @@ using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
 using System.Runtime.CompilerServices;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using ReactiveUI;
-using BelteDex.JamLogic.Client.WpfInterface.Models;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Scheduling;
-using BelteDex.JamLogic.Utilities;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Views;
 

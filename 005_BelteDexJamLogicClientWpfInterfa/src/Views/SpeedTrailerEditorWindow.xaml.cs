@@ -2,14 +2,11 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
-using BelteDex.JamLogic.SpeedTrailer;
 using System.Runtime.CompilerServices;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using ReactiveUI;
-using BelteDex.JamLogic.Client.WpfInterface.Models;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Scheduling;
-using BelteDex.JamLogic.Utilities;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Views;
 

@@ -1,7 +1,6 @@
 using System.Windows;
 
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
-using BelteDex.JamLogic.Client.WpfInterface.Views.Enhancements;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Templates;
 

@@ -98,3 +98,43 @@ public class LampDefectAlarmSetting : AlarmSetting
         Type = AlarmType.LampDefect;
     }
 }
+
+[Serializable]
+[ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+public class CommunicationLossAlarmSetting : AlarmSetting
+{
+    public CommunicationLossAlarmSetting() : base()
+    {
+        Type = AlarmType.CommunicationLoss;
+    }
+}
+
+[Serializable]
+[ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+public class DefectivePixelAlarmSettings : AlarmSetting
+{
+    public DefectivePixelAlarmSettings() : base()
+    {
+        Type = AlarmType.DefectivePixel;
+    }
+}
+
+[Serializable]
+[ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+public class DashcamAlarmSetting : AlarmSetting
+{
+    public DashcamAlarmSetting() : base()
+    {
+        Type = AlarmType.DashcamVideo;
+    }
+}
+
+[Serializable]
+[ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+public class BatteryTrendAlarmSetting : AlarmSetting
+{
+    public BatteryTrendAlarmSetting() : base()
+    {
+        Type = AlarmType.BatteryTrend;
+    }
+}

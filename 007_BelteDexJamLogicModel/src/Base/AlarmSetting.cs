@@ -27,6 +27,10 @@ namespace BelteDex.JamLogic.Model.AlarmSettings
     [ProtoInclude(113, typeof(TemperatureAlarmSetting))]
     [ProtoInclude(114, typeof(TrafficDirectionChangedAlarmSetting))]
     [ProtoInclude(115, typeof(WorkerPresenceAlarmSetting))]
+    [ProtoInclude(116, typeof(CommunicationLossAlarmSetting))]
+    [ProtoInclude(117, typeof(DefectivePixelAlarmSettings))]
+    [ProtoInclude(118, typeof(DashcamAlarmSetting))]
+    [ProtoInclude(119, typeof(BatteryTrendAlarmSetting))]
     public abstract class AlarmSetting : NotifyingObject
     {
         /// <summary>
@@ -40,6 +44,7 @@ namespace BelteDex.JamLogic.Model.AlarmSettings
         private int id;
         private int delayInMinutes;
         private int mailingListId;
+        private int deviceId;
 
         [ProtoMember(1)]
         public int Id
@@ -63,6 +68,16 @@ namespace BelteDex.JamLogic.Model.AlarmSettings
         {
             get => mailingListId;
             set { if (mailingListId == value) return; mailingListId = value; OnPropertyChanged(); }
+        }
+
+        /// <summary>
+        /// The device (or folder) the alarm is set on; 0 for a rule not tied to one yet.
+        /// </summary>
+        [ProtoMember(5)]
+        public int DeviceId
+        {
+            get => deviceId;
+            set { if (deviceId == value) return; deviceId = value; OnPropertyChanged(); }
         }
     }
 

@@ -63,6 +63,12 @@ namespace BelteDex.JamLogic.Model.CommunicationSettings
             set { if (connectivity == value) return; connectivity = value; RaisePropertyChanged(); }
         }
 
+        /// <summary>
+        /// The modem the device is reached through; Unset (0) when it has none.
+        /// </summary>
+        [ProtoMember(5)]
+        public ModemTypes ModemType { get; set; }
+
         [ProtoIgnore]
         public abstract CommunicationType Type { get; }
 

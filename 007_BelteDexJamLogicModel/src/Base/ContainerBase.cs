@@ -112,6 +112,25 @@ namespace BelteDex.JamLogic.Model.Containers
             }
         }
 
+        /// <summary>
+        /// Id of the folder that holds this container (-100 is the favourites folder).
+        /// </summary>
+        [ProtoMember(3)]
+        public int Parent { get; set; }
+
+        /// <summary>
+        /// The organisations this container is shared with, by organisation id, with the access each
+        /// one has; null or empty when it is not shared.
+        /// </summary>
+        [ProtoMember(4)]
+        public Dictionary<int, SharePermission> SharedTo { get; set; }
+
+        /// <summary>
+        /// Id of the organisation (enterprise) that owns this container.
+        /// </summary>
+        [ProtoMember(5)]
+        public int EnterpriseId { get; set; }
+
         [ProtoIgnore]
         public abstract ContainerType Type { get; }
 

@@ -10,7 +10,18 @@ namespace BelteDex.JamLogic.Model.Scheduling
     [Serializable]
     [ProtoContract]
     [ProtoInclude(100, typeof(ServiceBusCommandDayPlanAction))]
+    [ProtoInclude(101, typeof(ActivatePhasePlanDayPlanAction))]
+    [ProtoInclude(102, typeof(ActivateMessageDayPlanAction))]
+    [ProtoInclude(103, typeof(ActivateTaskDayPlanAction))]
     public abstract class DayPlanAction : NotifyingObject
     {
+        /// <summary>
+        /// Start of the step in seconds since midnight.
+        /// </summary>
+        [ProtoMember(1)]
+        public uint? Time { get; set; }
+
+        [ProtoMember(2)]
+        public Constants.DayPlanActionType Type { get; set; }
     }
 }

@@ -58,6 +58,12 @@ namespace BelteDex.JamLogic.Model
 
         [ProtoMember(3)]
         public PeriodOfDay PeriodOfDay { get; set; }
+
+        /// <summary>
+        /// The message an ActivateMessage task shows; null for other tasks.
+        /// </summary>
+        [ProtoMember(4)]
+        public int? MessageId { get; set; }
     }
 
     [Serializable]

@@ -49,6 +49,11 @@ namespace BelteDex.JamLogic.Model
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class DisplayInfoObject
     {
+        /// <summary>
+        /// Display size in pixels.
+        /// </summary>
+        public uint Width { get; set; }
+        public uint Height { get; set; }
     }
 
     /// <summary>
@@ -151,15 +156,6 @@ namespace BelteDex.JamLogic.Model
     }
 
     /// <summary>
-    /// A condition of a schedule.
-    /// </summary>
-    [Serializable]
-    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
-    public class ScheduleCondition
-    {
-    }
-
-    /// <summary>
     /// Traffic statistics of one route segment.
     /// </summary>
     [Serializable]
@@ -184,6 +180,36 @@ namespace BelteDex.JamLogic.Model
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class SpeedTrailerStatusParameters
     {
+        public SpeedTrailerStatus Status { get; set; }
+        /// <summary>
+        /// The thresholds and bitmap the trailer holds.
+        /// </summary>
+        public Containers.SpeedTrailerTriggers Triggers { get; set; }
+    }
+
+    /// <summary>
+    /// The error and mode flags of a speed trailer's solar regulator, radar and display.
+    /// </summary>
+    [Serializable]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+    public class SpeedTrailerStatus
+    {
+        public bool GpsMissing { get; set; }
+        /// <summary>
+        /// Solar regulator mode bits (1 bulk, 2 absorption, 3 float).
+        /// </summary>
+        public byte OperationMode { get; set; }
+        public bool RegTemperatureError { get; set; }
+        public bool RegBatteryError { get; set; }
+        public bool RegCommError { get; set; }
+        public VIP16.SpeedTrailer.SpeedUnits RadarSpeedUnit { get; set; }
+        public bool RadarKeepClock { get; set; }
+        public bool RadarNoSpeedSpeedPort { get; set; }
+        public bool RadarNoSpeedLogPort { get; set; }
+        public bool DisplayPhotocellError { get; set; }
+        public bool DisplayDfiError { get; set; }
+        public bool DisplayCommError { get; set; }
+        public bool EepromError { get; set; }
     }
 
     /// <summary>
@@ -193,6 +219,24 @@ namespace BelteDex.JamLogic.Model
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class SpeedTrailerTriggersObject
     {
+        /// <summary>
+        /// Speed thresholds: display min/max, blink, bitmap trigger, bitmap number, and the beacon,
+        /// red-blue, strobe and horn triggers.
+        /// </summary>
+        public byte DTmin { get; set; }
+        public byte DTmax { get; set; }
+        public byte DTblink { get; set; }
+        public byte DTimg { get; set; }
+        public byte DNimg { get; set; }
+        public byte BTrig { get; set; }
+        public byte RbTrig { get; set; }
+        public byte STrig { get; set; }
+        public byte HTrig { get; set; }
+        public VIP16.SpeedTrailer.AccActif AccActif { get; set; }
+        /// <summary>
+        /// The character code of 'M' (mph) or 'K' (km/h).
+        /// </summary>
+        public byte SpeedUnit { get; set; }
     }
 
     /// <summary>

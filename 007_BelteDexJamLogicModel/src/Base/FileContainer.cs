@@ -32,10 +32,18 @@ namespace BelteDex.JamLogic.Model.Containers
     [ProtoContract]
     [ProtoInclude(400, typeof(AutoAssignDeviceFolder))]
     [ProtoInclude(401, typeof(SwzFolder))]
+    [ProtoInclude(402, typeof(ExternalWorkzoneFolder))]
     public class Folder : ContainerBase
     {
         [ProtoIgnore]
         public override ContainerType Type => ContainerType.Folder;
+
+        /// <summary>
+        /// The folder's children as (type, id), so a folder tells what it holds without its
+        /// children being loaded.
+        /// </summary>
+        [ProtoMember(1)]
+        public List<Tuple<ContainerType, int>> Childs { get; set; } = new();
     }
 
     /// <summary>
@@ -119,6 +127,14 @@ namespace BelteDex.JamLogic.Model.Containers
         /// <summary>
         /// Encodes each graphic as one protobuf message, in order; null gives null.
         /// </summary>
+        /// <summary>
+        /// A message showing only this graphic, e.g. "[g1]" for graphic number 1.
+        /// </summary>
+        public Message MessageFromGraphic()
+        {
+            return new Message { Script = $"[g{Number}]", Graphics = new List<Graphic> { this } };
+        }
+
         public static List<byte[]> GetBinaryGraphics(IEnumerable<Graphic> graphics)
         {
             return graphics?.Select(g =>

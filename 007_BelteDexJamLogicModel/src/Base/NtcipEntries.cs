@@ -27,6 +27,17 @@ namespace BelteDex.JamLogic.Model.NTCIPEntry
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class PixelFailureEntry
     {
+        /// <summary>
+        /// Column of the pixel, from 1 at the left.
+        /// </summary>
+        public int X { get; set; }
+
+        /// <summary>
+        /// Row of the pixel, from 1 at the top.
+        /// </summary>
+        public int Y { get; set; }
+
+        public Constants.PixelStatus Status { get; set; }
     }
 
     [Serializable]

@@ -76,6 +76,8 @@ namespace BelteDex.JamLogic.Model.TaskParams
     [ProtoInclude(163, typeof(SetRemoteNotificationAddrTaskParam))]
     [ProtoInclude(164, typeof(SetRemotePushServiceTaskParam))]
     [ProtoInclude(165, typeof(SetSignDisplayOnOffTaskParam))]
+    [ProtoInclude(166, typeof(SetSpeedTrailerTriggersTaskParam))]
+    [ProtoInclude(167, typeof(UpdateVipComponentTaskParam))]
     public abstract class TaskParam
     {
         [ProtoMember(1)]

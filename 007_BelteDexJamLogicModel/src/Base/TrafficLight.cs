@@ -105,4 +105,36 @@ namespace BelteDex.JamLogic.Model.TrafficLight
 
         public List<KeyValuePair<object, object>> GetManyRelations(IDatabaseEntity newVal) => [];
     }
+    /// <summary>
+    /// One unit of a portable traffic-light system as configured: its radio address (5001 is
+    /// unit 1) and where it stands, when known.
+    /// </summary>
+    [Serializable]
+    [ProtoContract]
+    public class TrafficLightConfiguration
+    {
+        [ProtoMember(1)]
+        public int Address { get; set; }
+
+        [ProtoMember(2)]
+        public double? Latitude { get; set; }
+
+        [ProtoMember(3)]
+        public double? Longitude { get; set; }
+    }
+
+    /// <summary>
+    /// The radio link counters of one traffic-light unit, as the TLD status-comm log holds them.
+    /// </summary>
+    [Serializable]
+    [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+    public class TldStatusComm
+    {
+        public int RequestCount { get; set; }
+        public int ResponseCount { get; set; }
+        public int ResponseSuccessCount { get; set; }
+        public int ResponseFailCount { get; set; }
+        public int Retries { get; set; }
+        public int Rssi { get; set; }
+    }
 }

@@ -96,6 +96,17 @@ namespace BelteDex.JamLogic.Model
     {
         [ProtoMember(1)]
         public float? Celsius { get; set; }
+
+        /// <summary>
+        /// The temperature in the unit shown to the user: degrees Fahrenheit where the current
+        /// region is not metric, else Celsius.
+        /// </summary>
+        [ProtoIgnore]
+        public double? Value
+        {
+            get => RegionInfo.CurrentRegion.IsMetric ? Celsius : Celsius * 9d / 5d + 32d;
+            set => Celsius = (float?)(RegionInfo.CurrentRegion.IsMetric ? value : (value - 32d) * 5d / 9d);
+        }
     }
 
     /// <summary>
@@ -113,5 +124,15 @@ namespace BelteDex.JamLogic.Model
 
         [ProtoMember(3)]
         public float? Current { get; set; }
+
+        /// <summary>
+        /// The voltage as shown to the user ("12.6 V"); empty when not reported.
+        /// </summary>
+        public string VoltageString => Voltage.HasValue ? string.Format(CultureInfo.CurrentCulture, "{0:0.0} V", Voltage.Value) : string.Empty;
+
+        /// <summary>
+        /// The current as shown to the user ("1.25 A"); empty when not reported.
+        /// </summary>
+        public string CurrentString => Current.HasValue ? string.Format(CultureInfo.CurrentCulture, "{0:0.00} A", Current.Value) : string.Empty;
     }
 }

@@ -70,6 +70,16 @@ public enum ContainerType : long
     WorkzoneGroup            = 0x20000000000000L,
     PtssGroup                = 0x40000000000000L,
 	/// <summary>
+	/// Container kinds the client's commands and converters name (JamLogicCommandSet.CanDeleteContainer,
+	/// DictionaryToPairListConverter, the alert device picker); not devices, so they fall in AllFiles.
+	/// </summary>
+    RelayServer                  = 0x80000000000000L,
+    RelayServerContainer         = 0x100000000000000L,
+    FolderOfFilesByEquipmentType = 0x200000000000000L,
+    FolderOfFilesByEvent         = 0x400000000000000L,
+    Mesh                         = 0x800000000000000L,
+    PlazaId                      = 0x1000000000000000L,
+	/// <summary>
 	/// Every device that communicates. The hex comment is the combined mask value.
 	/// </summary>
 	AllCommDevices			= Vms | Ptss | RadarDataLogger | Tld | Route | Rtms | JanusMod | Camera | ResetBox | UsbRadarLogger | WeatherStation | BlueGelDevice | BlueMacDevice | SegmentInputDevice | Regulator | Har | VisibilitySensor | SpeedTrailer | LightTower | PhotoRadar | Modem | Mfi | WorkzoneMarker | Workzone | Afad | SasTag | Dad, //0x2DEC0F8013F3F

@@ -36,6 +36,7 @@ namespace BelteDex.JamLogic.Model.Constants
 		SierraWireless = 0x200000,
 		FTS360 = 0x400000,
 		Mobilicom2_4Ghz = 0x800000,
+		ERLogicPro = 0x1000000,
 		/// <summary>
 		/// 0x7FFFF7 sets bits 0-22 except bit 3 (HybridMode). It covers every protocol through FTS360, so it
 		/// must be widened when a higher bit is added.

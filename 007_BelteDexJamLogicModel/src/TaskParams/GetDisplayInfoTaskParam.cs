@@ -16,5 +16,7 @@ namespace BelteDex.JamLogic.Model.TaskParams
         {
             TaskType = TaskType.GetDisplayInfo;
         }
+
+        public int DeviceId { get; set; }
     }
 }

@@ -20,10 +20,8 @@ namespace JamLogicServer
         public Task SaveOverride(SaveOverrideRequest request, CallContext context) => throw Unimplemented();
         public Task DeleteContainer(DeleteContainerRequest request, CallContext context) => throw Unimplemented();
         public Task SaveRelation(SaveRelationRequest request, CallContext context) => throw Unimplemented();
-        public Task SaveShares(SaveSharesRequest request, CallContext context) => throw Unimplemented();
         public Task<SaveLibraryResult> SaveLibrary(SaveLibraryRequest request, CallContext context) => throw Unimplemented();
         public Task ChangeOwnership(ChangeOwnershipRequest request, CallContext context) => throw Unimplemented();
-        public Task ChangeSelectedEnterprise(ChangeSelectedEnterpriseRequest request, CallContext context) => throw Unimplemented();
         public Task SaveLabels(SaveLabelsRequest request, CallContext context) => throw Unimplemented();
         public Task SetLabels(SetLabelsRequest request, CallContext context) => throw Unimplemented();
         public Task<GetActionLogsResult> GetActionLogs(GetActionLogsRequest request, CallContext context) => throw Unimplemented();
@@ -33,7 +31,6 @@ namespace JamLogicServer
         public Task<GetLibraryByMultipleDimensionsResult> GetLibraryByMultipleDimensions(GetLibraryByMultipleDimensionsRequest request, CallContext context) => throw Unimplemented();
         public Task<GetLibraryByTypeResult> GetLibraryByType(GetLibraryByTypeRequest request, CallContext context) => throw Unimplemented();
         public Task<GetAllLibraryResult> GetAllLibrary(GetAllLibraryRequest request, CallContext context) => throw Unimplemented();
-        public Task<GetMailingListsResult> GetMailingLists(CallContext context) => throw Unimplemented();
         public Task SaveMailingLists(SaveMailingListsRequest request, CallContext context) => throw Unimplemented();
         public Task<GetContainersByTypeResult> GetContainersByType(GetContainersByTypeRequest request, CallContext context) => throw Unimplemented();
         public Task<GetContainersByTypeResult> GetContainersByTypeLight(GetContainersByTypeRequest request, CallContext context) => throw Unimplemented();
@@ -52,10 +49,6 @@ namespace JamLogicServer
         public Task<GetUnusedWaitingServerInputResult> GetUnusedWaitingServerInput(GetUnusedWaitingServerInputRequest request, CallContext context) => throw Unimplemented();
         public Task<ResetPasswordResult> ResetPassword(ResetPasswordRequest request, CallContext context) => throw Unimplemented();
         public Task<GetUserResult> GetCurrentUser(CallContext context) => throw Unimplemented();
-        public Task<ChangePasswordResult> ChangePassword(ChangePasswordRequest request, CallContext context) => throw Unimplemented();
-        public Task<GetHarAudioFilesResult> GetHarAudioFiles(CallContext context) => throw Unimplemented();
-        public Task<GetMaintenanceLogsResult> GetMaintenanceLogs(GetMaintenanceLogsRequest request, CallContext context) => throw Unimplemented();
-        public Task<SaveMaintenanceLogsResult> SaveMaintenanceLogs(SaveMaintenanceLogsRequest request, CallContext context) => throw Unimplemented();
         public Task DeleteMaintenanceLogs(DeleteMaintenanceLogsRequest request, CallContext context) => throw Unimplemented();
         public Task<GetLockedTemplatesResult> GetLockedTemplates(CallContext context) => throw Unimplemented();
         public Task SetLockedTemplates(SetLockedTemplatesRequest request, CallContext context) => throw Unimplemented();
@@ -75,7 +68,6 @@ namespace JamLogicServer
         public Task<GetLogicSheetsListsResult> GetLogicSheetsLists(CallContext context) => throw Unimplemented();
         public Task RebootPushDevice(RebootPushDeviceRequest request, CallContext context) => throw Unimplemented();
         public Task SynchronizePushDevice(SynchronizePushDeviceRequest request, CallContext context) => throw Unimplemented();
-        public Task UpdatePusherFirmware(UpdatePusherFirmwareRequest request, CallContext context) => throw Unimplemented();
         public Task ResetGeofence(ResetGeofenceRequest request, CallContext context) => throw Unimplemented();
         public Task<GetFeedXmlForEnterpriseResult> GetFeedXmlForEnterprise(GetFeedXmlForEnterpriseRequest request, CallContext context) => throw Unimplemented();
         public Task<GetAllFeedXmlResult> GetAllFeedXml(CallContext context) => throw Unimplemented();

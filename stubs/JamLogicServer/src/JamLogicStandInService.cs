@@ -6,7 +6,10 @@ using Grpc.Core;
 using ProtoBuf.Grpc;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Constants;
+using BelteDex.JamLogic.Model.Containers;
 using BelteDex.JamLogic.Model.Security;
+using BelteDex.JamLogic.Model.TaskParams;
+using BelteDex.JamLogic.Model.TaskResults;
 using BelteDex.JamLogic.Service.gRPCJamLogicServiceContract;
 using BelteDex.Utilities;
 using TaskStatus = BelteDex.JamLogic.Model.Constants.TaskStatus;
@@ -135,12 +138,19 @@ namespace JamLogicServer
 
         /// <summary>
         /// Accepts the task and reports it on the callback streams as started, then done. No device
-        /// is commanded.
+        /// is commanded; a speed trailer's triggers are kept in memory and read back, with the
+        /// display size of its template, as task results.
         /// </summary>
         public Task LaunchTask(LaunchTaskRequest request, CallContext context)
         {
             Authenticate(context);
             var taskId = _state.NextId();
+            var result = RunSpeedTrailerTask(request.Param);
+            if (result != null)
+            {
+                result.TaskId = taskId;
+                _state.Broadcast(new Callback { TaskResult = result });
+            }
             foreach (var (status, text, percent) in new[] { (TaskStatus.Executing, "Started", 0), (TaskStatus.Done, "Done", 100) })
             {
                 _state.Broadcast(new Callback
@@ -155,6 +165,38 @@ namespace JamLogicServer
                 });
             }
             return Task.CompletedTask;
+        }
+
+        private TaskResult RunSpeedTrailerTask(TaskParam param)
+        {
+            lock (_state.Sync)
+            {
+                switch (param)
+                {
+                    case SetSpeedTrailerTriggersTaskParam set:
+                        _state.SpeedTrailerTriggers[set.DeviceId] = set.SpeedTrailerTriggerConfig;
+                        return null;
+                    case GetDisplayInfoTaskParam get:
+                        var template = (_state.Containers.GetValueOrDefault(get.DeviceId) as VmsDevice)?.VmsTemplate;
+                        return new GetDisplayInfoResult
+                        {
+                            DeviceId = get.DeviceId,
+                            DisplayInfo = new DisplayInfoObject { Width = (uint)(template?.Width ?? 0), Height = (uint)(template?.Height ?? 0) }
+                        };
+                    case GetSpeedTrailerStatusTaskParam get:
+                        return new GetSpeedTrailerStatusResult
+                        {
+                            DeviceId = get.DeviceId,
+                            SpeedTrailerStatusParam = new SpeedTrailerStatusParameters
+                            {
+                                Status = new SpeedTrailerStatus { RadarKeepClock = true },
+                                Triggers = _state.SpeedTrailerTriggers.GetValueOrDefault(get.DeviceId)
+                            }
+                        };
+                    default:
+                        return null;
+                }
+            }
         }
 
         public Task<GetSecurityResult> GetSecurity(CallContext context)
@@ -285,6 +327,77 @@ namespace JamLogicServer
         }
 
         /// <summary>
+        /// The logs of the devices dated within [Start, End] whose description contains the
+        /// pattern (any when null), oldest first.
+        /// </summary>
+        public Task<GetMaintenanceLogsResult> GetMaintenanceLogs(GetMaintenanceLogsRequest request, CallContext context)
+        {
+            Authenticate(context);
+            var deviceIds = request.DeviceIds.ToHashSet();
+            lock (_state.Sync)
+                return Task.FromResult(new GetMaintenanceLogsResult
+                {
+                    Result = _state.MaintenanceLogs
+                        .Where(t => deviceIds.Contains(t.DeviceId) && t.Date >= request.Start && t.Date <= request.End)
+                        .Where(t => request.SearchPattern == null || (t.Description ?? "").Contains(request.SearchPattern, StringComparison.OrdinalIgnoreCase))
+                        .OrderBy(t => t.Date)
+                        .ToList()
+                });
+        }
+
+        /// <summary>
+        /// A log without id is added under a new id, one with an id replaces the stored log.
+        /// Returns the saved logs.
+        /// </summary>
+        public Task<SaveMaintenanceLogsResult> SaveMaintenanceLogs(SaveMaintenanceLogsRequest request, CallContext context)
+        {
+            var user = Authenticate(context);
+            lock (_state.Sync)
+            {
+                foreach (var log in request.Logs)
+                {
+                    if (log.Id == 0)
+                    {
+                        log.Id = _state.NextId();
+                        log.Author ??= user.RealName;
+                    }
+                    _state.MaintenanceLogs.RemoveAll(t => t.Id == log.Id);
+                    _state.MaintenanceLogs.Add(log);
+                }
+                return Task.FromResult(new SaveMaintenanceLogsResult { Result = request.Logs.ToList() });
+            }
+        }
+
+        /// <summary>
+        /// Replaces the organizations the container is shared with.
+        /// </summary>
+        public Task SaveShares(SaveSharesRequest request, CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                _state.Shares[request.ContainerId] = request.Shares.ToList();
+            return Task.CompletedTask;
+        }
+
+        public Task<GetMailingListsResult> GetMailingLists(CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                return Task.FromResult(new GetMailingListsResult { Result = _state.MailingLists.ToList() });
+        }
+
+        /// <summary>
+        /// Records the server the push device is to take its firmware from.
+        /// </summary>
+        public Task UpdatePusherFirmware(UpdatePusherFirmwareRequest request, CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                _state.PusherFirmwareServers[request.DeviceId] = request.ServerAddress;
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
         /// The row in effect at Date: the latest before it, or at it when IncludeLast.
         /// </summary>
         public Task<GetLogResult> GetLog(GetLogRequest request, CallContext context)
@@ -322,6 +435,43 @@ namespace JamLogicServer
             {
                 Result = rows.Where(t => t.DateTime < request.Date).TakeLast(request.Nbr).ToList()
             });
+        }
+
+        /// <summary>
+        /// True and the password changed when the old one is the caller's.
+        /// </summary>
+        public Task<ChangePasswordResult> ChangePassword(ChangePasswordRequest request, CallContext context)
+        {
+            var user = Authenticate(context);
+            lock (_state.Sync)
+            {
+                if (_state.Passwords.GetValueOrDefault(user.Id) != request.OldPassword)
+                    return Task.FromResult(new ChangePasswordResult { Result = false });
+                _state.Passwords[user.Id] = request.NewPassword;
+                return Task.FromResult(new ChangePasswordResult { Result = true });
+            }
+        }
+
+        /// <summary>
+        /// The organization becomes the caller's selected one; only an organization of the user.
+        /// </summary>
+        public Task ChangeSelectedEnterprise(ChangeSelectedEnterpriseRequest request, CallContext context)
+        {
+            var user = Authenticate(context);
+            lock (_state.Sync)
+            {
+                if (!user.SelectedEnterprises.Contains(request.Id))
+                    throw new RpcException(new Status(StatusCode.PermissionDenied, "Not an organization of the user"));
+                user.DefaultFkEnterprise = request.Id;
+            }
+            return Task.CompletedTask;
+        }
+
+        public Task<GetHarAudioFilesResult> GetHarAudioFiles(CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                return Task.FromResult(new GetHarAudioFilesResult { Result = _state.HarAudioFiles.ToList() });
         }
     }
 }

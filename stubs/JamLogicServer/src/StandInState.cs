@@ -27,9 +27,15 @@ namespace JamLogicServer
         public List<Label> Labels { get; } = new();
         public Dictionary<int, ContainerBase> Containers { get; } = new();
         public List<WazeBankMessage> WazeMessages { get; } = new();
+        public Dictionary<int, BelteDex.JamLogic.Model.Containers.SpeedTrailerTriggers> SpeedTrailerTriggers { get; } = new();
         public Dictionary<int, TimeSpan> LogIntervals { get; } = new();
         public List<int> WelcomeMessagesSent { get; } = new();
+        public List<string> HarAudioFiles { get; } = new();
         public Dictionary<string, int> Tokens { get; } = new();
+        public List<MaintenanceLog> MaintenanceLogs { get; } = new();
+        public Dictionary<int, List<KeyValuePair<int, SharePermission>>> Shares { get; } = new();
+        public List<MailingList> MailingLists { get; } = new();
+        public Dictionary<int, string> PusherFirmwareServers { get; } = new();
         private readonly List<StoredLog> _logs = new();
         private readonly List<Channel<Callback>> _subscribers = new();
         private int _nextId = 1000;

@@ -16,7 +16,7 @@ public class GMapPtssModel : GMapMarkerModel
     public override void SetDevice(ContainerMapModel device, GMapControl map)
     {
         // Only ptss containers are accepted, and others throw before the base setup runs.
-        if (device.Type != Constants.ContainerType.Ptss)
+        if (device.Type != Model.Constants.ContainerType.Ptss)
             throw new ArgumentException("Device must be a ptss");
         base.SetDevice(device, map);
     }

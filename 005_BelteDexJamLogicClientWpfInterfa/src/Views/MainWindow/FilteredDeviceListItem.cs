@@ -1,10 +1,12 @@
+using AvalonDock.Layout;
+
 namespace BelteDex.JamLogic.Client.WpfInterface.Views.MainWindow
 {
     /// <summary>
-    /// A named device list of DeviceListManagerArgs.DeviceLists. Declared for the presenter
-    /// contract; its members come with the device-list views (issue 11).
+    /// A named device list of DeviceListManagerArgs.DeviceLists: the docked panel that shows it.
     /// </summary>
     public class FilteredDeviceListItem
     {
+        public LayoutAnchorable Anchorable { get; set; }
     }
 }

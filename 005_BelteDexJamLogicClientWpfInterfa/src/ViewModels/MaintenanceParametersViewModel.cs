@@ -1,0 +1,34 @@
+using System.Reactive;
+using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
+using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
+using BelteDex.JamLogic.Model.TaskParams;
+using ReactiveUI;
+
+namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
+{
+    /// <summary>
+    /// Chooses the maintenance tests to run; Run launches them as one maintenance task.
+    /// </summary>
+    public class MaintenanceParametersViewModel : ReactiveObject, IViewModel
+    {
+        public MaintenanceParametersViewModel(MaintenanceParametersArgs args)
+        {
+            Run = ReactiveCommand.CreateFromTask(async () =>
+            {
+                await JlContext.Client.LaunchTask(Parameters);
+                Window.Result = true;
+            });
+            Cancel = ReactiveCommand.Create(() => Window.CloseWindow());
+        }
+
+        public IWindow Window { get; set; }
+
+        /// <summary>
+        /// The test flags the window's check boxes edit.
+        /// </summary>
+        public MaintenanceTaskParam Parameters { get; } = new MaintenanceTaskParam();
+
+        public ReactiveCommand<Unit, Unit> Run { get; }
+        public ReactiveCommand<Unit, Unit> Cancel { get; }
+    }
+}

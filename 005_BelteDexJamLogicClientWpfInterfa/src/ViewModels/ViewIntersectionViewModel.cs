@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reactive;
+using System.Windows.Controls;
+using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
+using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
+using BelteDex.JamLogic.Model.Containers;
+using BelteDex.JamLogic.Model.TaskParams;
+using ReactiveUI;
+
+namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
+{
+    /// <summary>
+    /// Views the intersections of the given PTSS devices; Refresh asks the devices for their
+    /// status.
+    /// </summary>
+    public class ViewIntersectionViewModel : ReactiveObject, IViewModel
+    {
+        private PtssDevice _selectedDevice;
+
+        public ViewIntersectionViewModel(DeviceListArgs args)
+        {
+            Devices = (args.Devices ?? new List<ContainerBase>()).OfType<PtssDevice>().ToList();
+            SelectedDevice = Devices.FirstOrDefault();
+            Refresh = ReactiveCommand.CreateFromTask(() => JlContext.Client.LaunchTask(new GetStatusTaskParam()));
+            Close = ReactiveCommand.Create(() => Window.CloseWindow());
+        }
+
+        public IWindow Window { get; set; }
+
+        public List<PtssDevice> Devices { get; }
+
+        public PtssDevice SelectedDevice
+        {
+            get => _selectedDevice;
+            set => this.RaiseAndSetIfChanged(ref _selectedDevice, value);
+        }
+
+        public ReactiveCommand<Unit, Unit> Refresh { get; }
+        public ReactiveCommand<Unit, Unit> Close { get; }
+
+        /// <summary>
+        /// Gives the window's device list its items; the selection follows SelectedDevice.
+        /// </summary>
+        public void AssignDeviceList(ListBox deviceList)
+        {
+            deviceList.ItemsSource = Devices;
+            deviceList.SelectedItem = SelectedDevice;
+            deviceList.SelectionChanged += (_, _) => SelectedDevice = deviceList.SelectedItem as PtssDevice;
+        }
+    }
+}
