@@ -56,6 +56,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             IsBusy = true;
             _taskId = null;
             _pendingType = param.TaskType;
+            param.DeviceId = Device.Id;
             ProgressText = LocalizationResource.PleaseWait;
             return JlContext.Client.LaunchTask(param);
         }

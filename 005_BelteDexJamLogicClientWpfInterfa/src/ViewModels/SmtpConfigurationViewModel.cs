@@ -31,7 +31,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                         Emails.Add(email);
                     }
                 });
-            Read = ReactiveCommand.CreateFromTask(() => JlContext.Client.LaunchTask(new GetSmtpSetupTaskParam()));
+            Read = ReactiveCommand.CreateFromTask(() => JlContext.Client.LaunchTask(new GetSmtpSetupTaskParam { DeviceId = Device.Id }));
             Close = ReactiveCommand.Create(() => Window.CloseWindow());
             Read.Execute().Subscribe(_ => { }, JlContext.MessageBox.ShowException);
         }

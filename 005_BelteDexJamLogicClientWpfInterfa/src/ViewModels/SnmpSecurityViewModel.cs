@@ -29,10 +29,10 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                     AdminName = result.AdminName;
                     UserName = result.UserName;
                 });
-            Read = ReactiveCommand.CreateFromTask(() => JlContext.Client.LaunchTask(new GetCommunityNamesTaskParam()));
+            Read = ReactiveCommand.CreateFromTask(() => JlContext.Client.LaunchTask(new GetCommunityNamesTaskParam { DeviceId = Device.Id }));
             Save = ReactiveCommand.CreateFromTask(async () =>
             {
-                await JlContext.Client.LaunchTask(new SetCommunityNamesTaskParam { AdminName = AdminName, UserName = UserName });
+                await JlContext.Client.LaunchTask(new SetCommunityNamesTaskParam { DeviceId = Device.Id, AdminName = AdminName, UserName = UserName });
                 Window.Result = true;
             });
             Cancel = ReactiveCommand.Create(() => Window.CloseWindow());

@@ -22,7 +22,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
         {
             Devices = (args.Devices ?? new List<ContainerBase>()).OfType<PtssDevice>().ToList();
             SelectedDevice = Devices.FirstOrDefault();
-            Refresh = ReactiveCommand.CreateFromTask(() => JlContext.Client.LaunchTask(new GetStatusTaskParam()));
+            Refresh = ReactiveCommand.CreateFromTask(() => JlContext.Client.LaunchTask(new GetStatusTaskParam { DeviceId = SelectedDevice.Id }));
             Close = ReactiveCommand.Create(() => Window.CloseWindow());
         }
 

@@ -82,5 +82,11 @@ namespace BelteDex.JamLogic.Model.TaskParams
     {
         [ProtoMember(1)]
         public TaskType TaskType { get; set; }
+
+        /// <summary>
+        /// The device the task is for.
+        /// </summary>
+        [ProtoMember(2)]
+        public int DeviceId { get; set; }
     }
 }

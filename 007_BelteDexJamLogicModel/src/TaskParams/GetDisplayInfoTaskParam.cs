@@ -16,7 +16,5 @@ namespace BelteDex.JamLogic.Model.TaskParams
         {
             TaskType = TaskType.GetDisplayInfo;
         }
-
-        public int DeviceId { get; set; }
     }
 }

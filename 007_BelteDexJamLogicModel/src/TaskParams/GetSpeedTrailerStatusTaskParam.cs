@@ -13,7 +13,5 @@ namespace BelteDex.JamLogic.Model.TaskParams
         /// The request has no payload; only its TaskType is sent.
         /// </summary>
         public GetSpeedTrailerStatusTaskParam() { TaskType = TaskType.GetSpeedTrailerStatus; }
-
-        public int DeviceId { get; set; }
     }
 }

@@ -22,7 +22,5 @@ namespace BelteDex.JamLogic.Model.TaskParams
         /// Accounts is a dictionary, so each key can appear only once.
         /// </summary>
         public Dictionary<string, string> Accounts { get; set; }
-
-        public int DeviceId { get; set; }
     }
 }

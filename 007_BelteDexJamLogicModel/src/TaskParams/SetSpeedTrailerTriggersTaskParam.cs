@@ -13,8 +13,6 @@ namespace BelteDex.JamLogic.Model.TaskParams
     public class SetSpeedTrailerTriggersTaskParam : TaskParam
     {
         public SetSpeedTrailerTriggersTaskParam() { TaskType = TaskType.SetSpeedTrailerTriggers; }
-
-        public int DeviceId { get; set; }
         public SpeedTrailerTriggers SpeedTrailerTriggerConfig { get; set; }
     }
 }

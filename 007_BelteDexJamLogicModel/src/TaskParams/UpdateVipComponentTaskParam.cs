@@ -12,7 +12,5 @@ namespace BelteDex.JamLogic.Model.TaskParams
     public class UpdateVipComponentTaskParam : TaskParam
     {
         public UpdateVipComponentTaskParam() { TaskType = TaskType.UpdateVipComponent; }
-
-        public int DeviceId { get; set; }
     }
 }
