@@ -3,14 +3,19 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using DynamicData;
 using BelteDex.JamLogic.Client.WpfInterface.Commands;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
+using BelteDex.JamLogic.Client.WpfInterface.Views;
+using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
 using BelteDex.JamLogic.Model.Security.Rights;
+using BelteDex.JamLogic.Model.TaskParams;
+using BelteDex.JamLogic.Model.TaskResults;
 using BelteDex.JamLogic.Model.Utilities.Methods;
 using BelteDex.JamLogic.PythonWorkflows;
 using BelteDex.JamLogic.PythonWorkflowsUI;
@@ -71,8 +76,49 @@ namespace BelteDex.JamLogic.Client.WpfInterface
                 device => JlContext.Presenters.PresentConfigureDadWindow(new DeviceListArgs { Devices = new List<ContainerBase> { device } }).ShowModal());
             BindSelected<PtssDevice>(JamLogicCommands.ViewIntersection,
                 device => JlContext.Presenters.PresentViewIntersectionWindow(new DeviceListArgs { Devices = new List<ContainerBase> { device } }).ShowModeless());
+            BindSelected<ServerActionSchedule>(JamLogicCommands.EditSchedule, EditSchedule);
             BindSelected<ContainerBase>(JamLogicCommands.Share,
                 container => JlContext.Presenters.PresentShareEditorWindow(new ShareEditorArgs(new List<ContainerBase> { container })).ShowModal());
+            CommandBindings.Add(new CommandBinding(JamLogicCommands.FullMaintenance,
+                (_, _) => ShowMaintenanceReport((Device)Containers.SelectedItem),
+                (_, e) => e.CanExecute = Containers.SelectedItem is VmsDevice or TldDevice));
+        }
+
+        /// <summary>
+        /// Full maintenance: a sign runs all its maintenance tests and its report
+        /// (VmsReportDocument) opens when the result comes back; a traffic light's state report
+        /// (TldReport) opens in the browser.
+        /// </summary>
+        private async void ShowMaintenanceReport(Device device)
+        {
+            try
+            {
+                if (device is TldDevice tld)
+                {
+                    await new Reports.TldReport(tld, DateTime.Now).Show();
+                    return;
+                }
+
+                var vms = (VmsDevice)device;
+                var result = JlContext.Client.TaskResult.OfType<MaintenanceResult>()
+                    .FirstAsync(r => r.DeviceId == vms.Id).Timeout(TimeSpan.FromMinutes(5)).ToTask();
+                await JlContext.Client.LaunchTask(new MaintenanceTaskParam
+                {
+                    DeviceId = vms.Id,
+                    ExecutePixelTest = true, ExecuteFansTest = true, ExecuteLightSensorsTest = true,
+                    ExecuteHumiditySensorsTest = true, ExecuteTemperatureSensorsTest = true, ExecutePowerStatusTest = true
+                });
+                var maintenance = (await result).Maintenance;
+                new Window
+                {
+                    Title = vms.Name, Owner = this, Width = 800, Height = 900,
+                    Content = new System.Windows.Controls.FlowDocumentReader { Document = new Views.Documents.VmsReportDocument(vms, maintenance) }
+                }.Show();
+            }
+            catch (Exception ex)
+            {
+                JlContext.MessageBox.ShowException(ex);
+            }
         }
 
         /// <summary>
@@ -98,6 +144,25 @@ namespace BelteDex.JamLogic.Client.WpfInterface
             var swzTemplatePath = Path.Combine(AppContext.BaseDirectory, Properties.Settings.Default.SwzTemplatePath);
             PythonWorkflowsEngine Engine() => new PythonWorkflowsEngine(factory, new AqwAlgorithm(aqw), swzTemplatePath);
             new WorkflowEditorWindow(Engine(), Engine(), Engine(), factory, bridge) { Owner = this }.Show();
+        }
+
+        /// <summary>
+        /// Edits the week of a server action schedule (workflow programs) and saves it on OK.
+        /// </summary>
+        private async void EditSchedule(ServerActionSchedule schedule)
+        {
+            try
+            {
+                var window = new ScheduleEditorWindow(new ScheduleEditorArgs { ServerActionType = ServerActionScheduleType.ActivateWorkflow }, schedule.Conditions) { Owner = this };
+                await window.BuildWeek(DateTime.Today);
+                if (window.ShowModal() != true) return;
+                window.ApplyWeekChanges();
+                await JlContext.Client.SaveContainer(schedule, SaveContainerOptions.SaveContainer);
+            }
+            catch (Exception ex)
+            {
+                JlContext.MessageBox.ShowException(ex);
+            }
         }
 
         private void CommTest_Click(object sender, RoutedEventArgs e)

@@ -23,6 +23,7 @@ namespace BelteDex.JamLogic.Model
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class MailingList
     {
+        public int Id { get; set; }
     }
 
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]

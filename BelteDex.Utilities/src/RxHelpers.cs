@@ -30,6 +30,15 @@ namespace BelteDex
         }
 
         /// <summary>
+        /// The same subscription, called on the object that owns it (owner.SubscribeEx(source,
+        /// onNext)); the owner only names where the subscription is made.
+        /// </summary>
+        public static IDisposable SubscribeEx<TOwner, T>(this TOwner owner, IObservable<T> source, Action<T> onNext) where TOwner : class
+        {
+            return source.SubscribeEx(onNext);
+        }
+
+        /// <summary>
         /// Runs the asynchronous handler for each value, one after the other in arrival order.
         /// </summary>
         public static IDisposable SubscribeAsync<T>(this IObservable<T> source, Func<T, Task> onNext)

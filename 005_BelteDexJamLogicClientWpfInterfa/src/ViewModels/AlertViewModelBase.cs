@@ -5,7 +5,9 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reactive;
 using System.Reactive.Concurrency;
+using System.Reactive.Linq;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
+using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.AlarmSettings;
 using BelteDex.JamLogic.Model.Comparer;
 using BelteDex.JamLogic.Model.Constants;
@@ -415,7 +417,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             var devices = JlContext.Client.Containers.Items.Where(t => DeviceIds.Select(d => d.First).Contains(t.Id)).OfType<CommDevice>().ToList();
             // Each flag is true only if all resolved devices qualify. All() is true on an empty
             // list, so the empty case is handled separately below.
-            bool isGps = devices.All(t => t != null && t.CommunicationSetting != null && t.CommunicationSetting.GpsSourceType != GpsSources.None);
+            bool isGps = devices.All(t => t != null && t.CommunicationSetting != null && t.CommunicationSetting.GpsSourceType != GpsSourceTypes.None);
             bool isDashcam = devices.All(t => t is BlackVueDevice);
             bool isVms = devices.All(t => t is VmsDevice);
             bool isRadar = devices.All(t => t is RadarDevice || t is SpeedTrailerDevice);

@@ -73,7 +73,7 @@ public class GeoFenceAlertViewModel : AlertViewModel
         {
             var localAlarm = this.Alarm as GeoFenceAlarmSetting;
             if (localAlarm == null) return;
-            localAlarm.Tolerance = GeoFenceTolerence.Metres;
+            localAlarm.Tolerance = GeoFenceTolerence.Metres ?? 0;
             ViewBase.DirtyAll();
         });
     }
@@ -158,21 +158,21 @@ public class TemperatureAlertViewModel : AlertViewModel
     {
         // Stored thresholds are in Celsius; seeding here, before the subscriptions, keeps loading
         // from marking the editor dirty.
-        ThresholdLow.Celcius = (float?) alarm.ThresholdLow;
-        ThresholdHigh.Celcius = (float?) alarm.ThresholdHigh;
+        ThresholdLow.Celsius = (float?) alarm.ThresholdLow;
+        ThresholdHigh.Celsius = (float?) alarm.ThresholdHigh;
 
         // Each edit writes back Celcius, not the displayed Value, so the alarm always holds
         // Celsius whatever unit is shown.
         this.ObservableForProperty(t => t.ThresholdLow.Value).SubscribeEx(t =>
         {
             var localAlarm = (TemperatureAlarmSetting) Alarm;
-            localAlarm.ThresholdLow = ThresholdLow.Celcius;
+            localAlarm.ThresholdLow = ThresholdLow.Celsius;
             ViewBase.DirtyAll();
         });
         this.ObservableForProperty(t => t.ThresholdHigh.Value).SubscribeEx(t =>
         {
             var localAlarm = (TemperatureAlarmSetting) Alarm;
-            localAlarm.ThresholdHigh = ThresholdHigh.Celcius;
+            localAlarm.ThresholdHigh = ThresholdHigh.Celsius;
             ViewBase.DirtyAll();
         });
     }

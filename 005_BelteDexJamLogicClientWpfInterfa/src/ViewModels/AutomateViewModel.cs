@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reactive;
 using DynamicData;
 using DynamicData.Binding;
+using DynamicData.Kernel;
 using ReactiveUI;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.gRPCJamLogicClient;
@@ -95,7 +96,7 @@ public class AutomateViewModel : ReactiveObject
 							c is WeatherStationDevice || c is LightTowerDevice || c is TldDevice || c is AfadDevice ||
 							c is DadDevice)
 						{
-							return cd.CommunicationSetting.TypeOfProtocol != Model.Constants.TypeOfProtocol.ERLogicPro &&
+							return cd.CommunicationSetting.TypeOfProtocol != Model.Constants.ProtocolTypes.ERLogicPro &&
 								   cd.CommunicationSetting.Type != CommunicationType.Udp;
 						}
 
@@ -292,7 +293,7 @@ public class AutomateViewModel : ReactiveObject
 		Type = TaskType.GetStatus;
 		// All() is true on an empty set, so with no devices selected Call, Export and (for admins)
 		// SetLightCondition are all offered.
-		var commuDevSelected =
+		bool commuDevSelected =
 			JlContext.Client.Containers.Items.Where(t => DeviceIds.Select(d => d.First).Contains(t.Id))
 					.All(t => t is CommDevice cd && cd.CommunicationSetting != null && cd.CommunicationSetting.ModemType != 0),
 			vmsDevSelected =

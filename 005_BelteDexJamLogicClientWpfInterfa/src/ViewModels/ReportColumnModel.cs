@@ -78,7 +78,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                         DataSource = new ReportDataSourceEnterpriseNamesModel() { Column = Column };
 
                         if (Column != null)
-                            Column.LinkKeys = ReportLinkKeys.EnterpriseIdOnly;
+                            Column.LinkKeys = ReportLinkKeys.EnterpriseId;
                     }
                     else if (t == ReportDataSourceType.Time)
                     {
@@ -172,11 +172,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                     Column.Grouping = null;
                 else if (t == ReportGroupingType.Equality)
                     Column.Grouping = new ReportEqualityGrouping();
-                else if (t == ReportGroupingType.Numeric)
+                else if (t == ReportGroupingType.NumericRange)
                     Column.Grouping = new ReportNumericGrouping();
                 else if (t == ReportGroupingType.TimeRange)
                     Column.Grouping = new ReportTimeGrouping { TimeGroupingType = ReportGroupingTimeRangeType.LikeIntervals, TimeRange = new TimeSpan(0, 1, 0, 0) };
-                else if (t == ReportGroupingType.Range)
+                else if (t == ReportGroupingType.DateTime)
                     Column.Grouping = new ReportDateTimeGrouping();
             });
 

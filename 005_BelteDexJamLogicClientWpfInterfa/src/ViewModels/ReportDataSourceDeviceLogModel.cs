@@ -44,7 +44,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 // other choices leave the compare mode as it was.
                 if(t == ReportLogSourceElement.DateTime)
                 {
-                    Column.DateLinkModeCompare = ReportDateLinkModeCompare.RequireEqual;
+                    Column.DateLinkModeCompare = ReportDateLinkModeCompare.Equal;
                 }
             });
 

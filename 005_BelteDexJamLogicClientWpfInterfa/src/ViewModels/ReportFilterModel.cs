@@ -46,11 +46,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                     case ReportFilterType.String:
                         Filter = new ReportStringFilter();
                         break;
-                    case ReportFilterType.Date:
+                    case ReportFilterType.DateTime:
                         // Date filters start in local time.
                         Filter = new ReportDateFilter { IsLocalTime = true };
                         break;
-                    case ReportFilterType.Time:
+                    case ReportFilterType.TimeSpan:
                         Filter = new ReportTimeSpanFilter();
                         break;
                 }
@@ -61,7 +61,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 if (string.IsNullOrEmpty(t)) return;
 
                 // Unresolvable type names are ignored and the previous property list stays.
-                Type type = Type.GetType(t);
+                Type type = System.Type.GetType(t);
 
                 if (type == null) return;
 
@@ -72,7 +72,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             {
                 if (string.IsNullOrEmpty(t)) return;
 
-                Type type = Type.GetType(t);
+                Type type = System.Type.GetType(t);
 
                 if (type == null) return;
 

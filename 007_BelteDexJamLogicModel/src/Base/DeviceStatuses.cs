@@ -17,7 +17,38 @@ namespace BelteDex.JamLogic.Model
         public DmsMsgSourceMode MessageSourceMode { get; set; }
         public DmsMessageMemoryType MessageType { get; set; }
         public int MessageNumber { get; set; }
-        public uint SysUpTime { get; set; }
+
+        /// <summary>
+        /// Time since the controller started, in hundredths of a second; null when not reported.
+        /// </summary>
+        public uint? SysUpTime { get; set; }
+
+        /// <summary>
+        /// When the server took the report, and the sign's own clock (UTC and local) at that time.
+        /// </summary>
+        public DateTime ReportUtcDateTime { get; set; }
+        public DateTime DeviceUtcDateTime { get; set; }
+        public DateTime DeviceLocalDateTime { get; set; }
+
+        public DmsSignType SignType { get; set; }
+        public int SignHeightPixels { get; set; }
+        public int SignWidthPixels { get; set; }
+
+        /// <summary>
+        /// The message on display, and its time remaining in minutes (65535: no end).
+        /// </summary>
+        public Containers.Message Message { get; set; }
+        public int MessageTimeRemaining { get; set; }
+        public DmsActivateMsgError MessageActivationError { get; set; }
+
+        /// <summary>
+        /// Illumination (NTCIP 1203): the control mode (a DmsIllumControl value), the light output
+        /// (0 to 65535) and the photocell level against its maximum; null when not reported.
+        /// </summary>
+        public int? IlluminationControl { get; set; }
+        public int? IlluminationLightOutputStatus { get; set; }
+        public int? IlluminationPhotocellLevelStatus { get; set; }
+        public int? IlluminationMaxPhotocellLevel { get; set; }
         public PowerSource PowerSource { get; set; }
         public PowerUnit SignPower { get; set; }
         public PowerUnit SolarPower { get; set; }

@@ -264,6 +264,31 @@ namespace BelteDex.JamLogic.Model
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class UnitInfo
     {
+        public Constants.TldUnitStatus TldUnitStatus { get; set; }
+
+        /// <summary>
+        /// One entry per lantern head card of the unit, in card order.
+        /// </summary>
+        public System.Collections.Generic.List<TldCarteTeteInfos> CarteTeteInfos { get; set; } = new();
+
+        public System.Collections.Generic.List<GpsPosition> GpsPosition { get; set; } = new();
+
+        /// <summary>
+        /// The power readings of the unit's regulator (battery, solar, ...).
+        /// </summary>
+        public System.Collections.Generic.List<PowerUnit> PowersRegIps { get; set; } = new();
+
+        /// <summary>
+        /// What a lantern head card reports: its lamps and its inputs; null when not reported.
+        /// </summary>
+        [Serializable]
+        [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
+        public class TldCarteTeteInfos
+        {
+            public VIP16.CarteTete.CarteTeteLampStatusObject LampStatus { get; set; }
+
+            public VIP16.CarteTete.CarteTeteInputsStatusObject Inputs { get; set; }
+        }
     }
 
     /// <summary>
@@ -282,5 +307,23 @@ namespace BelteDex.JamLogic.Model
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]
     public class VmsMaintenance
     {
+        public VmsStatus VmsStatus { get; set; }
+
+        public System.Collections.Generic.List<NTCIPEntry.PixelFailureEntry> PixelStatus { get; set; }
+
+        public System.Collections.Generic.List<NTCIPEntry.FanEntry> FanStatus { get; set; }
+
+        public System.Collections.Generic.List<NTCIPEntry.LightSensorEntry> LightSensorStatus { get; set; }
+
+        public System.Collections.Generic.List<NTCIPEntry.HumiditySensorEntry> HumiditySensorStatus { get; set; }
+
+        public System.Collections.Generic.List<NTCIPEntry.TemperatureSensorEntry> TemperatureSensorStatus { get; set; }
+
+        public System.Collections.Generic.List<NTCIPEntry.PowerEntry> PowerStatus { get; set; }
+
+        /// <summary>
+        /// One bit per open door, bit 0 for door 1; null when not reported.
+        /// </summary>
+        public long? DoorBitfield { get; set; }
     }
 }

@@ -43,6 +43,21 @@ namespace BelteDex.JamLogic.Model.TLD
         public TldActivationType ActivationType { get; set; }
 
         /// <summary>
+        /// The actuators (detectors, preemptions) that call the phase.
+        /// </summary>
+        [ProtoMember(9)]
+        public TldActuators ActuatorsField { get; set; }
+
+        /// <summary>
+        /// Green extension per actuation, in milliseconds.
+        /// </summary>
+        [ProtoMember(10)]
+        public uint Passage { get; set; }
+
+        [ProtoMember(11)]
+        public TldPreemptionTimings PreemptionTimings { get; set; }
+
+        /// <summary>
         /// Writes each value after a marker word: min green, the count of max greens and each of
         /// them, yellow, red clearance, the three movement fields and the activation type.
         /// Deserialize reads the same order.

@@ -107,6 +107,11 @@ namespace BelteDex.JamLogic.Model
             get => RegionInfo.CurrentRegion.IsMetric ? Celsius : Celsius * 9d / 5d + 32d;
             set => Celsius = (float?)(RegionInfo.CurrentRegion.IsMetric ? value : (value - 32d) * 5d / 9d);
         }
+
+        /// <summary>
+        /// The temperature as shown in reports, e.g. "21 °C"; N/A when there is no reading.
+        /// </summary>
+        public override string ToString() => Celsius.HasValue ? string.Format(CultureInfo.CurrentCulture, "{0} °C", Celsius.Value) : "N/A";
     }
 
     /// <summary>

@@ -13,6 +13,13 @@ public class ReportDataColumn : ReportColumnBase
     }
 
     /// <summary>
+    /// Whether the column's values are printed, and whether a row needs a value in this column to
+    /// be kept.
+    /// </summary>
+    public bool PrintValues { get; set; }
+    public bool Mandatory { get; set; }
+
+    /// <summary>
     /// The backing field is serialized implicitly. This setter notifies but does not mark anything
     /// dirty.
     /// </summary>

@@ -17,5 +17,9 @@ public enum ReportDataSourceOperation
 	Empty = 8,
 	EvaluateFormula = 9,
 	Second = 10, // 0x0000000A
-	BeforeLast = 11
+	BeforeLast = 11,
+	/// <summary>
+	/// Only for formulas: the result shifted by a number of milliseconds.
+	/// </summary>
+	OffsetMilliseconds = 12
 }

@@ -9,5 +9,9 @@ public enum ReportDateLinkModeCompare
 	ValueInRange = 1,
 	RangeHaveValue = 2,
 	RangeOverlap = 3,
-	ValuesBeforeOrAtDate = 4
+	ValuesBeforeOrAtDate = 4,
+	/// <summary>
+	/// The value's time falls in the row's time group as it is, without the report's time offset.
+	/// </summary>
+	DateTimeGroupingUnadjusted = 5
 }

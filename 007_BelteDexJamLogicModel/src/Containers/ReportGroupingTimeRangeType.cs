@@ -7,5 +7,9 @@ public enum ReportGroupingTimeRangeType
 {
 	Specific = 0,
 	Month = 1,
-	Year = 2
+	Year = 2,
+	/// <summary>
+	/// Intervals of the grouping's TimeRange.
+	/// </summary>
+	LikeIntervals = 3
 }

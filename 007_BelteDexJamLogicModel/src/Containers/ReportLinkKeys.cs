@@ -9,5 +9,8 @@ public enum ReportLinkKeys
 	None = 0,
 	ContainerId = 1,
 	EnterpriseId = 2,
-	DateTime = 4
+	DateTime = 4,
+	ContainerIdEnterpriseId = ContainerId | EnterpriseId,
+	ContainerIdDateTime = ContainerId | DateTime,
+	ContainerIdEnterpriseIdDateTime = ContainerId | EnterpriseId | DateTime
 }

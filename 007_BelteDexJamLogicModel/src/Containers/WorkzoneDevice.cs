@@ -31,6 +31,13 @@ namespace BelteDex.JamLogic.Model.Containers
             set => SetProperty(ref _slowOut, value, ModelProperty.SlowOut);
         }
 
+        /// <summary>
+        /// When the work zone was deleted; null while it exists. Deleted work zones are kept for
+        /// their history.
+        /// </summary>
+        [ProtoMember(100)]
+        public DateTime? DeletedDate { get; set; }
+
         [ProtoIgnore]
         public override ContainerType Type => ContainerType.Workzone;
     }

@@ -74,7 +74,7 @@ namespace BelteDex.Tests.Model
             var s = status.Status;
             Assert.Equal(ShortErrorStatus.Pixel, s.ShortErrorStatus);
             Assert.Equal((DmsMessageMemoryType.Changeable, 300, DmsMsgSourceMode.Local), (s.MessageType, s.MessageNumber, s.MessageSourceMode));
-            Assert.Equal((0xBEEF, 3600u, PowerSource.AcLine), (status.CurrentMessageCrc, s.SysUpTime, s.PowerSource));
+            Assert.Equal((0xBEEF, (uint?)3600u, PowerSource.AcLine), (status.CurrentMessageCrc, s.SysUpTime, s.PowerSource));
             Assert.Null(s.SignPower.Voltage); // no reading
             Assert.Equal((45.5, -73.25, 90), (s.GpsPosition.Latitude, s.GpsPosition.Longitude, s.Bearing.Value));
             Assert.Equal(DeviceState.DisplayOff_LowPower | DeviceState.DisplayOff_DisplaySwitch, s.AdditionalStateToAdd);

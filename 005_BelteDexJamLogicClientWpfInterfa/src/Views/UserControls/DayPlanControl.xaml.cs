@@ -823,8 +823,8 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Views.UserControls
                 (programContent as TldPhasePlanProgramContent).PhasePlan = null;
             else if (programContent is MessageProgramContent)
             {
-                ((programContent as MessageProgramContent).Message = null);
-                ((programContent as MessageProgramContent).Trigger = null);
+                (programContent as MessageProgramContent).Message = null;
+                (programContent as MessageProgramContent).Trigger = null;
             }
             else if (programContent is ActivateWorkflowProgramContent)
             {
