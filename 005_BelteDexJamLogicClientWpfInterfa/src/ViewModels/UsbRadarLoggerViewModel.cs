@@ -5,6 +5,7 @@ using System.Reactive;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Model.TaskParams;
 using ReactiveUI;
+using TaskDialogInterop;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
@@ -20,6 +21,14 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             {
                 if (JlContext.MessageBox.OpenFile("Log files (*.log)|*.log", out var filePath) && !Files.Contains(filePath))
                 {
+                    // Only a file that decodes as a USB logger log (JLHB or STHB header) is taken.
+                    if (UsbLoggerFileDecodeObject.Decode(filePath) == null)
+                    {
+                        JlContext.MessageBox.Show($"{Path.GetFileName(filePath)}: not a USB logger log file.", LocalizationResource.Error,
+                            TaskDialogCommonButtons.Close, TaskDialogIcon.Error);
+                        return;
+                    }
+
                     Files.Add(filePath);
                 }
             });

@@ -119,12 +119,6 @@ namespace BelteDex.JamLogic.Model.Containers
         public byte[] Image { get => image; set { if (Equals(image, value)) return; image = value; RaisePropertyChanged(); } }
 
         /// <summary>
-        /// The enterprise that owns the graphic; 0 for a copy not stored yet.
-        /// </summary>
-        [ProtoMember(6)]
-        public int EnterpriseId { get; set; }
-
-        /// <summary>
         /// Encodes each graphic as one protobuf message, in order; null gives null.
         /// </summary>
         /// <summary>

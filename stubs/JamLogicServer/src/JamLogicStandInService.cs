@@ -139,7 +139,8 @@ namespace JamLogicServer
         /// <summary>
         /// Accepts the task and reports it on the callback streams as started, then done. No device
         /// is commanded; a speed trailer's triggers are kept in memory and read back, with the
-        /// display size of its template, as task results.
+        /// display size of its template, as task results, and a sign's maintenance is answered
+        /// from its stored sensor tables.
         /// </summary>
         public Task LaunchTask(LaunchTaskRequest request, CallContext context)
         {
@@ -191,6 +192,21 @@ namespace JamLogicServer
                             {
                                 Status = new SpeedTrailerStatus { RadarKeepClock = true },
                                 Triggers = _state.SpeedTrailerTriggers.GetValueOrDefault(get.DeviceId)
+                            }
+                        };
+                    case MaintenanceTaskParam maintenance when _state.Containers.GetValueOrDefault(maintenance.DeviceId) is VmsDevice vms:
+                        // The sign's last known tables, for the tests asked.
+                        return new MaintenanceResult
+                        {
+                            DeviceId = maintenance.DeviceId,
+                            Maintenance = new VmsMaintenance
+                            {
+                                PixelStatus = maintenance.ExecutePixelTest ? vms.PixelFailures?.ToList() : null,
+                                FanStatus = maintenance.ExecuteFansTest ? vms.Fans?.ToList() : null,
+                                LightSensorStatus = maintenance.ExecuteLightSensorsTest ? vms.LightSensors?.ToList() : null,
+                                HumiditySensorStatus = maintenance.ExecuteHumiditySensorsTest ? vms.HumiditySensors?.ToList() : null,
+                                TemperatureSensorStatus = maintenance.ExecuteTemperatureSensorsTest ? vms.TemperatureSensors?.ToList() : null,
+                                PowerStatus = maintenance.ExecutePowerStatusTest ? vms.PowerSensors?.ToList() : null
                             }
                         };
                     default:
