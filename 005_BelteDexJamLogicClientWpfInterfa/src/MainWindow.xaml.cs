@@ -8,6 +8,9 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using DynamicData;
+using DynamicData.Kernel;
+using BelteDex.Utilities;
+using BelteDex.JamLogic.Client.WpfInterface.Behaviors;
 using BelteDex.JamLogic.Client.WpfInterface.Commands;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.Client.WpfInterface.Views;
@@ -82,6 +85,85 @@ namespace BelteDex.JamLogic.Client.WpfInterface
             CommandBindings.Add(new CommandBinding(JamLogicCommands.FullMaintenance,
                 (_, _) => ShowMaintenanceReport((Device)Containers.SelectedItem),
                 (_, e) => e.CanExecute = Containers.SelectedItem is VmsDevice or TldDevice));
+            BindSelected<HarDevice>(JamLogicCommands.ListenHarAudio, _ => ListenHarAudio());
+
+            // The relayed bindings are outside the element tree: Cut and Copy read the selection
+            // through the list set as their DataContext, as Paste sets it itself on each use.
+            CutBinding.DataContext = CopyBinding.DataContext = Containers;
+            // The bindings put the container on the pseudo clipboard before running their command,
+            // so these commands only tell what may be cut (what may be dragged) or copied (not a
+            // folder).
+            CutBinding.Command = JamLogicCommand.Create(t => t is ContainerBase and not AutoAssignDeviceFolder and not ExternalWorkzoneFolder, _ => { });
+            CopyBinding.Command = JamLogicCommand.Create(t => t is ContainerBase and not Folder, _ => { });
+            PasteBinding.Command = ContainerDrop.Command = JamLogicCommand.CreateAsync(CanPaste, Paste);
+        }
+
+        /// <summary>
+        /// Listen to HAR audio: the user picks one of the server's HAR audio files and it plays
+        /// here.
+        /// </summary>
+        private static void ListenHarAudio()
+        {
+            var args = new ChooseAudioFileArgs();
+            if (JlContext.Presenters.PresentChooseAudioFileWindow(args).ShowModal() == true)
+                HarAudioPlayer.Play(args.AudioFile);
+        }
+
+        /// <summary>
+        /// A paste or a drop goes into a folder. A cut (every drop is one) moves the container there
+        /// unless the folder already holds it or is the container itself or lies below it; a copy
+        /// takes any container but a folder.
+        /// </summary>
+        private static bool CanPaste(object parameter)
+        {
+            if (parameter is not PasteCommandArgs { Source: ContainerBase source, Destination: Folder folder } args)
+                return false;
+            if (!args.IsCutOperation)
+                return source is not Folder;
+            if (source.Parent == folder.Id)
+                return false;
+            for (ContainerBase parent = folder; parent != null; parent = JlContext.Client.Containers.Lookup(parent.Parent).ValueOrDefault())
+                if (parent.Id == source.Id)
+                    return false;
+            return true;
+        }
+
+        /// <summary>
+        /// A move takes the container out of its old folder's children and sets its parent; a copy
+        /// is saved as a new container (the server gives its id). Either way the folder then lists
+        /// it among its children.
+        /// </summary>
+        private static async Task Paste(object parameter)
+        {
+            try
+            {
+                var args = (PasteCommandArgs)parameter;
+                var container = (ContainerBase)args.Source;
+                var folder = (Folder)args.Destination;
+                if (args.IsCutOperation)
+                {
+                    if (JlContext.Client.Containers.Lookup(container.Parent).ValueOrDefault() is Folder oldFolder)
+                    {
+                        oldFolder.Childs.RemoveAll(t => t.Item2 == container.Id);
+                        await JlContext.Client.SaveContainer(oldFolder, SaveContainerOptions.Full);
+                    }
+                    container.Parent = folder.Id;
+                    await JlContext.Client.SaveContainer(container, SaveContainerOptions.Full);
+                }
+                else
+                {
+                    container = container.Clone();
+                    container.Id = 0;
+                    container.Parent = folder.Id;
+                    container.Id = await JlContext.Client.SaveContainer(container, SaveContainerOptions.Full);
+                }
+                folder.Childs.Add(Tuple.Create(container.Type, container.Id));
+                await JlContext.Client.SaveContainer(folder, SaveContainerOptions.Full);
+            }
+            catch (Exception ex)
+            {
+                JlContext.MessageBox.ShowException(ex);
+            }
         }
 
         /// <summary>
