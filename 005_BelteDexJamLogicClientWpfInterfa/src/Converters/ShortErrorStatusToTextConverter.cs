@@ -1,31 +1,11 @@
-using System;
-using System.Globalization;
-using System.Linq;
-using System.Windows.Data;
 using BelteDex.JamLogic.Model.Constants;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 {
     /// <summary>
-    /// Lists the errors set in the sign's short error status (NTCIP shortErrorStatus), each name followed by a space,
-    /// e.g. Power|Pixel gives "Power Pixel "; with no error set it shows OK.
+    /// Lists the errors set in the sign's short error status (NTCIP shortErrorStatus).
     /// </summary>
-    public class ShortErrorStatusToTextConverter : IValueConverter
+    public class ShortErrorStatusToTextConverter : FlagsToTextConverter<ShortErrorStatus>
     {
-        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            if (value is not ShortErrorStatus status)
-            {
-                return LocalizationResource.NotAvailable;
-            }
-
-            var errors = Enum.GetValues<ShortErrorStatus>().Where(e => e != 0 && status.HasFlag(e));
-            return errors.Any() ? string.Concat(errors.Select(e => e + " ")) : LocalizationResource.OK;
-        }
-
-        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            throw new NotImplementedException();
-        }
     }
 }
