@@ -12,18 +12,13 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
     /// </summary>
     public class PresenterFactory : IPresenterFactory
     {
-        private static readonly string ViewsNamespace = typeof(Views.ErrorWindow).Namespace;
-
         /// <summary>
         /// Builds the view model the window's constructor takes, then the window; the window is
-        /// not shown. A window whose code is not built into this assembly yet throws
-        /// NotSupportedException.
+        /// not shown.
         /// </summary>
-        private static IWindow Present(string windowName, ViewModelArgs args = null)
+        private static IWindow Present<TWindow>(ViewModelArgs args = null) where TWindow : IWindow
         {
-            var windowType = typeof(PresenterFactory).Assembly.GetType(ViewsNamespace + "." + windowName)
-                ?? throw new NotSupportedException($"The window {windowName} is not in this build.");
-            var constructor = windowType.GetConstructors().Single();
+            var constructor = typeof(TWindow).GetConstructors().Single();
             var viewModelType = constructor.GetParameters().Single().ParameterType;
             var viewModel = JlContext.ViewModels.Create(viewModelType.Name, args);
             return (IWindow)constructor.Invoke(new object[] { viewModel });
@@ -107,7 +102,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentDevicePickerWindow(DevicePickerArgs args)
         {
-            return Present("DevicePickerWindow", args);
+            return Present<Views.DevicePickerWindow>(args);
         }
 
         public IWindow PresentImportGraphicWindow(ImportGraphicArgs args)
@@ -122,12 +117,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentPushDeviceSettingsWindow(DeviceListArgs args)
         {
-            return Present("DeviceSettingsWindow", args);
+            return Present<Views.DeviceSettingsWindow>(args);
         }
 
         public IWindow PresentConfirmDisplayMessageWindow(ConfirmDisplayMessageArgs args)
         {
-            return Present("ConfirmDisplayMessageWindow", args);
+            return Present<Views.ConfirmDisplayMessageWindow>(args);
         }
 
         public IWindow PresentDisplayMessageWindow(ConfirmDisplayMessageArgs args)
@@ -137,17 +132,17 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentDefaultMessageParametersWindow(DefaultMessageParametersArgs args)
         {
-            return Present("DefaultMessageParametersWindow", args);
+            return Present<Views.DefaultMessageParametersWindow>(args);
         }
 
         public IWindow PresentChooseEnterpriseWindow(ChooseEnterpriseArgs args)
         {
-            return Present("ChooseEnterpriseWindow", args);
+            return Present<Views.ChooseEnterpriseWindow>(args);
         }
 
         public IWindow PresentShareEditorWindow(ShareEditorArgs args)
         {
-            return Present("ShareEditorWindow", args);
+            return Present<Views.ShareEditorWindow>(args);
         }
 
         public IWindow PresentBrightnessSetupWindow(BrightnessSetupArgs args)
@@ -157,12 +152,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentUsbRadarLoggerWindow()
         {
-            return Present("UsbRadarLoggerWindow");
+            return Present<Views.UsbRadarLoggerWindow>();
         }
 
         public IWindow PresentDateTimeSetupWindow(DateTimeSetupArgs args)
         {
-            return Present("DateTimeSetupWindow", args);
+            return Present<Views.DateTimeSetupWindow>(args);
         }
 
         public IWindow PresentMailingListsEditorWindow(MailingListsArgs args)
@@ -172,22 +167,22 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentSnmpSecurityWindow(SnmpSecurityArgs args)
         {
-            return Present("SnmpSecurityWindow", args);
+            return Present<Views.SnmpSecurityWindow>(args);
         }
 
         public IWindow PresentUsbRadarLoggerSetupWindow()
         {
-            return Present("UsbRadarLoggerSetupWindow");
+            return Present<Views.UsbRadarLoggerSetupWindow>();
         }
 
         public IWindow PresentDbsManagerWindow(DbsManagerArgs args)
         {
-            return Present("DbsManagerWindow", args);
+            return Present<Views.DbsManagerWindow>(args);
         }
 
         public IWindow PresentUsbDataProfileWindow(UsbDataProfileArgs args)
         {
-            return Present("UsbDataProfileWindow", args);
+            return Present<Views.UsbDataProfileWindow>(args);
         }
 
         public IWindow PresentLicensesManagerWindow()
@@ -197,17 +192,17 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentDefaultMessagesVmsWindow(DefaultMessagesVmsArgs args)
         {
-            return Present("DefaultMessagesVmsWindow", args);
+            return Present<Views.DefaultMessagesVmsWindow>(args);
         }
 
         public IWindow PresentChangeControllerPasswordsWindow()
         {
-            return Present("ChangeControllerPasswordsWindow");
+            return Present<Views.ChangeControllerPasswordsWindow>();
         }
 
         public IWindow PresentUpdateControllerWindow()
         {
-            return Present("UpdateControllerWindow");
+            return Present<Views.UpdateControllerWindow>();
         }
 
         public IWindow PresentPathEditorWindow(PathEditorArgs args)
@@ -217,7 +212,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentWazeCustomMessageSelectorWindow(WazeCustomMessageSelectorArgs args)
         {
-            return Present("WazeCustomMessageSelectorWindow", args);
+            return Present<Views.WazeCustomMessageSelectorWindow>(args);
         }
 
         public IWindow PresentRouteEditorWindow(RouteEditorArgs args)
@@ -232,12 +227,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentDevicePositionWindow(DevicePosArgs args)
         {
-            return Present("DevicePositionWindow", args);
+            return Present<Views.DevicePositionWindow>(args);
         }
 
         public IWindow PresentCorridorEditorWindow(CorridorEditorArgs args)
         {
-            return Present("CorridorEditorWindow", args);
+            return Present<Views.CorridorEditorWindow>(args);
         }
 
         public IWindow PresentMessageOverrideWindow(MessageOverrideArgs args)
@@ -247,7 +242,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentSecurityManagerWindow(SecurityManagerArgs args)
         {
-            return Present("SecurityManagerWindow", args);
+            return Present<Views.SecurityManagerWindow>(args);
         }
 
         public IWindow PresentResetPasswordWindow(ResetPasswordArgs args)
@@ -262,7 +257,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentChangePasswordWindow()
         {
-            return Present("ChangePasswordWindow");
+            return Present<Views.ChangePasswordWindow>();
         }
 
         public IWindow PresentResetBoxSetupWindow(ResetBoxSetupArgs args)
@@ -287,7 +282,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentMaintenanceParametersWindow(MaintenanceParametersArgs args)
         {
-            return Present("MaintenanceParametersWindow", args);
+            return Present<Views.MaintenanceParametersWindow>(args);
         }
 
         public IWindow PresentEventLogConfigurationWindow(EventLogConfigurationArgs args)
@@ -307,17 +302,17 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentChooseAudioFileWindow(ChooseAudioFileArgs args)
         {
-            return Present("ChooseAudioFileWindow", args);
+            return Present<Views.ChooseAudioFileWindow>(args);
         }
 
         public IWindow PresentMaintenanceLogEditorWindow(MaintenanceLogEditorArgs args)
         {
-            return Present("MaintenanceLogEditorWindow", args);
+            return Present<Views.MaintenanceLogEditorWindow>(args);
         }
 
         public IWindow PresentMaintenanceLogReportWindow(MaintenanceLogReportArgs args)
         {
-            return Present("MaintenanceLogReportWindow", args);
+            return Present<Views.MaintenanceLogReportWindow>(args);
         }
 
         public IWindow PresentLockTemplatesWindow()
@@ -327,7 +322,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentDeviceListManagerWindow(DeviceListManagerArgs args)
         {
-            return Present("DeviceListManagerWindow", args);
+            return Present<Views.DeviceListManagerWindow>(args);
         }
 
         public IWindow PresentPhasePlanEditorWindow(PhasePlanEditorArgs args)
@@ -337,7 +332,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentTldPatternSelectionWindow()
         {
-            return Present("TldPatternSelectionWindow");
+            return Present<Views.TldPatternSelectionWindow>();
         }
 
         public IWindow PresentPhasePlanEditorPreemptionWindow(PhasePlanEditorPhaseArgs args)
@@ -352,7 +347,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentSmtpConfigurationWindow(SmtpConfigurationArgs args)
         {
-            return Present("SmtpConfigurationWindow", args);
+            return Present<Views.SmtpConfigurationWindow>(args);
         }
 
         public IWindow PresentReportEditorWindow()
@@ -362,27 +357,27 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentProgramSchedulerManagerWindow(ProgramSchedulerManagerArgs args)
         {
-            return Present("ProgramSchedulerManagerWindow", args);
+            return Present<Views.ProgramSchedulerManagerWindow>(args);
         }
 
         public IWindow PresentSpeedTrailerEditorWindow(SpeedTrailerEditorArgs args)
         {
-            return Present("SpeedTrailerEditorWindow", args);
+            return Present<Views.SpeedTrailerEditorWindow>(args);
         }
 
         public IWindow PresentConfigureRoadEventReportScheduleWindow()
         {
-            return Present("ConfigureRoadEventReportScheduleWindow");
+            return Present<Views.ConfigureRoadEventReportScheduleWindow>();
         }
 
         public IWindow PresentWatchCorridorWindow(WatchCorridorArgs args)
         {
-            return Present("WatchCorridorWindow", args);
+            return Present<Views.WatchCorridorWindow>(args);
         }
 
         public IWindow PresentScheduleReportWindow()
         {
-            return Present("ScheduleReportWindow");
+            return Present<Views.ScheduleReportWindow>();
         }
 
         public IWindow PresentBankManagerWindow(DeviceListArgs args)
@@ -402,22 +397,22 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentServiceHealthStatusWindow(ServiceHealthStatusArgs args)
         {
-            return Present("ServiceHealthStatusWindow", args);
+            return Present<Views.ServiceHealthStatusWindow>(args);
         }
 
         public IWindow PresentConfigureSwzWindow(ConfigureSwzArgs args)
         {
-            return Present("ConfigureSwzWindow", args);
+            return Present<Views.ConfigureSwzWindow>(args);
         }
 
         public IWindow PresentConfigureSwzAdminWindow(ConfigureSwzArgs args)
         {
-            return Present("ConfigureSwzAdminWindow", args);
+            return Present<Views.ConfigureSwzAdminWindow>(args);
         }
 
         public IWindow PresentChooseGPSPositionWindow(ChooseGPSPositionArgs args)
         {
-            return Present("ChooseGpsPositionWindow", args);
+            return Present<Views.ChooseGpsPositionWindow>(args);
         }
 
         public IWindow PresentMfiSwzModeOverrideWindow(MfiSwzModeOverrideArgs args)
@@ -427,12 +422,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentUpdatePusherFirmwareWindow(UpdatePusherFirmwareArgs args)
         {
-            return Present("UpdatePusherFirmwareWindow", args);
+            return Present<Views.UpdatePusherFirmwareWindow>(args);
         }
 
         public IWindow PresentUpdatePushersFirmwareWindow()
         {
-            return Present("UpdatePushersFirmwareWindow");
+            return Present<Views.UpdatePushersFirmwareWindow>();
         }
 
         public IWindow PresentPushDebugModeWindow(PushDebugModeArgs args)
@@ -442,7 +437,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentDebugTaskDetailsWindow()
         {
-            return Present("DebugTaskDetailsWindow");
+            return Present<Views.DebugTaskDetailsWindow>();
         }
 
         public IWindow PresentEditContactInformationWindow(EditContactInformationArgs args)
@@ -467,17 +462,17 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentSwzDesignWindow(SwzDesignArgs args)
         {
-            return Present("SwzDesignWindow", args);
+            return Present<Views.SwzDesignWindow>(args);
         }
 
         public IWindow PresentSwzDesignProgramsWindow(SwzDesignProgramsArgs args)
         {
-            return Present("SwzDesignProgramsWindow", args);
+            return Present<Views.SwzDesignProgramsWindow>(args);
         }
 
         public IWindow PresentSpeedTrailerWindow(SpeedTrailerArgs args)
         {
-            return Present("SpeedTrailerWindow", args);
+            return Present<Views.SpeedTrailerWindow>(args);
         }
 
         public IWindow PresentAfadDetailsWindow(DeviceListArgs args)
@@ -497,12 +492,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentUpdateWindow()
         {
-            return Present("UpdateWindow");
+            return Present<Views.UpdateWindow>();
         }
 
         public IWindow PresentViewIntersectionWindow(DeviceListArgs args)
         {
-            return Present("ViewIntersectionWindow", args);
+            return Present<Views.ViewIntersectionWindow>(args);
         }
 
         public IWindow PresentWebBrowserWindow()
@@ -517,7 +512,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentConfigureDadWindow(DeviceListArgs args)
         {
-            return Present("ConfigureDadWindow", args);
+            return Present<Views.ConfigureDadWindow>(args);
         }
     }
 }
