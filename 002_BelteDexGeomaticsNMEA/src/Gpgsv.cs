@@ -59,7 +59,8 @@ namespace BelteDex.Geomatics.NMEA
                 for (int x = 0; x < 4 && p.Length >= ((x + 1) * 4) + 2; x++)
                 {
                     // A blank id marks an empty slot, and its block is skipped. A non-blank id
-                    // with a blank elevation, azimuth or quality throws.
+                    // with a blank elevation or azimuth throws. A blank quality (a satellite in
+                    // view but not tracked) leaves 0.
                     if (!string.IsNullOrWhiteSpace(p[3 + (x * 4)]))
                     {
                         var s = new Satellite
@@ -67,7 +68,7 @@ namespace BelteDex.Geomatics.NMEA
                                      Id = Convert.ToInt32(p[3 + (x * 4)], CultureInfo.InvariantCulture),
                                      Elevation = Convert.ToInt32(p[4 + (x * 4)], CultureInfo.InvariantCulture),
                                      Azimuth = Convert.ToInt32(p[5 + (x * 4)], CultureInfo.InvariantCulture),
-                                     SignalQuality = Convert.ToInt32(p[6 + (x * 4)], CultureInfo.InvariantCulture)
+                                     SignalQuality = string.IsNullOrWhiteSpace(p[6 + (x * 4)]) ? 0 : Convert.ToInt32(p[6 + (x * 4)], CultureInfo.InvariantCulture)
                                  };
                         sat.Add(s);
                     }

@@ -77,11 +77,13 @@ namespace BelteDex.Geomatics.NMEA
                 // track already set keep their values.
                 g.DateTime = new DateTime(year, month, day, hh, mm, ss, DateTimeKind.Utc);
 
-                // A blank variation field throws here, after DateTime is set. The sentence then
-                // carries an Exception, and IsGpsPositionValid returns false.
-                g.MagneticVariation = Convert.ToDouble(p[9], CultureInfo.InvariantCulture);
-                if (Convert.ToChar(p[10], CultureInfo.InvariantCulture) == 'W')
-                    g.MagneticVariation *= -1;
+                // A blank variation field, as most receivers send, leaves 0.
+                if (!string.IsNullOrWhiteSpace(p[9]))
+                {
+                    g.MagneticVariation = Convert.ToDouble(p[9], CultureInfo.InvariantCulture);
+                    if (Convert.ToChar(p[10], CultureInfo.InvariantCulture) == 'W')
+                        g.MagneticVariation *= -1;
+                }
             }
             catch (Exception ex)
             {

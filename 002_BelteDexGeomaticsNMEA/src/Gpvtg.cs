@@ -20,14 +20,18 @@ namespace BelteDex.Geomatics.NMEA
             try
             {
                 var p = data.Split(',');
-                // A blank true track leaves 0. The other three fields have no such guard, so a
-                // blank one sets Exception.
+                // A blank true or magnetic track leaves 0. The two speeds have no such guard, so
+                // a blank one sets Exception.
                 if (!string.IsNullOrWhiteSpace(p[0]))
                 {
                     g.TrueTrack = Convert.ToDouble(p[0], CultureInfo.InvariantCulture);
                 }
 
-                g.MagneticTrack = Convert.ToDouble(p[2], CultureInfo.InvariantCulture);
+                if (!string.IsNullOrWhiteSpace(p[2]))
+                {
+                    g.MagneticTrack = Convert.ToDouble(p[2], CultureInfo.InvariantCulture);
+                }
+
                 g.GroundSpeedKnots = Convert.ToDouble(p[4], CultureInfo.InvariantCulture);
                 g.GroundSpeedKmh = Convert.ToDouble(p[6], CultureInfo.InvariantCulture);
             }

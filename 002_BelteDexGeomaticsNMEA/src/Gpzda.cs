@@ -36,11 +36,11 @@ namespace BelteDex.Geomatics.NMEA
                 var mm = Convert.ToInt32(p[0].Substring(2, 2), CultureInfo.InvariantCulture);
                 var ss = Convert.ToInt32(p[0].Substring(4, 2), CultureInfo.InvariantCulture);
                 var ms = 0;
-                // Everything after index 7 is read as milliseconds verbatim, so "123519.5" gives 5
-                // ms and "123519.50" gives 50 ms.
+                // The digits after index 7 are the fraction of a second, read to the millisecond,
+                // so "123519.5" and "123519.50" both give 500 ms.
                 if (p[0].Length>7)
                 {
-                    ms=Convert.ToInt32(p[0].Substring(7), CultureInfo.InvariantCulture);
+                    ms=Convert.ToInt32(p[0].Substring(7).PadRight(3, '0').Substring(0, 3), CultureInfo.InvariantCulture);
                 }
                 var day = Convert.ToInt32(p[1], CultureInfo.InvariantCulture);
                 var month = Convert.ToInt32(p[2], CultureInfo.InvariantCulture);

@@ -35,7 +35,6 @@ namespace BelteDex.IndexedIO
                 throw new InvalidOperationException("Cannot initialize with an empty file name!");
             }
 
-            try {
             // Drops the old maps so that a reload starts empty.
             Uninitialize();
             using (FileStream tempStream = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.Read
@@ -63,7 +62,7 @@ namespace BelteDex.IndexedIO
                         AvailableIndices.Add(new FixedLenDataIndex(hash, index, position));
                 }
             }
-            } finally { _rwl.ReleaseWriterLock(); }
+            _rwl.ReleaseWriterLock();
         }
 
         /// <summary>
@@ -74,7 +73,6 @@ namespace BelteDex.IndexedIO
         {
             bool added = false;
             _rwl.AcquireWriterLock(-1);
-            try {
             using (FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.ReadWrite))
             {
                 FixedLenDataIndex index;
@@ -136,7 +134,7 @@ namespace BelteDex.IndexedIO
                         w.Write((byte)0);
                 }
             }
-            } finally { _rwl.ReleaseWriterLock(); }
+            _rwl.ReleaseWriterLock();
         }
 
         /// <summary>
@@ -146,7 +144,6 @@ namespace BelteDex.IndexedIO
         {
             object o = null;
             _rwl.AcquireReaderLock(-1);
-            try {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
@@ -158,7 +155,7 @@ namespace BelteDex.IndexedIO
                     r.Close();
                 }
             }
-            } finally { _rwl.ReleaseReaderLock(); }
+            _rwl.ReleaseReaderLock();
             return o;
         }
 
@@ -169,7 +166,6 @@ namespace BelteDex.IndexedIO
         public override void Remove(int hash)
         {
             _rwl.AcquireWriterLock(-1);
-            try {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
@@ -185,7 +181,7 @@ namespace BelteDex.IndexedIO
                 index.Hash = -1;
                 AvailableIndices.Add(index);
             }
-            } finally { _rwl.ReleaseWriterLock(); }
+            _rwl.ReleaseWriterLock();
         }
     }
 }

@@ -31,9 +31,8 @@ namespace BelteDex.IndexedIO
                 throw new InvalidOperationException("Cannot initialize with an empty file name!");
             }
 
-            try {
             Uninitialize();
-            using FileStream tempStream = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.Read
+            FileStream tempStream = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.Read
                                               , FileShare.Read);
 
             int size = VariableLenDataIndex.GetVariableLenDataIndexLen();
@@ -57,7 +56,7 @@ namespace BelteDex.IndexedIO
                     AvailableIndices.Add (new VariableLenDataIndex (hash, index, position, lenght + fragmentation, 0));
             }
             r.Close();
-            } finally { _rwl.ReleaseWriterLock(); }
+            _rwl.ReleaseWriterLock();
         }
 
         public override void Write(int hash, object o)
@@ -65,10 +64,9 @@ namespace BelteDex.IndexedIO
             VariableLenDataIndex index = null;
             bool added = false;
             _rwl.AcquireWriterLock(-1);
-            try {
-            using FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.ReadWrite);
-            using FileStream tempStreamIndx = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
-            // This is the adapter's length, the number of bytes it writes after any count prefix.
+            FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            FileStream tempStreamIndx = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            // This is the adapter's length, which for the array adapters is the element count.
             int size = Adapter.GetLength(o);
 
             if (Indices.ContainsKey(hash))
@@ -82,6 +80,7 @@ namespace BelteDex.IndexedIO
                     tempStreamIndx.Close();
                     Remove(hash);
                     Write(hash, o);
+                    _rwl.ReleaseWriterLock();
                     return;
                 }
                 tempStream.Seek(index.Index, SeekOrigin.Begin);
@@ -154,18 +153,17 @@ namespace BelteDex.IndexedIO
 
             tempStream.Close();
             tempStreamIndx.Close();
-            } finally { _rwl.ReleaseWriterLock(); }
+            _rwl.ReleaseWriterLock();
         }
 
         public override object Read(int hash)
         {
             object o = null;
             _rwl.AcquireReaderLock(-1);
-            try {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
-                using FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.Read
+                FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.Read
                                                  , FileShare.Read);
 
                 tempStream.Seek(index.Index, SeekOrigin.Begin);
@@ -173,7 +171,7 @@ namespace BelteDex.IndexedIO
                 o = Adapter.Read(r);
                 r.Close();
             }
-            } finally { _rwl.ReleaseReaderLock(); }
+            _rwl.ReleaseReaderLock();
             return o;
         }
 
@@ -184,12 +182,11 @@ namespace BelteDex.IndexedIO
         public override void Remove(int hash)
         {
             _rwl.AcquireWriterLock(-1);
-            try {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
 
-                using FileStream tempStreamIndx = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                FileStream tempStreamIndx = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
                 tempStreamIndx.Seek(index.IndexPosition, SeekOrigin.Begin);
                 BinaryWriter w = new BinaryWriter(tempStreamIndx);
                 w.Write(-1);
@@ -199,7 +196,7 @@ namespace BelteDex.IndexedIO
                 index.Hash = -1;
                 AvailableIndices.Add(index);
             }
-            } finally { _rwl.ReleaseWriterLock(); }
+            _rwl.ReleaseWriterLock();
         }
     }
 }

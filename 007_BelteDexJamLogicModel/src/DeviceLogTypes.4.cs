@@ -120,10 +120,9 @@ namespace BelteDex.JamLogic.Model
 
         public static List<DeviceLogSubTypes> GetDeviceLogSubTypes(ContainerType containerType, DeviceLogType logType)
         {
-            // This matches on device type alone and takes the first row, whatever its
-            // CommunicationSubType. First throws if the device type has no row, and Single throws
-            // if that row lacks logType.
-            return _devicesTypes.First(row => row.DeviceType == containerType).SubTypes.Single(pair => pair.Key == logType).Value;
+            // This matches on device type alone and takes the first row that holds logType,
+            // whatever its CommunicationSubType. First throws if no row of the device type holds it.
+            return _devicesTypes.First(row => row.DeviceType == containerType && row.SubTypes.ContainsKey(logType)).SubTypes.Single(pair => pair.Key == logType).Value;
         }
 
         public static string FormatSubTypesForGraph(IEnumerable list)

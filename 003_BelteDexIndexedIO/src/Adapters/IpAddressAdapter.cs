@@ -6,7 +6,7 @@ using System.Linq;
 namespace BelteDex.IndexedIO.Adapters
 {
     /// <summary>
-    /// Writes a one-byte length prefix, then the raw address bytes: 4 for IPv4 and 16 for IPv6.
+    /// Writes the raw address bytes with no length prefix: 4 bytes for IPv4 and 16 for IPv6.
     /// </summary>
     public class IpAddressAdapter : IBinaryAdapter
     {
@@ -14,20 +14,22 @@ namespace BelteDex.IndexedIO.Adapters
         public void Write(BinaryWriter w, object o)
         {
             byte[] bytes = ((IPAddress)o).GetAddressBytes();
-            w.Write((byte)bytes.Length);
             w.Write(bytes);
         }
 
+        /// <summary>
+        /// Always reads 4 bytes and joins them with dots, so only IPv4 round-trips.
+        /// </summary>
         public object Read(BinaryReader r)
         {
-            var bytes = r.ReadBytes(r.ReadByte());
-            return new IPAddress(bytes);
+            var bytes = r.ReadBytes(4);
+            return IPAddress.Parse(String.Join(".", bytes));
             
         }
 
         public int GetLength(object o)
         {
-            return ((IPAddress)o).GetAddressBytes().Length;
+            return 4;
         }
 
         public Type GetAdapterType()

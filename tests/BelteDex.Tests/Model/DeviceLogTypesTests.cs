@@ -35,6 +35,17 @@ namespace BelteDex.Tests.Model
                 DeviceLogTypes.FormatSubTypesForGraph(new object[] { TemperatureLogType.Cabinet, MeasurementLogType.PrecipitationAccumulation }));
         }
 
+        // Input kinds are split over rows; the sub-kinds come from a row of the device type that
+        // holds the log type.
+        [Fact]
+        public void LogSubTypesComeFromTheRowHoldingTheLogType()
+        {
+            Assert.Equal(DeviceLogTypes.GetDeviceTypes(ContainerType.Input, 4)[DeviceLogType.TravelTime],
+                DeviceLogTypes.GetDeviceLogSubTypes(ContainerType.Input, DeviceLogType.TravelTime));
+            Assert.Equal(DeviceLogTypes.GetDeviceTypes(ContainerType.SegmentInputDevice, 6)[DeviceLogType.RadarSpeed],
+                DeviceLogTypes.GetDeviceLogSubTypes(ContainerType.SegmentInputDevice, DeviceLogType.RadarSpeed));
+        }
+
         [Fact]
         public void EveryDefaultChannelResolvesInTheCatalogueAndNoRowRepeats()
         {

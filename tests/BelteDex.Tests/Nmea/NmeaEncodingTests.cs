@@ -52,6 +52,19 @@ namespace BelteDex.Tests.Nmea
             Assert.Equal(("PGRME", "15.0,M,45.0,M,25.0,M"), (unknown.Type, unknown.Data));
         }
 
+        // Receivers leave the magnetic variation, an untracked satellite's SNR and the magnetic
+        // track blank; the sentence stays valid.
+        [Fact]
+        public void BlankOptionalFieldsKeepTheSentenceValid()
+        {
+            var s = NmeaEncoding.Decode(Frame("GPRMC,123519,A,4807.038,N,01131.000,E,022.4,084.4,230394,,,A")
+                                      + Frame("GPGSV,1,1,01,04,40,083,")
+                                      + Frame("GPVTG,077.52,T,,M,005.5,N,010.2,K"));
+            Assert.True(s.OfType<Gprmc>().Single().IsGpsPositionValid);
+            Assert.Equal(0, s.OfType<Gpgsv>().Single().Satellites.Single().SignalQuality);
+            Assert.Equal(10.2, s.OfType<Gpvtg>().Single().GroundSpeedKmh, 3);
+        }
+
         [Fact]
         public void ChecksumIsReportedBadOrMissing()
         {
