@@ -11,8 +11,8 @@ namespace BelteDex.IndexedIO
     public abstract class IndexedFile
     {
         /// <summary>
-        /// This table has no nullable entries, so constructing a file with a nullable type throws
-        /// KeyNotFoundException.
+        /// This table has no nullable, DateTime or TimeSpan entries, so constructing a file with
+        /// those types throws KeyNotFoundException.
         /// </summary>
         protected static Dictionary<Type, IBinaryAdapter> BinAdapters;
 
@@ -50,8 +50,6 @@ namespace BelteDex.IndexedIO
                                 { typeof (string), new StringAdapter() },
                                 { typeof(List<byte>), new ArrayListAdapter() },
                                 { typeof(System.Net.IPAddress), new IpAddressAdapter() },
-                                { typeof(DateTime), new DateTimeAdapter() },
-                                { typeof(TimeSpan), new TimeSpanAdapter() },
                               };
 		}
 

@@ -66,7 +66,7 @@ namespace BelteDex.IndexedIO
             _rwl.AcquireWriterLock(-1);
             FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.ReadWrite);
             FileStream tempStreamIndx = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
-            // This is the adapter's length, which for the array adapters is the element count.
+            // This is the adapter's length, the number of bytes it writes after any count prefix.
             int size = Adapter.GetLength(o);
 
             if (Indices.ContainsKey(hash))

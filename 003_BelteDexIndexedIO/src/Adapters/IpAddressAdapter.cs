@@ -29,7 +29,7 @@ namespace BelteDex.IndexedIO.Adapters
 
         public int GetLength(object o)
         {
-            return 4;
+            return ((IPAddress)o).GetAddressBytes().Length;
         }
 
         public Type GetAdapterType()
