@@ -272,7 +272,8 @@ namespace BelteDex.JamLogic.PythonWorkflows
         /// <param name="logId">The log ID.</param>
         /// <param name="subTypeValue">The sub type value.</param>
         /// <param name="nbr">The NBR.</param>
-        internal List<LogExtrapolationRow> GetLastLogValues(int deviceId, DeviceLogType logType, int? logId, object subTypeValue, int nbr)
+        /// <param name="doThrow">False gives null for no rows even when the instance throws.</param>
+        internal List<LogExtrapolationRow> GetLastLogValues(int deviceId, DeviceLogType logType, int? logId, object subTypeValue, int nbr, bool doThrow = true)
         {
             var rows = FindValueInCache(deviceId, logType, logId, subTypeValue, nbr);
             if (rows != null)
@@ -286,7 +287,7 @@ namespace BelteDex.JamLogic.PythonWorkflows
             }
             if (retVal.Count == 0)
             {
-                if (_doThrow)
+                if (_doThrow && doThrow)
                     ThrowNullException(deviceId, logType, logId, subTypeValue);
                 else retVal = null;
             }
@@ -413,8 +414,9 @@ namespace BelteDex.JamLogic.PythonWorkflows
             if (!valuesToGroup.Any() || !valuesToGroup[0].Any())
                 return ret;
             var index = 0;
-            // Reads sub-log index 0, 1, 2 and so on until the log has no rows for an index (null,
-            // empty or, with doThrow, the missing-value exception); each index adds one entry.
+            // Reads sub-log index 0, 1, 2 and so on until the log has no rows for an index (null
+            // or empty); each index adds one entry. After index 0 the default log list is read
+            // without doThrow, since an index with no rows ends the scan rather than failing it.
             var lastRow = Log[deviceId, nbLogsToCheck, logType, index, subType];
             while (lastRow != null && lastRow.Count > 0)
             {
@@ -450,22 +452,9 @@ namespace BelteDex.JamLogic.PythonWorkflows
                 }
                 ret.Add(best);
                 index++;
-                lastRow = GetNextGroupRows(deviceId, nbLogsToCheck, logType, index, subType);
+                lastRow = Log.GetType() == typeof(LogExtrapolationList) ? GetLastLogValues(deviceId, logType, index, subType, nbLogsToCheck, false) : Log[deviceId, nbLogsToCheck, logType, index, subType];
             }
             return ret;
-        }
-
-        private List<LogExtrapolationRow> GetNextGroupRows(int deviceId, int nbr, DeviceLogType logType, int index, object subType)
-        {
-            try
-            {
-                return Log[deviceId, nbr, logType, index, subType];
-            }
-            catch (NullReferenceException)
-            {
-                // Past the last sub-log: with doThrow the missing rows are reported by this exception.
-                return null;
-            }
         }
 
         private static void ThrowNullException(int deviceId, DeviceLogType logType, int? logId, object subTypeValue)

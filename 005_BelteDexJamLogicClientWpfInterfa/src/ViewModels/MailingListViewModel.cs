@@ -4,7 +4,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
     /// <summary>
     /// A mailing list being edited (MailingListsArgs.CurrentMailingList, parent of EMailViewModel).
-    /// Declared for the presenter contract; its members come with EMailViewModel (issue 12).
+    /// Declared for the presenter contract; its members come with EMailViewModel.
     /// </summary>
     public class MailingListViewModel : ReactiveObject
     {

@@ -78,7 +78,7 @@ namespace BelteDex.JamLogic.Model.Utilities.Methods
 					{
 						Devices = grape.Items.Select(d => d.Id.ToString()).ToList(),
 						Distance = distance,
-						Orientation = grape == start ? 0 : BearingTo(start, grape)
+						Orientation = grape == start ? 0 : BelteDex.Geomatics.Utils.BearingTo(start.Latitude, start.Longitude, grape.Latitude, grape.Longitude)
 					});
 				}
 
@@ -91,19 +91,6 @@ namespace BelteDex.JamLogic.Model.Utilities.Methods
 		private static bool HoldsDevice(ConcentricGroup workzone, int? deviceId) => workzone.Items.Any(g => g.Items.Any(d => d.Id == deviceId));
 
 		private static double Distance(Grape from, Grape to) => Math.Abs(Mathematics.DistanceTo(from.Latitude, from.Longitude, to.Latitude, to.Longitude));
-
-		/// <summary>
-		/// Initial compass bearing in degrees [0, 360) from one grape centre to another.
-		/// </summary>
-		private static double BearingTo(Grape from, Grape to)
-		{
-			var phi1 = from.Latitude * Math.PI / 180;
-			var phi2 = to.Latitude * Math.PI / 180;
-			var dLon = (to.Longitude - from.Longitude) * Math.PI / 180;
-			var y = Math.Sin(dLon) * Math.Cos(phi2);
-			var x = Math.Cos(phi1) * Math.Sin(phi2) - Math.Sin(phi1) * Math.Cos(phi2) * Math.Cos(dLon);
-			return (Math.Atan2(y, x) * 180 / Math.PI + 360) % 360;
-		}
 
 		/// <summary>
 		/// Each item joins the nearest group whose centre is within maxDistance, and that centre is
