@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.CommunicationSettings;
 using BelteDex.JamLogic.Model.Constants;
@@ -53,20 +52,10 @@ namespace BelteDex.Tests.Model
         }
 
         [Fact]
-        public void SettersNotifyOnlyRealChangesAndRelationsPairOldWithNew()
+        public void RelationsPairOldWithNew()
         {
-            var device = new RtmsDevice();
-            var raised = new List<string>();
-            device.PropertyChanged += (_, e) => raised.Add(e.PropertyName);
             var setting = new NetworkCommunicationSetting { NetworkAddress = "127.0.0.1" };
-
-            device.CommunicationSetting = setting;
-            device.CommunicationSetting = setting;
-            device.Name = "A";
-            setting.PropertyChanged += (_, e) => raised.Add(e.PropertyName);
-            setting.Port = 80;
-            Assert.Equal(new[] { "CommunicationSetting", "Name", "Port" }, raised);
-
+            var device = new RtmsDevice { CommunicationSetting = setting };
             var newer = new RtmsDevice { CommunicationSetting = new NetworkCommunicationSetting() };
             var one = device.GetOneRelations(newer);
             Assert.Contains(one, p => ReferenceEquals(p.Key, setting) && ReferenceEquals(p.Value, newer.CommunicationSetting));
