@@ -452,7 +452,9 @@ namespace BelteDex.JamLogic.PythonWorkflows
                 }
                 ret.Add(best);
                 index++;
-                lastRow = Log.GetType() == typeof(LogExtrapolationList) ? GetLastLogValues(deviceId, logType, index, subType, nbLogsToCheck, false) : Log[deviceId, nbLogsToCheck, logType, index, subType];
+                lastRow = Log.GetType() == typeof(LogExtrapolationList)
+                    ? GetLastLogValues(deviceId, logType, index, subType, nbLogsToCheck, false)
+                    : Log[deviceId, nbLogsToCheck, logType, index, subType];
             }
             return ret;
         }
