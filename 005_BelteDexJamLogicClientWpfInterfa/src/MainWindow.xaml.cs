@@ -47,6 +47,9 @@ namespace BelteDex.JamLogic.Client.WpfInterface
                 .Subscribe();
             Containers.ItemsSource = containers;
             Closed += (_, _) => _containersSubscription.Dispose();
+            // The folder of the selected container is the application's selected folder.
+            Containers.SelectionChanged += (_, _) => JlContext.Application.SelectedFolder = (Containers.SelectedItem as ContainerBase)?.Parent ?? 0;
+            TaskList.DataContext = JlContext.ViewModels.CreateTaskListViewModel();
 
             Bind(JamLogicCommands.Quit, () => JlContext.Application.Quit());
             Bind(JamLogicCommands.OpenUserManagementWindow, OpenSecurityManager);
@@ -245,6 +248,21 @@ namespace BelteDex.JamLogic.Client.WpfInterface
             {
                 JlContext.MessageBox.ShowException(ex);
             }
+        }
+
+        /// <summary>
+        /// The task details window, opened on the task selected in the task list.
+        /// </summary>
+        private void TaskDetails_Click(object sender, RoutedEventArgs e)
+        {
+            if (TaskList.SelectedItem is not Model.TaskFeedback task)
+                return;
+            Run(() =>
+            {
+                var window = JlContext.Presenters.PresentDebugTaskDetailsWindow();
+                ((ViewModels.DebugTaskDetailsViewModel)window.GetDataContext()).SelectedTask = task;
+                window.ShowModal();
+            });
         }
 
         private void CommTest_Click(object sender, RoutedEventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 
@@ -14,14 +15,17 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
     {
         /// <summary>
         /// Builds the view model the window's constructor takes, then the window; the window is
-        /// not shown.
+        /// not shown. Once closed, the window is taken back through DestroyWindow, which releases
+        /// its view model.
         /// </summary>
         private static IWindow Present<TWindow>(ViewModelArgs args = null) where TWindow : IWindow
         {
             var constructor = typeof(TWindow).GetConstructors().Single();
             var viewModelType = constructor.GetParameters().Single().ParameterType;
             var viewModel = JlContext.ViewModels.Create(viewModelType.Name, args);
-            return (IWindow)constructor.Invoke(new object[] { viewModel });
+            var window = (IWindow)constructor.Invoke(new object[] { viewModel });
+            ((Window)window).Closed += (_, _) => JlContext.Presenters.DestroyWindow(window);
+            return window;
         }
 
         private static NotSupportedException NotInThisCode(string windowName)

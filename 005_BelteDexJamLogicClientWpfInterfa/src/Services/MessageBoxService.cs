@@ -188,7 +188,8 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Services
 					var window = JamLogicWindow.CurrentWindow ?? Application.Current.Windows.OfType<Window>().FirstOrDefault(t => t is MainWindow);
 					bool error = FormatException(ex, out var message, out var title, out var simpleMessage);
 					// Returns silently for connection or authentication failures found by
-					// FormatException anywhere in the exception chain.
+					// FormatException anywhere in the exception chain: the client reports those
+					// on Client.Faults, which opens the service health window.
 					if (error)
 					{
 						return;

@@ -17,10 +17,14 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
     /// <summary>
     /// Sets the admin, guest and WiFi passwords of the chosen sign controllers. Only the passwords
     /// filled in are sent; each chosen device gets a result row, first waiting, then created once
-    /// the server has accepted its task (faulted when it refused it).
+    /// the server has accepted its task (faulted when it refused it), then its task's state as its
+    /// feedback reports it.
     /// </summary>
-    public class ChangeControllerPasswordsViewModel : ReactiveObject, IViewModel
+    public class ChangeControllerPasswordsViewModel : ReactiveObject, IViewModel, IDisposable
     {
+        private readonly List<Device> _waiting = new List<Device>();
+        private readonly Dictionary<int, Device> _tasks = new Dictionary<int, Device>();
+        private readonly IDisposable _feedbackSubscription;
         private string _adminPass = string.Empty;
         private string _guestPass = string.Empty;
         private string _wiFiPass = string.Empty;
@@ -33,6 +37,8 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 .Select(t => !string.IsNullOrEmpty(t.Item1) || !string.IsNullOrEmpty(t.Item2) || !string.IsNullOrEmpty(t.Item3));
             Send = ReactiveCommand.CreateFromTask(ExecuteSend, anyPassword);
             Close = ReactiveCommand.Create(() => Window.CloseWindow());
+            _feedbackSubscription = JlContext.Client.TaskFeedback.Where(t => t.TaskType == TaskType.SetAllLocalUserAccounts)
+                .ObserveOn(JlContext.Scheduler).SubscribeEx(OnFeedback);
         }
 
         public IWindow Window { get; set; }
@@ -70,9 +76,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             if (!string.IsNullOrEmpty(WiFiPass)) accounts["wifi"] = WiFiPass;
 
             Results.Clear();
+            _waiting.Clear();
             foreach (var device in Devices.Where(t => t.IsSelected).Select(t => t.Model))
             {
                 var row = ShowResult(device, ScheduledTaskStatus.WaitingToRun, null);
+                // The first feedback of its task can come before the launch returns.
+                _waiting.Add(device);
                 ScheduledTaskStatus status;
                 try
                 {
@@ -81,21 +90,46 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 }
                 catch (Exception)
                 {
+                    _waiting.Remove(device);
                     status = ScheduledTaskStatus.Faulted;
                 }
 
-                ShowResult(device, status, row);
+                // Unless its task's feedback has already replaced the row.
+                if (Results.Contains(row))
+                    ShowResult(device, status, row);
             }
         }
 
-        private ChangeControllerPasswordsDeviceViewModel ShowResult(Device device, ScheduledTaskStatus status, ChangeControllerPasswordsDeviceViewModel previous)
+        /// <summary>
+        /// The first feedback of a task names it the task of the device launched first among those
+        /// still waiting; each feedback of that task then shows on the device's row.
+        /// </summary>
+        private void OnFeedback(TaskFeedback feedback)
+        {
+            if (!_tasks.TryGetValue(feedback.TaskId, out var device))
+            {
+                if (_waiting.Count == 0)
+                    return;
+                device = _tasks[feedback.TaskId] = _waiting[0];
+                _waiting.RemoveAt(0);
+            }
+            var row = Results.FirstOrDefault(t => t.Device == device);
+            if (row != null)
+            {
+                var outcome = TaskOutcome.FromFeedback(feedback, device.Id);
+                ShowResult(device, outcome.TaskResult, row, outcome.UserResult);
+            }
+        }
+
+        private ChangeControllerPasswordsDeviceViewModel ShowResult(Device device, ScheduledTaskStatus status, ChangeControllerPasswordsDeviceViewModel previous,
+            UserScheduledDeviceTaskStatus userResult = UserScheduledDeviceTaskStatus.Unknown)
         {
             var row = new ChangeControllerPasswordsDeviceViewModel(new ScheduledDeviceTaskResults
             {
                 DeviceId = device.Id,
                 TaskType = TaskType.SetAllLocalUserAccounts,
                 TaskResult = status,
-                UserResult = UserScheduledDeviceTaskStatus.Unknown,
+                UserResult = userResult,
                 Lastupdate = DateTime.UtcNow
             }, device);
             if (previous == null)
@@ -103,6 +137,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             else
                 Results[Results.IndexOf(previous)] = row;
             return row;
+        }
+
+        public void Dispose()
+        {
+            _feedbackSubscription.Dispose();
         }
     }
 }

@@ -28,6 +28,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 
         public ReadOnlyObservableCollection<TaskFeedback> Tasks { get; }
 
+        /// <summary>
+        /// The task the window opened for, selected in the list.
+        /// </summary>
+        public TaskFeedback SelectedTask { get; set; }
+
         public void Dispose()
         {
             _subscription.Dispose();

@@ -8,8 +8,8 @@ using ReactiveUI;
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
     /// <summary>
-    /// The state of the connection to the server: its version when it answers, the last fault
-    /// otherwise. Reconnect closes with Result true, Close with false.
+    /// The state of the connection to the server: its version when it answers and the last fault
+    /// reported. Reconnect closes with Result true, Close with false.
     /// </summary>
     public class ServiceHealthStatusViewModel : ReactiveObject, IViewModel, IDisposable
     {
@@ -29,7 +29,6 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 try
                 {
                     ServerVersion = await JlContext.Client.GetVersion(typeof(ServiceHealthStatusViewModel).Assembly.GetName().Version?.ToString());
-                    LastFault = null;
                 }
                 catch (Exception ex)
                 {

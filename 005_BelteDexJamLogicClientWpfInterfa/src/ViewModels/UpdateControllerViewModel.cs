@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive;
+using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
+using DynamicData;
 using ReactiveUI;
 using BelteDex.Utilities;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
@@ -17,12 +19,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
     /// <summary>
     /// Updates the controller firmware of the chosen signs. Each row shows its device's update:
-    /// created once the server accepted the task (faulted when it refused it), then the results the
-    /// device reports for it.
+    /// created once the server accepted the task (faulted when it refused it), then, once a result
+    /// names the device's task, that task's state as its feedback reports it.
     /// </summary>
     public class UpdateControllerViewModel : ReactiveObject, IViewModel, IDisposable
     {
-        private readonly IDisposable _results;
+        private readonly CompositeDisposable _results = new CompositeDisposable();
 
         public UpdateControllerViewModel()
         {
@@ -30,7 +32,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 .Select(t => new IsSelectedViewModel<UpdateControllerDeviceViewModel>(new UpdateControllerDeviceViewModel(t))).ToList();
             Update = ReactiveCommand.CreateFromTask(ExecuteUpdate);
             Close = ReactiveCommand.Create(() => Window.CloseWindow());
-            _results = RxHelpers.SubscribeEx(JlContext.Client.TaskResult.ObserveOn(JlContext.Scheduler), OnTaskResult);
+            _results.Add(RxHelpers.SubscribeEx(JlContext.Client.TaskResult.ObserveOn(JlContext.Scheduler), OnTaskResult));
         }
 
         public IWindow Window { get; set; }
@@ -75,16 +77,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             var row = Devices.FirstOrDefault(t => t.Model.DeviceId == result.DeviceId)?.Model;
             if (row == null)
                 return;
-            row.UpdateResult(new ScheduledDeviceTaskResults
+            _results.Add(RxHelpers.SubscribeEx(JlContext.Client.TaskFeedbacks.WatchValue(result.TaskId).ObserveOn(JlContext.Scheduler), feedback =>
             {
-                DeviceId = result.DeviceId,
-                TaskType = result.TaskType,
-                TaskResult = ScheduledTaskStatus.Completed,
-                UserResult = UserScheduledDeviceTaskStatus.Success,
-                Lastupdate = DateTime.UtcNow,
-                Progress = 100
-            });
-            row.RaisePropertyChanged(nameof(row.TaskStatus));
+                row.UpdateResult(TaskOutcome.FromFeedback(feedback, result.DeviceId));
+                row.RaisePropertyChanged(nameof(row.TaskStatus));
+            }));
         }
 
         public void Dispose()

@@ -1,21 +1,25 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive;
+using System.Reactive.Linq;
 using System.Windows.Controls;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.Model.Containers;
 using BelteDex.JamLogic.Model.TaskParams;
+using BelteDex.JamLogic.Model.TaskResults;
 using ReactiveUI;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
     /// <summary>
-    /// Views the intersections of the given PTSS devices; Refresh asks the devices for their
-    /// status.
+    /// Views the intersections of the given PTSS devices; Refresh asks the selected device for its
+    /// status, and the intersection it reports is kept on the device and shown.
     /// </summary>
-    public class ViewIntersectionViewModel : ReactiveObject, IViewModel
+    public class ViewIntersectionViewModel : ReactiveObject, IViewModel, IDisposable
     {
+        private readonly IDisposable _resultSubscription;
         private PtssDevice _selectedDevice;
 
         public ViewIntersectionViewModel(DeviceListArgs args)
@@ -24,6 +28,13 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             SelectedDevice = Devices.FirstOrDefault();
             Refresh = ReactiveCommand.CreateFromTask(() => JlContext.Client.LaunchTask(new GetStatusTaskParam { DeviceId = SelectedDevice.Id }));
             Close = ReactiveCommand.Create(() => Window.CloseWindow());
+            _resultSubscription = JlContext.Client.TaskResult.OfType<GetPtssStatusResult>()
+                .ObserveOn(JlContext.Scheduler)
+                .SubscribeEx(t =>
+                {
+                    foreach (var device in Devices.Where(d => d.Id == t.DeviceId))
+                        device.TrafficLightIntersections = t.Intersections;
+                });
         }
 
         public IWindow Window { get; set; }
@@ -47,6 +58,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             deviceList.ItemsSource = Devices;
             deviceList.SelectedItem = SelectedDevice;
             deviceList.SelectionChanged += (_, _) => SelectedDevice = deviceList.SelectedItem as PtssDevice;
+        }
+
+        public void Dispose()
+        {
+            _resultSubscription.Dispose();
         }
     }
 }
