@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
@@ -9,11 +10,14 @@ using System.Windows;
 using System.Windows.Input;
 using DynamicData;
 using DynamicData.Kernel;
+using GMap.NET;
 using BelteDex.Utilities;
 using BelteDex.JamLogic.Client.WpfInterface.Behaviors;
 using BelteDex.JamLogic.Client.WpfInterface.Commands;
+using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.Client.WpfInterface.Views;
+using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
 using BelteDex.JamLogic.Model.Security.Rights;
@@ -86,6 +90,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface
                 (_, _) => ShowMaintenanceReport((Device)Containers.SelectedItem),
                 (_, e) => e.CanExecute = Containers.SelectedItem is VmsDevice or TldDevice));
             BindSelected<HarDevice>(JamLogicCommands.ListenHarAudio, _ => ListenHarAudio());
+            BindDeviceWindowsAndTasks();
 
             // The relayed bindings are outside the element tree: Cut and Copy read the selection
             // through the list set as their DataContext, as Paste sets it itself on each use.
@@ -245,6 +250,176 @@ namespace BelteDex.JamLogic.Client.WpfInterface
             {
                 JlContext.MessageBox.ShowException(ex);
             }
+        }
+
+        // The windows that no command of JamLogicCommands opens, on the selected container; the
+        // Device menu names each after its window.
+        public static readonly RoutedCommand SmtpConfigurationCommand = new RoutedCommand(nameof(SmtpConfigurationCommand), typeof(MainWindow));
+        public static readonly RoutedCommand SpeedTrailerEditorCommand = new RoutedCommand(nameof(SpeedTrailerEditorCommand), typeof(MainWindow));
+        public static readonly RoutedCommand ProgramSchedulerManagerCommand = new RoutedCommand(nameof(ProgramSchedulerManagerCommand), typeof(MainWindow));
+        public static readonly RoutedCommand DevicePositionCommand = new RoutedCommand(nameof(DevicePositionCommand), typeof(MainWindow));
+        public static readonly RoutedCommand TldPatternSelectionCommand = new RoutedCommand(nameof(TldPatternSelectionCommand), typeof(MainWindow));
+        public static readonly RoutedCommand MaintenanceParametersCommand = new RoutedCommand(nameof(MaintenanceParametersCommand), typeof(MainWindow));
+
+        /// <summary>
+        /// The windows of the remaining device commands and of the Device menu, and the device
+        /// commands whose action is one task on the selected device, enabled for the device kinds
+        /// of their toolbar group. A task's feedback comes back in the client's TaskFeedbacks.
+        /// </summary>
+        private void BindDeviceWindowsAndTasks()
+        {
+            BindSelected<Device>(JamLogicCommands.SetupPushNotification,
+                device => JlContext.Presenters.PresentPushDeviceSettingsWindow(new DeviceListArgs { Devices = new List<ContainerBase> { device } }).ShowModal());
+            BindSelected<SwzFolder>(JamLogicCommands.ConfigureSwz, ConfigureSwz);
+            BindSelected<CorridorDevice>(JamLogicCommands.EditCorridor,
+                corridor => JlContext.Presenters.PresentCorridorEditorWindow(new CorridorEditorArgs { Corridor = corridor, Folder = corridor.Parent }).ShowModal());
+            Bind(JamLogicCommands.CreateCorridor,
+                () => JlContext.Presenters.PresentCorridorEditorWindow(new CorridorEditorArgs { Folder = (Containers.SelectedItem as Folder)?.Id ?? 0 }).ShowModal());
+            BindSelected<CorridorDevice>(JamLogicCommands.WatchEvents,
+                corridor => JlContext.Presenters.PresentWatchCorridorWindow(new WatchCorridorArgs(corridor)).ShowModeless());
+            BindSelected<VmsDevice>(JamLogicCommands.ChangeDefaultMessage,
+                device => JlContext.Presenters.PresentDefaultMessagesVmsWindow(new DefaultMessagesVmsArgs(device)).ShowModal());
+            CommandBindings.Add(new CommandBinding(JamLogicCommands.ActivateDefaultMessage,
+                (_, _) => Run(() => ActivateDefaultMessage((VmsDevice)Containers.SelectedItem)),
+                (_, e) => e.CanExecute = Containers.SelectedItem is VmsDevice vms && DefaultMessageOf(vms) != null));
+            BindSelected<VmsDevice>(JamLogicCommands.DeadBeatSoftware,
+                device => JlContext.Presenters.PresentDbsManagerWindow(new DbsManagerArgs(device)).ShowModal());
+            BindSelected<Device>(SmtpConfigurationCommand,
+                device => JlContext.Presenters.PresentSmtpConfigurationWindow(new SmtpConfigurationArgs(device)).ShowModal());
+            BindSelected<SpeedTrailerDevice>(SpeedTrailerEditorCommand,
+                device => JlContext.Presenters.PresentSpeedTrailerEditorWindow(new SpeedTrailerEditorArgs(device)).ShowModal());
+            BindSelected<Device>(ProgramSchedulerManagerCommand,
+                device => JlContext.Presenters.PresentProgramSchedulerManagerWindow(new ProgramSchedulerManagerArgs(JlContext.Client.SelectedEnterprise.Id, device)).ShowModal());
+            BindSelected<Device>(DevicePositionCommand, device => RunAsync(() => EditDevicePosition(device)));
+            BindSelected<TldDevice>(TldPatternSelectionCommand, tld => RunAsync(() => SelectTldPattern(tld)));
+            BindSelected<VmsDevice>(MaintenanceParametersCommand,
+                device => JlContext.Presenters.PresentMaintenanceParametersWindow(new MaintenanceParametersArgs { Device = device }).ShowModal());
+
+            BindTask<CommDevice>(JamLogicCommands.GetDeviceStatus, () => new GetStatusTaskParam());
+            BindTask<CommDevice>(JamLogicCommands.GetStatus, () => new GetStatusTaskParam());
+            BindTask<CommDevice>(JamLogicCommands.GetModemInformations, () => new GetModemInformationsTaskParam());
+            BindTask<CommDevice>(JamLogicCommands.MigrateVpnSylavio, () => new MigrateVpnSylavioTaskParam());
+            BindTask<VmsDevice>(JamLogicCommands.BlankSign, () => new BlankSignTaskParam());
+            BindTask<RadarDevice>(JamLogicCommands.DownloadRadarLogs, () => new DownloadRadarLogsTaskParam());
+            BindTask<DadDevice>(JamLogicCommands.SetDadActive, () => new SetDadActiveTaskParam { Active = true });
+            BindTask<DadDevice>(JamLogicCommands.SetDadOff, () => new SetDadActiveTaskParam { Active = false });
+            BindTask<SpeedTrailerDevice>(JamLogicCommands.SetSignDisplayOn, () => new SetSignDisplayOnOffTaskParam { On = true });
+            BindTask<SpeedTrailerDevice>(JamLogicCommands.SetSignDisplayOff, () => new SetSignDisplayOnOffTaskParam { On = false });
+            BindTask<ResetBoxDevice>(JamLogicCommands.ResetBoxRestart, () => new RebootResetBoxTaskParam());
+        }
+
+        /// <summary>
+        /// A device command whose action is one task on the selected device, enabled when it is a
+        /// T.
+        /// </summary>
+        private void BindTask<T>(RoutedCommand command, Func<TaskParam> task)
+            where T : Device
+        {
+            BindSelected<T>(command, device => RunAsync(() =>
+            {
+                var param = task();
+                param.DeviceId = device.Id;
+                return JlContext.Client.LaunchTask(param);
+            }));
+        }
+
+        /// <summary>
+        /// Configures a smart work zone folder and its workflow (the PythonWorkflow among its
+        /// children); a user with the ConfigureOPZ admin right gets the administrator's window.
+        /// </summary>
+        private static void ConfigureSwz(SwzFolder folder)
+        {
+            var args = new ConfigureSwzArgs
+            {
+                Folder = folder,
+                Workflow = folder.Childs.Select(t => JlContext.Client.Containers.Lookup(t.Item2).ValueOrDefault()).OfType<PythonWorkflow>().FirstOrDefault()
+            };
+            var window = JlContext.Client.ClientPermissions.HavePermissions(AdminRights.ConfigureOPZ)
+                ? JlContext.Presenters.PresentConfigureSwzAdminWindow(args)
+                : JlContext.Presenters.PresentConfigureSwzWindow(args);
+            window.ShowModal();
+        }
+
+        /// <summary>
+        /// The sign's default message among the messages the client holds; null when it has none.
+        /// </summary>
+        private static Message DefaultMessageOf(VmsDevice vms)
+        {
+            return vms.DefaultMessage == null ? null : JlContext.Client.Containers.Lookup(vms.DefaultMessage.Value).ValueOrDefault() as Message;
+        }
+
+        /// <summary>
+        /// Displays the sign's default message once the user confirms it.
+        /// </summary>
+        private static void ActivateDefaultMessage(VmsDevice vms)
+        {
+            var message = DefaultMessageOf(vms);
+            if (JlContext.Presenters.PresentConfirmDisplayMessageWindow(new ConfirmDisplayMessageArgs(vms, message)).ShowModal() == true)
+                RunAsync(() => JlContext.Client.LaunchTask(new ActivateMessageTaskParam { DeviceId = vms.Id, Message = message }));
+        }
+
+        /// <summary>
+        /// Places the device on the map (its GPS position can be picked from there) and saves the
+        /// new position on OK.
+        /// </summary>
+        private static async Task EditDevicePosition(Device device)
+        {
+            var args = new DevicePosArgs
+            {
+                Point = device.Position == null ? new PointLatLng() : new PointLatLng(device.Position.Latitude, device.Position.Longitude)
+            };
+            if (JlContext.Presenters.PresentDevicePositionWindow(args).ShowModal() != true) return;
+            device.Position = new GpsPosition { Latitude = args.Point.Lat, Longitude = args.Point.Lng };
+            await JlContext.Client.SaveContainer(device, SaveContainerOptions.SaveContainer);
+        }
+
+        /// <summary>
+        /// Sets the intersection pattern of a traffic light and saves it.
+        /// </summary>
+        private static async Task SelectTldPattern(TldDevice tld)
+        {
+            var window = JlContext.Presenters.PresentTldPatternSelectionWindow();
+            if (window.ShowModal() != true) return;
+            tld.Pattern = ((TldPatternSelectionViewModel)window.GetDataContext()).SelectedPattern;
+            await JlContext.Client.SaveContainer(tld, SaveContainerOptions.SaveContainer);
+        }
+
+        /// <summary>
+        /// Runs the work started on the UI thread to its end; its error is shown.
+        /// </summary>
+        private static async void RunAsync(Func<Task> action)
+        {
+            try
+            {
+                await action();
+            }
+            catch (Exception ex)
+            {
+                JlContext.MessageBox.ShowException(ex);
+            }
+        }
+
+        private void UsbRadarLoggerSetup_Click(object sender, RoutedEventArgs e)
+        {
+            Run(() => JlContext.Presenters.PresentUsbRadarLoggerSetupWindow().ShowModal());
+        }
+
+        /// <summary>
+        /// Scheduled reports: a report schema of each row is picked in the device picker.
+        /// </summary>
+        private void ScheduleReport_Click(object sender, RoutedEventArgs e)
+        {
+            Run(() => JlContext.Presenters.PresentScheduleReportWindow().ShowModal());
+        }
+
+        private void RoadEventReportSchedule_Click(object sender, RoutedEventArgs e)
+        {
+            Run(() => JlContext.Presenters.PresentConfigureRoadEventReportScheduleWindow().ShowModal());
+        }
+
+        private void Update_Click(object sender, RoutedEventArgs e)
+        {
+            Run(() => JlContext.Presenters.PresentUpdateWindow().ShowModal());
         }
 
         private void CommTest_Click(object sender, RoutedEventArgs e)

@@ -13,6 +13,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
     {
         public MaintenanceParametersViewModel(MaintenanceParametersArgs args)
         {
+            Parameters = new MaintenanceTaskParam { DeviceId = args.Device.Id };
             Run = ReactiveCommand.CreateFromTask(async () =>
             {
                 await JlContext.Client.LaunchTask(Parameters);
@@ -24,9 +25,9 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
         public IWindow Window { get; set; }
 
         /// <summary>
-        /// The test flags the window's check boxes edit.
+        /// The test flags the window's check boxes edit, for the device of the args.
         /// </summary>
-        public MaintenanceTaskParam Parameters { get; } = new MaintenanceTaskParam();
+        public MaintenanceTaskParam Parameters { get; }
 
         public ReactiveCommand<Unit, Unit> Run { get; }
         public ReactiveCommand<Unit, Unit> Cancel { get; }
