@@ -108,7 +108,8 @@ namespace BelteDex.JamLogic.gRPCJamLogicClient
 
         /// <summary>
         /// Opens the session: token for the headers, permissions, enterprises (the selected one
-        /// gives the time zone), labels, then the callback stream.
+        /// gives the time zone), labels, the containers (the root ones, then the folders' children
+        /// down the tree), then the callback stream; it completes once that stream is open.
         /// </summary>
         public async Task Login(string userName, string password)
         {
@@ -134,20 +135,42 @@ namespace BelteDex.JamLogic.gRPCJamLogicClient
                 t.AddOrUpdate(labels);
             });
 
-            SubscribeToCallback();
+            var containers = (await _service.GetRootContainers()).Result.ToList();
+            _containers.Edit(t =>
+            {
+                t.Clear();
+                t.AddOrUpdate(containers);
+            });
+            while (containers.OfType<Folder>().Any())
+            {
+                var ids = containers.OfType<Folder>().SelectMany(t => t.Childs).Select(t => t.Item2).ToList();
+                containers = (await _service.GetContainers(new GetContainersRequest { Ids = ids })).Result.ToList();
+                _containers.AddOrUpdate(containers);
+            }
+
+            await SubscribeToCallback();
         }
 
-        private void SubscribeToCallback()
+        /// <summary>
+        /// Opens the callback stream; completes when the server's response headers arrive, which
+        /// it sends once the subscription is open, so no callback sent after is missed.
+        /// </summary>
+        private Task SubscribeToCallback()
         {
             _callbackCancellation?.Cancel();
             _callbackCancellation = new CancellationTokenSource();
             var token = _callbackCancellation.Token;
+            var context = new CallContext(new CallOptions(cancellationToken: token), CallContextFlags.CaptureMetadata);
+            // The first MoveNextAsync starts the call; only then are its headers captured.
+            var callbacks = _service.SubscribeToCallback(context).GetAsyncEnumerator(token);
+            var next = callbacks.MoveNextAsync();
             _ = Task.Run(async () =>
             {
                 try
                 {
-                    await foreach (var callback in _service.SubscribeToCallback(new CallContext(new CallOptions(cancellationToken: token))))
+                    for (; await next; next = callbacks.MoveNextAsync())
                     {
+                        var callback = callbacks.Current;
                         _scheduler.Schedule(() => OnCallback(callback));
                     }
                 }
@@ -160,7 +183,12 @@ namespace BelteDex.JamLogic.gRPCJamLogicClient
                 catch (OperationCanceledException)
                 {
                 }
+                finally
+                {
+                    await callbacks.DisposeAsync();
+                }
             });
+            return context.ResponseHeadersAsync().AsTask();
         }
 
         private void OnCallback(Callback callback)

@@ -14,7 +14,6 @@ namespace JamLogicServer
 
         public Task<CancelTaskResult> CancelTask(CancelTaskRequest request, CallContext context) => throw Unimplemented();
         public Task<GetContainersIdsByLabelsResult> GetContainersIdsByLabels(GetContainersIdsByLabelsRequest request, CallContext context) => throw Unimplemented();
-        public Task<GetRootContainersResult> GetRootContainers(CallContext context) => throw Unimplemented();
         public Task<GetContainersByTypeEnterpriseWideResult> GetContainersByTypeEnterpriseWide(GetContainersByTypeEnterpriseWideRequest request, CallContext context) => throw Unimplemented();
         public Task<GetContainersChildOfByTypeEnterpriseWideResult> GetContainersChildOfByTypeEnterpriseWide(GetContainersChildOfByTypeEnterpriseWideRequest request, CallContext context) => throw Unimplemented();
         public Task SaveOverride(SaveOverrideRequest request, CallContext context) => throw Unimplemented();

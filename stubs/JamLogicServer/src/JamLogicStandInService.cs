@@ -72,6 +72,8 @@ namespace JamLogicServer
             var reader = _state.Subscribe(out var unsubscribe);
             try
             {
+                // The response headers tell the client the subscription is open.
+                await context.ServerCallContext.WriteResponseHeadersAsync(new Metadata());
                 await foreach (var callback in reader.ReadAllAsync(context.CancellationToken))
                     yield return callback;
             }
@@ -103,6 +105,16 @@ namespace JamLogicServer
             Authenticate(context);
             lock (_state.Sync)
                 return Task.FromResult(new GetLabelsResult { Result = _state.Labels.ToList() });
+        }
+
+        /// <summary>
+        /// The containers no folder holds (Parent 0).
+        /// </summary>
+        public Task<GetRootContainersResult> GetRootContainers(CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                return Task.FromResult(new GetRootContainersResult { Result = _state.Containers.Values.Where(t => t.Parent == 0).ToList() });
         }
 
         public Task<GetContainersResult> GetContainers(GetContainersRequest request, CallContext context)

@@ -1,5 +1,6 @@
 // Part of the plain stand-in for the JamLogic server (see Program.cs): its in-memory state.
 using System.Threading.Channels;
+using Newtonsoft.Json;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
@@ -12,7 +13,7 @@ namespace JamLogicServer
     /// What the stand-in knows: users (with their passwords) and organizations, the grants given to
     /// every user, labels, containers, device logs, Waze messages, log intervals, welcome messages
     /// sent, and the open callback streams. Starts with one organization and one administrator
-    /// (admin / admin) so a client can log in.
+    /// (admin / admin) so a client can log in; Load adds what a data file holds.
     /// </summary>
     public class StandInState
     {
@@ -36,6 +37,7 @@ namespace JamLogicServer
         public Dictionary<int, List<KeyValuePair<int, SharePermission>>> Shares { get; } = new();
         public List<MailingList> MailingLists { get; } = new();
         public Dictionary<int, string> PusherFirmwareServers { get; } = new();
+        [JsonProperty("Logs")]
         private readonly List<StoredLog> _logs = new();
         private readonly List<Channel<Callback>> _subscribers = new();
         private int _nextId = 1000;
@@ -49,6 +51,17 @@ namespace JamLogicServer
             Permissions.Add(new Permission { RightsType = RightsType.ContainerBase, Rights = (long)ContainerBaseRights.All, ContainerType = (ContainerType)(-1L) });
         }
 
+        /// <summary>
+        /// A new state with the members the JSON data file names filled from it: the model's
+        /// objects as Newtonsoft.Json writes them, "$type" naming the class of each container.
+        /// </summary>
+        public static StandInState Load(string path)
+        {
+            var state = new StandInState();
+            JsonConvert.PopulateObject(File.ReadAllText(path), state, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
+            return state;
+        }
+
         public int NextId()
         {
             return Interlocked.Increment(ref _nextId);
@@ -57,7 +70,7 @@ namespace JamLogicServer
         public void AddLog(int deviceId, DeviceLogType logType, int? idx, int? subType, LogRow row)
         {
             lock (Sync)
-                _logs.Add(new StoredLog(deviceId, logType, idx, subType, row));
+                _logs.Add(new StoredLog(deviceId, logType, idx, subType, new List<LogRow> { row }));
         }
 
         /// <summary>
@@ -68,7 +81,7 @@ namespace JamLogicServer
             lock (Sync)
                 return _logs.Where(t => t.DeviceId == deviceId && t.LogType == logType && (idx == null || t.Idx == idx) &&
                                         (subType == null || t.SubType == subType))
-                    .Select(t => t.Row).OrderBy(t => t.DateTime).ToList();
+                    .SelectMany(t => t.Rows).OrderBy(t => t.DateTime).ToList();
         }
 
         /// <summary>
@@ -110,6 +123,6 @@ namespace JamLogicServer
                     subscriber.Writer.TryWrite(callback);
         }
 
-        private record StoredLog(int DeviceId, DeviceLogType LogType, int? Idx, int? SubType, LogRow Row);
+        private record StoredLog(int DeviceId, DeviceLogType LogType, int? Idx, int? SubType, List<LogRow> Rows);
     }
 }

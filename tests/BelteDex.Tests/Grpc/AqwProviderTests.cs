@@ -18,7 +18,6 @@ namespace BelteDex.Tests.Grpc
             using var client = await server.Connect();
             var aqw = new ClientAqwServiceProvider(client);
 
-            Assert.Empty(aqw.GetDevicesInAqwFolder(40));
             await client.GetContainers(new List<int> { 40 });
             Assert.Equal(new[] { 41 }, aqw.GetDevicesInAqwFolder(40));
 

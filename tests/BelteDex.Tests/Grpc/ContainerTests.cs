@@ -3,12 +3,30 @@ using System.Reactive.Threading.Tasks;
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
+using DynamicData.Kernel;
+using JamLogicServer;
 
 namespace BelteDex.Tests.Grpc
 {
     [Collection("JamLogic stand-in")]
     public class ContainerTests(StandInFixture server)
     {
+        // Login fetches the root containers, then the folders' children down the tree, so the
+        // client holds every container of the stand-in's data file, nested folders' included.
+        [Fact]
+        public async Task LoginFetchesTheContainerTree()
+        {
+            var file = StandInState.Load(Path.Combine(AppContext.BaseDirectory, Program.DataFileName)).Containers.Values;
+            using var client = await server.Connect();
+
+            Assert.All(file, t =>
+            {
+                var held = client.Containers.Lookup(t.Id).ValueOrDefault();
+                Assert.IsType(t.GetType(), held);
+                Assert.Equal(t.Parent, held.Parent);
+            });
+        }
+
         // GetContainers fills the Containers cache; a container the client saves arrives whole on
         // ContainerChangedFull and updates the cache, and a new one gets an id of its own.
         [Fact]

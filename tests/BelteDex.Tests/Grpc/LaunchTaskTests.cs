@@ -8,13 +8,13 @@ namespace BelteDex.Tests.Grpc
     [Collection("JamLogic stand-in")]
     public class LaunchTaskTests(StandInFixture server)
     {
-        // The task's feedback comes back on the callback stream: TaskFeedback emits it and
-        // TaskFeedbacks keeps the latest per task.
+        // Login completes once the callback stream is open, so a task launched right after it
+        // gets its feedback there: TaskFeedback emits it and TaskFeedbacks keeps the latest per
+        // task.
         [Fact]
-        public async Task LaunchedTaskReportsItsFeedback()
+        public async Task TaskLaunchedRightAfterLoginReportsItsFeedback()
         {
             using var client = await server.Connect();
-            await ContainerTests.WaitFor(() => server.State.SubscriberCount == 1);
             var done = client.TaskFeedback.FirstAsync(t => t.Status == TaskStatus.Done).Timeout(TimeSpan.FromSeconds(10)).ToTask();
 
             await client.LaunchTask(new GetDisplayInfoTaskParam());
