@@ -151,8 +151,8 @@ namespace JamLogicServer
         /// <summary>
         /// Accepts the task and reports it on the callback streams as started, then done. No device
         /// is commanded; a speed trailer's triggers are kept in memory and read back, with the
-        /// display size of its template, as task results, and a sign's maintenance is answered
-        /// from its stored sensor tables.
+        /// display size of its template, as task results, a sign's maintenance is answered from
+        /// its stored sensor tables, and a PTSS's status from its stored intersection.
         /// </summary>
         public Task LaunchTask(LaunchTaskRequest request, CallContext context)
         {
@@ -206,6 +206,11 @@ namespace JamLogicServer
                                 Triggers = _state.SpeedTrailerTriggers.GetValueOrDefault(get.DeviceId)
                             }
                         };
+                    case GetDadDetailsTaskParam get:
+                        // The DAD's configuration travels in its container; the result tells it was read.
+                        return new GetAfadDetailsResult { DeviceId = get.DeviceId };
+                    case GetStatusTaskParam get when _state.Containers.GetValueOrDefault(get.DeviceId) is PtssDevice ptss:
+                        return new GetPtssStatusResult { DeviceId = get.DeviceId, Intersections = ptss.TrafficLightIntersections };
                     case MaintenanceTaskParam maintenance when _state.Containers.GetValueOrDefault(maintenance.DeviceId) is VmsDevice vms:
                         // The sign's last known tables, for the tests asked.
                         return new MaintenanceResult
