@@ -86,7 +86,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface
                 device => JlContext.Presenters.PresentConfigureDadWindow(new DeviceListArgs { Devices = new List<ContainerBase> { device } }).ShowModal());
             BindSelected<PtssDevice>(JamLogicCommands.ViewIntersection,
                 device => JlContext.Presenters.PresentViewIntersectionWindow(new DeviceListArgs { Devices = new List<ContainerBase> { device } }).ShowModeless());
-            BindSelected<ServerActionSchedule>(JamLogicCommands.EditSchedule, EditSchedule);
+            BindSelected<Schedule>(JamLogicCommands.EditSchedule, EditSchedule);
             BindSelected<ContainerBase>(JamLogicCommands.Share,
                 container => JlContext.Presenters.PresentShareEditorWindow(new ShareEditorArgs(new List<ContainerBase> { container })).ShowModal());
             CommandBindings.Add(new CommandBinding(JamLogicCommands.FullMaintenance,
@@ -237,13 +237,21 @@ namespace BelteDex.JamLogic.Client.WpfInterface
         }
 
         /// <summary>
-        /// Edits the week of a server action schedule (workflow programs) and saves it on OK.
+        /// Edits the week of a schedule and saves it on OK; the pickers of its programs open in the
+        /// schedule's folder. A server action schedule holds workflow programs; a sign's schedule
+        /// (messages) or a traffic light's (phase plans) is edited for a device picked first, whose
+        /// template or intersection its programs take.
         /// </summary>
-        private async void EditSchedule(ServerActionSchedule schedule)
+        private async void EditSchedule(Schedule schedule)
         {
             try
             {
-                var window = new ScheduleEditorWindow(new ScheduleEditorArgs { ServerActionType = ServerActionScheduleType.ActivateWorkflow }, schedule.Conditions) { Owner = this };
+                var args = new ScheduleEditorArgs { Folder = schedule.Parent };
+                if (schedule is ServerActionSchedule)
+                    args.ServerActionType = ServerActionScheduleType.ActivateWorkflow;
+                else if ((args.Device = PickDevice(schedule is VmsSchedule ? ContainerType.Vms | ContainerType.SpeedTrailer : ContainerType.Ptss | ContainerType.Tld)) == null)
+                    return;
+                var window = new ScheduleEditorWindow(args, schedule.Conditions) { Owner = this };
                 await window.BuildWeek(DateTime.Today);
                 if (window.ShowModal() != true) return;
                 window.ApplyWeekChanges();
@@ -253,6 +261,18 @@ namespace BelteDex.JamLogic.Client.WpfInterface
             {
                 JlContext.MessageBox.ShowException(ex);
             }
+        }
+
+        /// <summary>
+        /// The first device ticked in the device picker, which offers those of the types; null when
+        /// the picker is cancelled or none is ticked.
+        /// </summary>
+        private static Device PickDevice(ContainerType types)
+        {
+            var picker = new DevicePickerArgs { VisibleTypes = types };
+            if (JlContext.Presenters.PresentDevicePickerWindow(picker).ShowModal() != true)
+                return null;
+            return picker.SelectedDevices.FirstOrDefault()?.Model as Device;
         }
 
         /// <summary>

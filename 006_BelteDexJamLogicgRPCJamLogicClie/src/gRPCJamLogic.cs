@@ -322,6 +322,15 @@ namespace BelteDex.JamLogic.gRPCJamLogicClient
         }
 
         /// <summary>
+        /// Resets the password of the user of that name (the email the user logs in with); the
+        /// result is the server's answer.
+        /// </summary>
+        public async Task<string> ResetPassword(string userName)
+        {
+            return (await _service.ResetPassword(new ResetPasswordRequest { UserName = userName }))?.Result;
+        }
+
+        /// <summary>
         /// Makes the organization the session works in on the server, then here.
         /// </summary>
         public async Task ChangeSelectedEnterprise(Enterprise enterprise)

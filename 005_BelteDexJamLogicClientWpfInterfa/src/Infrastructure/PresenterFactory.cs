@@ -86,7 +86,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentExplorerWindow(ExplorerArgs args)
         {
-            throw NotInThisCode("ExplorerWindow");
+            return Present<Views.ExplorerWindow>(args);
         }
 
         public IWindow PresentDeviceStatisticsWindow(DeviceStatisticsArgs args)
@@ -251,7 +251,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentResetPasswordWindow(ResetPasswordArgs args)
         {
-            throw NotInThisCode("ResetPasswordWindow");
+            return Present<Views.ResetPasswordWindow>(args);
         }
 
         public IWindow PresentAutomationManagerWindow()

@@ -46,7 +46,6 @@ namespace JamLogicServer
         public Task<GetAvailableTmgFirmwaresResult> GetAvailableTmgFirmwares(CallContext context) => throw Unimplemented();
         public Task<GetAllWaitingServerInputTypesResult> GetAllWaitingServerInputTypes(CallContext context) => throw Unimplemented();
         public Task<GetUnusedWaitingServerInputResult> GetUnusedWaitingServerInput(GetUnusedWaitingServerInputRequest request, CallContext context) => throw Unimplemented();
-        public Task<ResetPasswordResult> ResetPassword(ResetPasswordRequest request, CallContext context) => throw Unimplemented();
         public Task<GetUserResult> GetCurrentUser(CallContext context) => throw Unimplemented();
         public Task DeleteMaintenanceLogs(DeleteMaintenanceLogsRequest request, CallContext context) => throw Unimplemented();
         public Task<GetLockedTemplatesResult> GetLockedTemplates(CallContext context) => throw Unimplemented();
