@@ -52,6 +52,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface
         public static string FreeFlow => ResourceManager.GetString(nameof(FreeFlow), Culture);
         public static string Har => ResourceManager.GetString(nameof(Har), Culture);
         public static string InputDevice => ResourceManager.GetString(nameof(InputDevice), Culture);
+        public static string IsEmailValid_ErrorMessage => ResourceManager.GetString(nameof(IsEmailValid_ErrorMessage), Culture);
         public static string LicenseType_Alert_CommunicationLoss => ResourceManager.GetString(nameof(LicenseType_Alert_CommunicationLoss), Culture);
         public static string LicenseType_Alert_DefectivePixel => ResourceManager.GetString(nameof(LicenseType_Alert_DefectivePixel), Culture);
         public static string LicenseType_Alert_GeoFence => ResourceManager.GetString(nameof(LicenseType_Alert_GeoFence), Culture);

@@ -64,6 +64,8 @@ namespace BelteDex.JamLogic.Client.WpfInterface
             Bind(JamLogicCommands.UpdatePushersFirmware, () => JlContext.Presenters.PresentUpdatePushersFirmwareWindow().ShowModal());
             Bind(JamLogicCommands.ImportUsbRadarLogs, () => JlContext.Presenters.PresentUsbRadarLoggerWindow().ShowModal());
             Bind(JamLogicCommands.SmartWorkzoneDesign, () => JlContext.Presenters.PresentSwzDesignWindow(new SwzDesignArgs()).ShowModeless());
+            Bind(JamLogicCommands.OpenAutomationManagerWindow, () => JlContext.Presenters.PresentAutomationManagerWindow().ShowModal());
+            Bind(JamLogicCommands.EditMailingLists, () => JlContext.Presenters.PresentMailingListsEditorWindow(new MailingListsArgs()).ShowModal());
             CommandBindings.Add(new CommandBinding(JamLogicCommands.EditWorkflow,
                 (_, _) => Run(OpenWorkflowEditor),
                 (_, e) => e.CanExecute = JlContext.Client.ClientPermissions.HavePermissions(AdminRights.EditWorkflow)));

@@ -378,6 +378,30 @@ namespace BelteDex.JamLogic.gRPCJamLogicClient
             return (await _service.GetMailingLists())?.Result ?? Enumerable.Empty<MailingList>();
         }
 
+        /// <summary>
+        /// The given lists become the server's mailing lists; a list without an id is a new one.
+        /// </summary>
+        public Task SaveMailingLists(List<MailingList> mailingLists)
+        {
+            return _service.SaveMailingLists(new SaveMailingListsRequest { MailingList = mailingLists });
+        }
+
+        /// <summary>
+        /// The alarm settings of the selected organization, one per device (or folder) and alarm.
+        /// </summary>
+        public async Task<List<Model.AlarmSettings.AlarmSetting>> GetOrganizationAlarms()
+        {
+            return (await _service.GetOrganizationAlarms())?.Result ?? new List<Model.AlarmSettings.AlarmSetting>();
+        }
+
+        /// <summary>
+        /// The given settings become the alarm settings of the selected organization.
+        /// </summary>
+        public Task SaveOrganizationAlarms(List<Model.AlarmSettings.AlarmSetting> alarms)
+        {
+            return _service.SaveOrganizationAlarms(new SaveOrganizationAlarmsRequest { Alarms = alarms });
+        }
+
         public void Dispose()
         {
             _callbackCancellation?.Cancel();

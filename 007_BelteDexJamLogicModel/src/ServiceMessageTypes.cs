@@ -24,6 +24,12 @@ namespace BelteDex.JamLogic.Model
     public class MailingList
     {
         public int Id { get; set; }
+        public string Name { get; set; }
+
+        /// <summary>
+        /// The e-mail addresses the list sends to.
+        /// </summary>
+        public List<string> Emails { get; set; } = new();
     }
 
     [ProtoContract(ImplicitFields = ImplicitFields.AllPublic)]

@@ -166,7 +166,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentMailingListsEditorWindow(MailingListsArgs args)
         {
-            throw NotInThisCode("MailingListsEditorWindow");
+            return Present<Views.MailingListsEditorWindow>(args);
         }
 
         public IWindow PresentSnmpSecurityWindow(SnmpSecurityArgs args)
@@ -256,7 +256,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentAutomationManagerWindow()
         {
-            throw NotInThisCode("AutomationManagerWindow");
+            return Present<Views.AutomationManagerWindow>();
         }
 
         public IWindow PresentChangePasswordWindow()

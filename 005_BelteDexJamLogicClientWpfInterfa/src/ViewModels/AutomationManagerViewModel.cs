@@ -3,19 +3,26 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reactive;
+using System.Threading.Tasks;
+using DynamicData.Kernel;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Model;
+using BelteDex.JamLogic.Model.Comparer;
 using BelteDex.JamLogic.Model.Constants;
+using BelteDex.JamLogic.Model.Containers;
 using BelteDex.JamLogic.Model.Security.Rights;
+using BelteDex.Utilities;
 using ReactiveUI;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
     /// <summary>
-    /// The automation manager: the alert rules (AlertViewModelBase), the automatic tasks
-    /// (AutomateViewModel) and the advanced push of the selected organisation. The rows report to
-    /// it every device they take or give back under a kind, and it counts the licences in use per
-    /// licence type. The mailing lists are read from the server when the window opens.
+    /// The automation manager: the alert rules (AlertViewModelBase) and the automatic tasks
+    /// (AutomateViewModel) of the selected organisation. The rows report to it every device they
+    /// take or give back under a kind, and it counts the licences in use per licence type. The
+    /// mailing lists, the organisation's alarm settings and the devices are read from the server
+    /// when the window opens; Save writes the alarm settings back and saves each device whose
+    /// automatic tasks a row holds or gave back.
     /// </summary>
     public class AutomationManagerViewModel : ReactiveObject, IViewModel
     {
@@ -24,11 +31,14 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
         public AutomationManagerViewModel()
         {
             IsJlAdmin = JlContext.Client.ClientPermissions.HavePermissions(AdminRights.CATALOG_ADMIN);
-            LoadMailingLists = ReactiveCommand.CreateFromTask(async () =>
+            Load = ReactiveCommand.CreateFromTask(LoadAsync);
+            Save = ReactiveCommand.CreateFromTask(async () =>
             {
-                MailingListList = (await JlContext.Client.GetMailingLists()).ToList();
+                await SaveAsync();
+                Window.Result = true;
             });
-            LoadMailingLists.Execute().Subscribe(_ => { }, JlContext.MessageBox.ShowException);
+            Cancel = ReactiveCommand.Create(() => Window.CloseWindow());
+            Load.Execute().Subscribe(_ => { }, JlContext.MessageBox.ShowException);
         }
 
         public IWindow Window { get; set; }
@@ -50,7 +60,65 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
         /// </summary>
         public Dictionary<LicenseType, int> LicensesInUse { get; } = new Dictionary<LicenseType, int>();
 
-        public ReactiveCommand<Unit, Unit> LoadMailingLists { get; }
+        public ReactiveCommand<Unit, Unit> Load { get; }
+        public ReactiveCommand<Unit, Unit> Save { get; }
+        public ReactiveCommand<Unit, Unit> Cancel { get; }
+
+        /// <summary>
+        /// One alert rule per group of equal alarm settings (AlarmSettingEqualityComparer: alarm
+        /// type, delay, mailing list and the kind's thresholds) with the devices and folders they
+        /// are set on; one automatic task per group of equal tasks (AutomateEqualityComparer) with
+        /// the devices that run it. The devices are read again so their tasks are the server's.
+        /// </summary>
+        private async Task LoadAsync()
+        {
+            MailingListList = (await JlContext.Client.GetMailingLists()).ToList();
+            var alarms = await JlContext.Client.GetOrganizationAlarms();
+            await JlContext.Client.GetContainers(JlContext.Client.Containers.Items.OfType<Device>().Select(t => t.Id).ToList());
+
+            AlertsByType.Clear();
+            foreach (var rule in alarms.GroupBy(t => t, new AlarmSettingEqualityComparer()))
+            {
+                AlertsByType.Add(new AlertViewModelBase(rule.Key, rule.Select(t => t.DeviceId).ToList(), this));
+            }
+
+            AutomatesByType.Clear();
+            var automates = JlContext.Client.Containers.Items.OfType<Device>()
+                .SelectMany(d => (d.Automates ?? new List<Automate>()).Select(a => (Automate: a, DeviceId: d.Id)));
+            foreach (var task in automates.GroupBy(t => t.Automate, t => t.DeviceId, new AutomateEqualityComparer()))
+            {
+                AutomatesByType.Add(new AutomateViewModel(task.Key.Clone(), task.ToList(), this));
+            }
+        }
+
+        /// <summary>
+        /// The organisation's alarm settings become one per rule and device (or folder) it holds;
+        /// each device a task row holds or gave back is saved with the tasks of the rows that hold
+        /// it, each with the message the row chose.
+        /// </summary>
+        private async Task SaveAsync()
+        {
+            await JlContext.Client.SaveOrganizationAlarms(AlertsByType.SelectMany(rule => rule.DeviceIds.Select(entry =>
+            {
+                var alarm = rule.TypedViewModel.Alarm.Clone();
+                alarm.Id = 0;
+                alarm.DeviceId = entry.First;
+                return alarm;
+            })).ToList());
+
+            var deviceIds = AutomatesByType.SelectMany(t => t.DeviceIds.Select(d => d.First).Concat(t.RemovedDeviceIds)).Distinct();
+            foreach (var device in deviceIds.Select(id => JlContext.Client.Containers.Lookup(id).ValueOrDefault()).OfType<Device>().ToList())
+            {
+                var copy = (Device)((ContainerBase)device).Clone();
+                copy.Automates = AutomatesByType.Where(t => t.DeviceIds.Any(d => d.First == device.Id)).Select(t =>
+                {
+                    var automate = t.Automate.Clone();
+                    automate.MessageId = t.SelectedMessage;
+                    return automate;
+                }).ToList();
+                await JlContext.Client.SaveContainer(copy, SaveContainerOptions.SaveContainer);
+            }
+        }
 
         /// <summary>
         /// Takes (or, with release, gives back) one licence per device for the kind named: the

@@ -30,7 +30,6 @@ namespace JamLogicServer
         public Task<GetLibraryByMultipleDimensionsResult> GetLibraryByMultipleDimensions(GetLibraryByMultipleDimensionsRequest request, CallContext context) => throw Unimplemented();
         public Task<GetLibraryByTypeResult> GetLibraryByType(GetLibraryByTypeRequest request, CallContext context) => throw Unimplemented();
         public Task<GetAllLibraryResult> GetAllLibrary(GetAllLibraryRequest request, CallContext context) => throw Unimplemented();
-        public Task SaveMailingLists(SaveMailingListsRequest request, CallContext context) => throw Unimplemented();
         public Task<GetContainersByTypeResult> GetContainersByType(GetContainersByTypeRequest request, CallContext context) => throw Unimplemented();
         public Task<GetContainersByTypeResult> GetContainersByTypeLight(GetContainersByTypeRequest request, CallContext context) => throw Unimplemented();
         public Task<GetDevicesBySerialNumberResult> GetDevicesBySerialNumber(GetDevicesBySerialNumberRequest request, CallContext context) => throw Unimplemented();
@@ -94,8 +93,6 @@ namespace JamLogicServer
         public ValueTask<GridShared.Utility.ItemsDTO<BelteDex.JamLogic.Model.ComponentQuery>> GetComponentsGridBlazor(GetComponentsGridBlazorRequest request, CallContext context) => throw Unimplemented();
         public Task<GetVersionsOfComponentResult> GetVersionsOfComponent(GetVersionsOfComponentRequest request, CallContext context) => throw Unimplemented();
         public Task WriteActionLog(WriteActionLogRequest request, CallContext context) => throw Unimplemented();
-        public Task<GetOrganizationAlarmsResult> GetOrganizationAlarms(CallContext context) => throw Unimplemented();
-        public Task SaveOrganizationAlarms(SaveOrganizationAlarmsRequest request, CallContext context) => throw Unimplemented();
         public Task<GetRegionsResult> GetRegions(CallContext context) => throw Unimplemented();
     }
 }

@@ -37,6 +37,7 @@ namespace JamLogicServer
         public Dictionary<int, List<KeyValuePair<int, SharePermission>>> Shares { get; } = new();
         public List<MailingList> MailingLists { get; } = new();
         public Dictionary<int, string> PusherFirmwareServers { get; } = new();
+        public Dictionary<int, List<BelteDex.JamLogic.Model.AlarmSettings.AlarmSetting>> OrganizationAlarms { get; } = new();
         [JsonProperty("Logs")]
         private readonly List<StoredLog> _logs = new();
         private readonly List<Channel<Callback>> _subscribers = new();
