@@ -278,6 +278,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface
         public static readonly RoutedCommand DevicePositionCommand = new RoutedCommand(nameof(DevicePositionCommand), typeof(MainWindow));
         public static readonly RoutedCommand TldPatternSelectionCommand = new RoutedCommand(nameof(TldPatternSelectionCommand), typeof(MainWindow));
         public static readonly RoutedCommand MaintenanceParametersCommand = new RoutedCommand(nameof(MaintenanceParametersCommand), typeof(MainWindow));
+        public static readonly RoutedCommand ReportEditorCommand = new RoutedCommand(nameof(ReportEditorCommand), typeof(MainWindow));
 
         /// <summary>
         /// The windows of the remaining device commands and of the Device menu, and the device
@@ -312,6 +313,9 @@ namespace BelteDex.JamLogic.Client.WpfInterface
             BindSelected<TldDevice>(TldPatternSelectionCommand, tld => RunAsync(() => SelectTldPattern(tld)));
             BindSelected<VmsDevice>(MaintenanceParametersCommand,
                 device => JlContext.Presenters.PresentMaintenanceParametersWindow(new MaintenanceParametersArgs { Device = device }).ShowModal());
+            BindSelected<WorkzoneDevice>(JamLogicCommands.EditWzdxInfos,
+                device => JlContext.Presenters.EditWzdxInfosWindow(new EditWzdxInfosArgs(device)).ShowModal());
+            BindSelected<ReportSchema>(ReportEditorCommand, schema => RunAsync(() => EditReport(schema)));
 
             BindTask<CommDevice>(JamLogicCommands.GetDeviceStatus, () => new GetStatusTaskParam());
             BindTask<CommDevice>(JamLogicCommands.GetStatus, () => new GetStatusTaskParam());
@@ -400,6 +404,16 @@ namespace BelteDex.JamLogic.Client.WpfInterface
             if (window.ShowModal() != true) return;
             tld.Pattern = ((TldPatternSelectionViewModel)window.GetDataContext()).SelectedPattern;
             await JlContext.Client.SaveContainer(tld, SaveContainerOptions.SaveContainer);
+        }
+
+        /// <summary>
+        /// The report editor on the schema, read again from the server; its Save saves it.
+        /// </summary>
+        private static async Task EditReport(ReportSchema schema)
+        {
+            var window = JlContext.Presenters.PresentReportEditorWindow();
+            await ((ReportEditorViewModel)window.GetDataContext()).Load(schema.Id);
+            window.ShowModal();
         }
 
         /// <summary>

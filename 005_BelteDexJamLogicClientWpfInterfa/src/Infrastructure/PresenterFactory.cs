@@ -356,7 +356,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow PresentReportEditorWindow()
         {
-            throw NotInThisCode("ReportEditorWindow");
+            return Present<Views.ReportEditorWindow>();
         }
 
         public IWindow PresentProgramSchedulerManagerWindow(ProgramSchedulerManagerArgs args)
@@ -456,7 +456,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Infrastructure
 
         public IWindow EditWzdxInfosWindow(EditWzdxInfosArgs args)
         {
-            throw NotInThisCode("EditWzdxInfosWindow");
+            return Present<Views.EditWzdxInfosWindow>(args);
         }
 
         public IWindow PresentWorkzoneHistoryWindow()

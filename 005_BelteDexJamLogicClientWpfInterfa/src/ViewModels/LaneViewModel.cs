@@ -42,9 +42,10 @@ public class LaneViewModel : ReactiveObject
         {
             var restriction = new RestrictionsViewModel(new Restriction());
             RestrictionsList.Add(restriction);
+            Lanes.LaneRestrictionList.Add(restriction.Restriction);
         });
 
-        DeleteRestrictions = ReactiveCommand.Create((RestrictionsViewModel t) => { RestrictionsList.Remove(t); });
+        DeleteRestrictions = ReactiveCommand.Create((RestrictionsViewModel t) => { RestrictionsList.Remove(t); Lanes.LaneRestrictionList.Remove(t.Restriction); });
 
         // The subscriptions start after the initial values are set, so loading a lane does not
         // write anything back to it.
