@@ -11,6 +11,7 @@ using System.Windows.Input;
 using DynamicData;
 using DynamicData.Kernel;
 using GMap.NET;
+using TaskDialogInterop;
 using BelteDex.Utilities;
 using BelteDex.JamLogic.Client.WpfInterface.Behaviors;
 using BelteDex.JamLogic.Client.WpfInterface.Commands;
@@ -90,7 +91,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface
             BindSelected<ContainerBase>(JamLogicCommands.Share,
                 container => JlContext.Presenters.PresentShareEditorWindow(new ShareEditorArgs(new List<ContainerBase> { container })).ShowModal());
             CommandBindings.Add(new CommandBinding(JamLogicCommands.FullMaintenance,
-                (_, _) => ShowMaintenanceReport((Device)Containers.SelectedItem),
+                (_, _) => ShowMaintenanceReport((Device)Containers.SelectedItem, new MaintenanceTaskParam
+                {
+                    ExecutePixelTest = true, ExecuteFansTest = true, ExecuteLightSensorsTest = true,
+                    ExecuteHumiditySensorsTest = true, ExecuteTemperatureSensorsTest = true, ExecutePowerStatusTest = true
+                }),
                 (_, e) => e.CanExecute = Containers.SelectedItem is VmsDevice or TldDevice));
             BindSelected<HarDevice>(JamLogicCommands.ListenHarAudio, _ => ListenHarAudio());
             BindDeviceWindowsAndTasks();
@@ -104,6 +109,30 @@ namespace BelteDex.JamLogic.Client.WpfInterface
             CutBinding.Command = JamLogicCommand.Create(t => t is ContainerBase and not AutoAssignDeviceFolder and not ExternalWorkzoneFolder, _ => { });
             CopyBinding.Command = JamLogicCommand.Create(t => t is ContainerBase and not Folder, _ => { });
             PasteBinding.Command = ContainerDrop.Command = JamLogicCommand.CreateAsync(CanPaste, Paste);
+            // Delete and DeleteFolder relay to one command on the selected container.
+            ContextRelayedCommandBinding.SetRelayedCommand(Containers, JamLogicCommand.Create(
+                t => t is ContainerBase container && JamLogicCommandSet.CanDeleteContainer(container),
+                t => RunAsync(() => DeleteContainer((ContainerBase)t))));
+
+            // The list's context menu: the device commands for a device, with Cut and Copy, which
+            // that list lacks; the folder commands for a folder; the container commands otherwise.
+            var menus = new ContextMenuViewModel();
+            Containers.ContextMenuOpening += (_, _) => Containers.ContextMenu.ItemsSource = Containers.SelectedItem switch
+            {
+                Device => menus.GetContextMenuCommands().Append(ApplicationCommands.Cut).Append(ApplicationCommands.Copy),
+                Folder => menus.GetContextMenuFolderCommands(),
+                _ => menus.GetContextMenuContainerCommands()
+            };
+        }
+
+        /// <summary>
+        /// Deletes the container once the user confirms it; the client drops it from its folder.
+        /// </summary>
+        private static async Task DeleteContainer(ContainerBase container)
+        {
+            if (JlContext.MessageBox.Show(string.Format(LocalizationResource.AreYouSureDelete, container.Name), LocalizationResource.Warning,
+                    TaskDialogCommonButtons.YesNo, TaskDialogIcon.Warning) == TaskDialogSimpleResult.Yes)
+                await JlContext.Client.DeleteContainer(container);
         }
 
         /// <summary>
@@ -175,11 +204,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface
         }
 
         /// <summary>
-        /// Full maintenance: a sign runs all its maintenance tests and its report
-        /// (VmsReportDocument) opens when the result comes back; a traffic light's state report
-        /// (TldReport) opens in the browser.
+        /// Full maintenance (all tests) and the maintenance parameters' run (the chosen tests): a
+        /// sign runs the tests and its report (VmsReportDocument) opens when the result comes back;
+        /// a traffic light's state report (TldReport) opens in the browser.
         /// </summary>
-        private async void ShowMaintenanceReport(Device device)
+        private async void ShowMaintenanceReport(Device device, MaintenanceTaskParam tests)
         {
             try
             {
@@ -192,12 +221,8 @@ namespace BelteDex.JamLogic.Client.WpfInterface
                 var vms = (VmsDevice)device;
                 var result = JlContext.Client.TaskResult.OfType<MaintenanceResult>()
                     .FirstAsync(r => r.DeviceId == vms.Id).Timeout(TimeSpan.FromMinutes(5)).ToTask();
-                await JlContext.Client.LaunchTask(new MaintenanceTaskParam
-                {
-                    DeviceId = vms.Id,
-                    ExecutePixelTest = true, ExecuteFansTest = true, ExecuteLightSensorsTest = true,
-                    ExecuteHumiditySensorsTest = true, ExecuteTemperatureSensorsTest = true, ExecutePowerStatusTest = true
-                });
+                tests.DeviceId = vms.Id;
+                await JlContext.Client.LaunchTask(tests);
                 var maintenance = (await result).Maintenance;
                 new Window
                 {
@@ -310,8 +335,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface
                 device => JlContext.Presenters.PresentProgramSchedulerManagerWindow(new ProgramSchedulerManagerArgs(JlContext.Client.SelectedEnterprise.Id, device)).ShowModal());
             BindSelected<Device>(DevicePositionCommand, device => RunAsync(() => EditDevicePosition(device)));
             BindSelected<TldDevice>(TldPatternSelectionCommand, tld => RunAsync(() => SelectTldPattern(tld)));
-            BindSelected<VmsDevice>(MaintenanceParametersCommand,
-                device => JlContext.Presenters.PresentMaintenanceParametersWindow(new MaintenanceParametersArgs { Device = device }).ShowModal());
+            BindSelected<VmsDevice>(MaintenanceParametersCommand, device =>
+            {
+                var window = JlContext.Presenters.PresentMaintenanceParametersWindow(new MaintenanceParametersArgs { Device = device });
+                if (window.ShowModal() == true)
+                    ShowMaintenanceReport(device, ((MaintenanceParametersViewModel)window.GetDataContext()).Parameters);
+            });
 
             BindTask<CommDevice>(JamLogicCommands.GetDeviceStatus, () => new GetStatusTaskParam());
             BindTask<CommDevice>(JamLogicCommands.GetStatus, () => new GetStatusTaskParam());

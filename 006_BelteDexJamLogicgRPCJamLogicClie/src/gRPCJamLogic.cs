@@ -1,4 +1,5 @@
 using DynamicData;
+using DynamicData.Kernel;
 using Grpc.Core;
 using Grpc.Core.Interceptors;
 using Grpc.Net.Client;
@@ -248,6 +249,21 @@ namespace BelteDex.JamLogic.gRPCJamLogicClient
         public async Task<int> SaveContainer(ContainerBase container, SaveContainerOptions options)
         {
             return (await _service.SaveContainer(new SaveContainerRequest { Container = container, Options = options }))?.Result ?? 0;
+        }
+
+        /// <summary>
+        /// Deletes the container on the server, then drops it from the cache and from its folder's
+        /// children, and saves that folder.
+        /// </summary>
+        public async Task DeleteContainer(ContainerBase container)
+        {
+            await _service.DeleteContainer(new DeleteContainerRequest { ContainerId = container.Id });
+            _containers.RemoveKey(container.Id);
+            if (_containers.Lookup(container.Parent).ValueOrDefault() is Folder folder)
+            {
+                folder.Childs.RemoveAll(t => t.Item2 == container.Id);
+                await SaveContainer(folder, SaveContainerOptions.Full);
+            }
         }
 
         public async Task<LogRow> GetLog(int deviceId, DeviceLogType logType, DateTime date, bool includeLast)

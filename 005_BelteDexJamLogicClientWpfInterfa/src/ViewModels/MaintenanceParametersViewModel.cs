@@ -7,18 +7,15 @@ using ReactiveUI;
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
     /// <summary>
-    /// Chooses the maintenance tests to run; Run launches them as one maintenance task.
+    /// Chooses the maintenance tests to run; Run closes with OK, and the main window launches them
+    /// as one maintenance task and opens its report.
     /// </summary>
     public class MaintenanceParametersViewModel : ReactiveObject, IViewModel
     {
         public MaintenanceParametersViewModel(MaintenanceParametersArgs args)
         {
             Parameters = new MaintenanceTaskParam { DeviceId = args.Device.Id };
-            Run = ReactiveCommand.CreateFromTask(async () =>
-            {
-                await JlContext.Client.LaunchTask(Parameters);
-                Window.Result = true;
-            });
+            Run = ReactiveCommand.Create(() => { Window.Result = true; });
             Cancel = ReactiveCommand.Create(() => Window.CloseWindow());
         }
 

@@ -17,7 +17,6 @@ namespace JamLogicServer
         public Task<GetContainersByTypeEnterpriseWideResult> GetContainersByTypeEnterpriseWide(GetContainersByTypeEnterpriseWideRequest request, CallContext context) => throw Unimplemented();
         public Task<GetContainersChildOfByTypeEnterpriseWideResult> GetContainersChildOfByTypeEnterpriseWide(GetContainersChildOfByTypeEnterpriseWideRequest request, CallContext context) => throw Unimplemented();
         public Task SaveOverride(SaveOverrideRequest request, CallContext context) => throw Unimplemented();
-        public Task DeleteContainer(DeleteContainerRequest request, CallContext context) => throw Unimplemented();
         public Task SaveRelation(SaveRelationRequest request, CallContext context) => throw Unimplemented();
         public Task<SaveLibraryResult> SaveLibrary(SaveLibraryRequest request, CallContext context) => throw Unimplemented();
         public Task ChangeOwnership(ChangeOwnershipRequest request, CallContext context) => throw Unimplemented();

@@ -139,6 +139,17 @@ namespace JamLogicServer
             return Task.FromResult(new SaveContainerResult { Result = request.Container.Id });
         }
 
+        /// <summary>
+        /// Drops the container from the state; the client saves its folder without it.
+        /// </summary>
+        public Task DeleteContainer(DeleteContainerRequest request, CallContext context)
+        {
+            Authenticate(context);
+            lock (_state.Sync)
+                _state.Containers.Remove(request.ContainerId);
+            return Task.CompletedTask;
+        }
+
         public Task SetLogInterval(SetLogIntervalRequest request, CallContext context)
         {
             Authenticate(context);
