@@ -22,8 +22,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
     /// </summary>
     public class ChangeControllerPasswordsViewModel : ReactiveObject, IViewModel, IDisposable
     {
-        private readonly List<Device> _waiting = new List<Device>();
-        private readonly Dictionary<int, Device> _tasks = new Dictionary<int, Device>();
+        private readonly LaunchedTasks<Device> _launched = new LaunchedTasks<Device>();
         private readonly IDisposable _feedbackSubscription;
         private string _adminPass = string.Empty;
         private string _guestPass = string.Empty;
@@ -76,12 +75,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             if (!string.IsNullOrEmpty(WiFiPass)) accounts["wifi"] = WiFiPass;
 
             Results.Clear();
-            _waiting.Clear();
+            _launched.ClearWaiting();
             foreach (var device in Devices.Where(t => t.IsSelected).Select(t => t.Model))
             {
                 var row = ShowResult(device, ScheduledTaskStatus.WaitingToRun, null);
-                // The first feedback of its task can come before the launch returns.
-                _waiting.Add(device);
+                _launched.Launching(device);
                 ScheduledTaskStatus status;
                 try
                 {
@@ -90,7 +88,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 }
                 catch (Exception)
                 {
-                    _waiting.Remove(device);
+                    _launched.Refused(device);
                     status = ScheduledTaskStatus.Faulted;
                 }
 
@@ -101,18 +99,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
         }
 
         /// <summary>
-        /// The first feedback of a task names it the task of the device launched first among those
-        /// still waiting; each feedback of that task then shows on the device's row.
+        /// Each feedback of a device's task shows on the device's row.
         /// </summary>
         private void OnFeedback(TaskFeedback feedback)
         {
-            if (!_tasks.TryGetValue(feedback.TaskId, out var device))
-            {
-                if (_waiting.Count == 0)
-                    return;
-                device = _tasks[feedback.TaskId] = _waiting[0];
-                _waiting.RemoveAt(0);
-            }
+            if (!_launched.TryGetItem(feedback, out var device))
+                return;
             var row = Results.FirstOrDefault(t => t.Device == device);
             if (row != null)
             {

@@ -1,5 +1,7 @@
+using System;
 using System.Reactive;
 using System.Threading.Tasks;
+using DynamicData.Kernel;
 using ReactiveUI;
 using GMap.NET.WindowsPresentation;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
@@ -11,7 +13,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
     /// <summary>
     /// Edits a corridor shown on the map and saves it to the server; a new corridor (no id) is
-    /// saved into the folder of CorridorEditorArgs.Folder.
+    /// saved into the folder of CorridorEditorArgs.Folder, which then lists it among its children.
     /// </summary>
     public class CorridorEditorViewModel : ReactiveObject, IViewModel
     {
@@ -37,9 +39,16 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 
         private async Task OnSave()
         {
-            if (Corridor.Id == 0 && _args.Folder != 0)
+            var isNew = Corridor.Id == 0;
+            if (isNew && _args.Folder != 0)
                 Corridor.Parent = _args.Folder;
             Corridor.Id = await JlContext.Client.SaveContainer(Corridor, SaveContainerOptions.Full);
+            // A new corridor is one of its folder's children from now on.
+            if (isNew && JlContext.Client.Containers.Lookup(Corridor.Parent).ValueOrDefault() is Folder folder)
+            {
+                folder.Childs.Add(Tuple.Create(Corridor.Type, Corridor.Id));
+                await JlContext.Client.SaveContainer(folder, SaveContainerOptions.Full);
+            }
             _args.Corridor = Corridor;
             Window.Result = true;
         }

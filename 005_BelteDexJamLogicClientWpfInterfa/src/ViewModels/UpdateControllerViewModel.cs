@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive;
-using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
-using DynamicData;
 using ReactiveUI;
 using BelteDex.Utilities;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
@@ -13,18 +11,18 @@ using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
 using BelteDex.JamLogic.Model.TaskParams;
-using BelteDex.JamLogic.Model.TaskResults;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
     /// <summary>
     /// Updates the controller firmware of the chosen signs. Each row shows its device's update:
-    /// created once the server accepted the task (faulted when it refused it), then, once a result
-    /// names the device's task, that task's state as its feedback reports it.
+    /// created once the server accepted the task (faulted when it refused it), then its task's
+    /// state as its feedback reports it.
     /// </summary>
     public class UpdateControllerViewModel : ReactiveObject, IViewModel, IDisposable
     {
-        private readonly CompositeDisposable _results = new CompositeDisposable();
+        private readonly LaunchedTasks<UpdateControllerDeviceViewModel> _launched = new LaunchedTasks<UpdateControllerDeviceViewModel>();
+        private readonly IDisposable _feedbackSubscription;
 
         public UpdateControllerViewModel()
         {
@@ -32,7 +30,8 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 .Select(t => new IsSelectedViewModel<UpdateControllerDeviceViewModel>(new UpdateControllerDeviceViewModel(t))).ToList();
             Update = ReactiveCommand.CreateFromTask(ExecuteUpdate);
             Close = ReactiveCommand.Create(() => Window.CloseWindow());
-            _results.Add(RxHelpers.SubscribeEx(JlContext.Client.TaskResult.ObserveOn(JlContext.Scheduler), OnTaskResult));
+            _feedbackSubscription = JlContext.Client.TaskFeedback.Where(t => t.TaskType == TaskType.UpdateVipComponent)
+                .ObserveOn(JlContext.Scheduler).SubscribeEx(OnFeedback);
         }
 
         public IWindow Window { get; set; }
@@ -44,8 +43,10 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 
         private async Task ExecuteUpdate()
         {
+            _launched.ClearWaiting();
             foreach (var row in Devices.Where(t => t.IsSelected).Select(t => t.Model))
             {
+                _launched.Launching(row);
                 ScheduledTaskStatus status;
                 try
                 {
@@ -54,39 +55,42 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 }
                 catch (Exception)
                 {
+                    _launched.Refused(row);
                     status = ScheduledTaskStatus.Faulted;
                 }
 
-                row.UpdateResult(new ScheduledDeviceTaskResults
-                {
-                    DeviceId = row.DeviceId,
-                    TaskType = TaskType.UpdateVipComponent,
-                    TaskResult = status,
-                    UserResult = UserScheduledDeviceTaskStatus.Unknown,
-                    Lastupdate = DateTime.UtcNow
-                });
-                // UpdateResult raises no change of the derived status text.
-                row.RaisePropertyChanged(nameof(row.TaskStatus));
+                // Unless its task's feedback has already reached the row.
+                if (status == ScheduledTaskStatus.Faulted || _launched.IsWaiting(row))
+                    ShowResult(row, new ScheduledDeviceTaskResults
+                    {
+                        DeviceId = row.DeviceId,
+                        TaskType = TaskType.UpdateVipComponent,
+                        TaskResult = status,
+                        UserResult = UserScheduledDeviceTaskStatus.Unknown,
+                        Lastupdate = DateTime.UtcNow
+                    });
             }
         }
 
-        private void OnTaskResult(TaskResult result)
+        /// <summary>
+        /// Each feedback of a device's task shows on the device's row.
+        /// </summary>
+        private void OnFeedback(TaskFeedback feedback)
         {
-            if (result.TaskType != TaskType.UpdateVipComponent)
-                return;
-            var row = Devices.FirstOrDefault(t => t.Model.DeviceId == result.DeviceId)?.Model;
-            if (row == null)
-                return;
-            _results.Add(RxHelpers.SubscribeEx(JlContext.Client.TaskFeedbacks.WatchValue(result.TaskId).ObserveOn(JlContext.Scheduler), feedback =>
-            {
-                row.UpdateResult(TaskOutcome.FromFeedback(feedback, result.DeviceId));
-                row.RaisePropertyChanged(nameof(row.TaskStatus));
-            }));
+            if (_launched.TryGetItem(feedback, out var row))
+                ShowResult(row, TaskOutcome.FromFeedback(feedback, row.DeviceId));
+        }
+
+        private static void ShowResult(UpdateControllerDeviceViewModel row, ScheduledDeviceTaskResults result)
+        {
+            row.UpdateResult(result);
+            // UpdateResult raises no change of the derived status text.
+            row.RaisePropertyChanged(nameof(row.TaskStatus));
         }
 
         public void Dispose()
         {
-            _results.Dispose();
+            _feedbackSubscription.Dispose();
         }
     }
 }
