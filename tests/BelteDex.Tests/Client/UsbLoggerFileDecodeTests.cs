@@ -6,7 +6,7 @@ namespace BelteDex.Tests.Client;
 
 public class UsbLoggerFileDecodeTests
 {
-    private static string Write(byte[] bytes)
+    internal static string Write(byte[] bytes)
     {
         var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".log");
         File.WriteAllBytes(path, bytes);
