@@ -50,13 +50,15 @@ namespace BelteDex.Tests.Grpc
             Assert.Equal("Highway 30", client.Containers.Lookup(id).Value.Name);
         }
 
-        // The call throws if the server refuses it (a request it cannot read, no session).
         [Fact]
         public async Task SetLogIntervalReachesTheServer()
         {
             using var client = await server.Connect();
 
             await client.SetLogInterval(new List<int> { 21, 22 }, TimeSpan.FromMinutes(5));
+
+            Assert.Equal(TimeSpan.FromMinutes(5), server.State.LogIntervals[21]);
+            Assert.Equal(TimeSpan.FromMinutes(5), server.State.LogIntervals[22]);
         }
 
         internal static async Task WaitFor(Func<bool> condition)

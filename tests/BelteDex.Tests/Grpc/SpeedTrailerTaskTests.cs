@@ -13,7 +13,6 @@ namespace BelteDex.Tests.Grpc
         public async Task StatusComesBackAsTheDevicesTaskResult()
         {
             using var client = await server.Connect();
-            await ContainerTests.WaitFor(() => server.State.SubscriberCount == 1);
             var status = client.TaskResult.OfType<GetSpeedTrailerStatusResult>().FirstAsync(t => t.DeviceId == 77)
                 .Timeout(TimeSpan.FromSeconds(10)).ToTask();
 

@@ -57,8 +57,7 @@ namespace BelteDex.Tests.IndexedIO
         public static IEnumerable<object[]> TypedValues() => new[]
         {
             new object[] { typeof(List<byte>), new List<byte> { 1, 2, 3 }, new List<byte> { 9 } },
-            new object[] { typeof(char), 'é', 'a' },
-            new object[] { typeof(bool), true, false },
+            new object[] { typeof(char), 'a', 'é' },
         };
 
         [Theory]

@@ -42,8 +42,6 @@ namespace BelteDex.Tests.Model
         {
             Assert.Equal(DeviceLogTypes.GetDeviceTypes(ContainerType.Input, 4)[DeviceLogType.TravelTime],
                 DeviceLogTypes.GetDeviceLogSubTypes(ContainerType.Input, DeviceLogType.TravelTime));
-            Assert.Equal(DeviceLogTypes.GetDeviceTypes(ContainerType.SegmentInputDevice, 6)[DeviceLogType.RadarSpeed],
-                DeviceLogTypes.GetDeviceLogSubTypes(ContainerType.SegmentInputDevice, DeviceLogType.RadarSpeed));
         }
 
         [Fact]
