@@ -114,12 +114,13 @@ namespace BelteDex.JamLogic.Client.WpfInterface
                 t => t is ContainerBase container && JamLogicCommandSet.CanDeleteContainer(container),
                 t => RunAsync(() => DeleteContainer((ContainerBase)t))));
 
-            // The list's context menu: the device commands for a device, with Cut and Copy, which
-            // that list lacks; the folder commands for a folder; the container commands otherwise.
+            // The list's context menu: the device commands for a device, after Cut and Copy, which
+            // that list lacks (Delete stays last); the folder commands for a folder; the container
+            // commands otherwise.
             var menus = new ContextMenuViewModel();
             Containers.ContextMenuOpening += (_, _) => Containers.ContextMenu.ItemsSource = Containers.SelectedItem switch
             {
-                Device => menus.GetContextMenuCommands().Append(ApplicationCommands.Cut).Append(ApplicationCommands.Copy),
+                Device => menus.GetContextMenuCommands().Prepend(ApplicationCommands.Copy).Prepend(ApplicationCommands.Cut),
                 Folder => menus.GetContextMenuFolderCommands(),
                 _ => menus.GetContextMenuContainerCommands()
             };
