@@ -22,8 +22,8 @@ public class DeleteTests(StandInFixture server)
         Assert.True(JamLogicCommandSet.CanDeleteContainer(folder));
     }
 
-    // A deleted device leaves the server and its folder's children, so the next login has
-    // neither.
+    // A deleted device leaves the client, the server and its folder's children, so the next
+    // login has it nowhere.
     [Fact]
     public async Task DeletedDeviceIsGoneAfterTheNextLogin()
     {
@@ -34,6 +34,7 @@ public class DeleteTests(StandInFixture server)
             await client.DeleteContainer(client.Containers.Lookup(2321).Value);
             Assert.False(client.Containers.Lookup(2321).HasValue);
         }
+        Assert.False(server.State.Containers.ContainsKey(2321));
 
         using var again = await server.Connect();
         Assert.False(again.Containers.Lookup(2321).HasValue);
