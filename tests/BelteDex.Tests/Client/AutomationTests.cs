@@ -1,7 +1,6 @@
 using System.Reactive.Linq;
 using System.Reflection;
 using BelteDex.JamLogic.Client.WpfInterface;
-using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Client.WpfInterface.Services.Interfaces;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
 using BelteDex.JamLogic.Model;
@@ -59,7 +58,7 @@ namespace BelteDex.Tests.Client
 
         private static async Task<AutomationManagerViewModel> OpenAutomationManager()
         {
-            var manager = new AutomationManagerViewModel { Window = Silent.Create<IWindow>() };
+            var manager = new AutomationManagerViewModel { Window = new ResultWindow() };
             await manager.Load.FirstAsync().Timeout(TimeSpan.FromSeconds(30));
             return manager;
         }

@@ -1,6 +1,5 @@
 using System.Reactive.Linq;
 using BelteDex.JamLogic.Client.WpfInterface;
-using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.Model.Constants;
@@ -40,17 +39,6 @@ namespace BelteDex.Tests.Client
 
             Assert.Contains(Explorer(DrivingSide.Right).Items, t => t.Id == 2003);
             Assert.DoesNotContain(Explorer(DrivingSide.Left).Items, t => t.Id == 2003);
-        }
-
-        private class ResultWindow : IWindow
-        {
-            public bool? Result { get; set; }
-            public void CloseWindow() { }
-            public void ShowModeless() { }
-            public void ShowModalWindow() { }
-            public bool? ShowModal() => Result;
-            public bool? ShowFullModal() => Result;
-            public object GetDataContext() => null;
         }
     }
 }

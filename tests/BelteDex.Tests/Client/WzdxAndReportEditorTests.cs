@@ -21,7 +21,7 @@ namespace BelteDex.Tests.Client
         public async Task LanesSavedWithTheWorkZoneAreThereWhenItOpensAgain()
         {
             using var client = await Connect();
-            var window = new Window();
+            var window = new ResultWindow();
             var infos = new EditWzdxInfosViewModel(new EditWzdxInfosArgs(WorkZone(client))) { Window = window };
             Assert.Equal(2, infos.Infos.Lanes.Count);
             Assert.Equal(WorkTypeName.Maintenance, infos.Infos.TypesOfWork.Single().WorkTypeName);
@@ -71,17 +71,6 @@ namespace BelteDex.Tests.Client
         private static WorkzoneDevice WorkZone(gRPCJamLogic client)
         {
             return (WorkzoneDevice)client.Containers.Lookup(2200).Value;
-        }
-
-        private sealed class Window : IWindow
-        {
-            public bool? Result { get; set; }
-            public void CloseWindow() { }
-            public void ShowModeless() { }
-            public void ShowModalWindow() { }
-            public bool? ShowModal() => Result;
-            public bool? ShowFullModal() => Result;
-            public object GetDataContext() => null;
         }
     }
 }
