@@ -265,7 +265,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface
         }
 
         /// <summary>
-        /// Edits the week of a schedule and saves it on OK; the pickers of its programs open in the
+        /// Edits the week of a copy of the schedule and saves it on OK; the pickers of its programs open in the
         /// schedule's folder. A server action schedule holds workflow programs; a sign's schedule
         /// (messages) or a traffic light's (phase plans) is edited for a device picked first, whose
         /// template or intersection its programs take.
@@ -274,6 +274,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface
         {
             try
             {
+                schedule = schedule.Clone();
                 var args = new ScheduleEditorArgs { Folder = schedule.Parent };
                 if (schedule is ServerActionSchedule)
                     args.ServerActionType = ServerActionScheduleType.ActivateWorkflow;

@@ -5,19 +5,20 @@ using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
+using BelteDex.Utilities;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
     /// <summary>
     /// Edits a smart work zone folder (its alarms and traffic thresholds) and its workflow, then
-    /// saves both to the server. The window edits the objects of ConfigureSwzArgs in place.
+    /// saves both to the server. The window edits copies of the objects of ConfigureSwzArgs.
     /// </summary>
     public class ConfigureSwzViewModel : ReactiveObject, IViewModel
     {
         public ConfigureSwzViewModel(ConfigureSwzArgs args)
         {
-            Folder = args.Folder;
-            Workflow = args.Workflow;
+            Folder = args.Folder.Clone();
+            Workflow = args.Workflow.Clone();
             Save = ReactiveCommand.CreateFromTask(OnSave);
             Cancel = ReactiveCommand.Create(() => { Window.Result = false; });
         }

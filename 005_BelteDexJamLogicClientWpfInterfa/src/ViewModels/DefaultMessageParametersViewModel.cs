@@ -6,6 +6,7 @@ using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Containers;
 using BelteDex.JamLogic.Model.TaskParams;
 using BelteDex.JamLogic.Model.TaskResults;
+using BelteDex.Utilities;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
@@ -21,7 +22,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
         public DefaultMessageParametersViewModel(DefaultMessageParametersArgs args)
             : base(args.Device)
         {
-            _multiParameters = (args.Device as VmsDevice)?.MultiParameters ?? new MultiParameters();
+            _multiParameters = (args.Device as VmsDevice)?.MultiParameters.Clone() ?? new MultiParameters();
             var notBusy = this.WhenAnyValue(t => t.IsBusy).Select(t => !t);
             Receive = ReactiveCommand.CreateFromTask(() => Launch(new GetDefaultMessageParametersTaskParam()), notBusy);
             Send = ReactiveCommand.CreateFromTask(() => Launch(new SetDefaultMessageParametersTaskParam { MultiParameters = MultiParameters }), notBusy);

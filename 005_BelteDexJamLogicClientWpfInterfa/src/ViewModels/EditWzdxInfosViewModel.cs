@@ -4,18 +4,19 @@ using ReactiveUI;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Client.WpfInterface.ViewModels.Arguments;
 using BelteDex.JamLogic.Model.Constants;
+using BelteDex.Utilities;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
     /// <summary>
-    /// The WZDx information window of a work zone: edited in EditWzdxInfosControlViewModel and
+    /// The WZDx information window of a work zone: a copy edited in EditWzdxInfosControlViewModel and
     /// saved with the work zone, its activities being relations of the container.
     /// </summary>
     public class EditWzdxInfosViewModel : ReactiveObject, IViewModel
     {
         public EditWzdxInfosViewModel(EditWzdxInfosArgs args)
         {
-            Infos = JlContext.ViewModels.CreateEditWzdxInfosControlViewModel(args);
+            Infos = JlContext.ViewModels.CreateEditWzdxInfosControlViewModel(new EditWzdxInfosArgs(args.Device.Clone()));
             Save = ReactiveCommand.CreateFromTask(OnSave);
             Cancel = ReactiveCommand.Create(() => { Window.Result = false; });
         }

@@ -13,7 +13,8 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
     /// <summary>
     /// Opens a container of ExplorerArgs.VisibleType among those the client holds. It browses the
     /// folders from ExplorerArgs.Folder (the roots when the client holds no such folder): a folder
-    /// shows its sub-folders and its containers of that type, with FilterPhasePlan only the phase
+    /// shows its sub-folders and its containers of that type, the roots their folders only, as a
+    /// caller needs the folder of the container chosen; with FilterPhasePlan only the phase
     /// plans of PtssPattern and DrivingSide. OK hands the chosen container back in SelectedFile and
     /// the folder shown in SelectedFolder.
     /// </summary>
@@ -77,7 +78,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             CurrentFolder = folder;
             Selected = null;
             Items.Clear();
-            foreach (var item in JlContext.Client.Containers.Items.Where(t => t.Parent == (folder?.Id ?? 0) && (t is Folder || Shows(t)))
+            foreach (var item in JlContext.Client.Containers.Items.Where(t => t.Parent == (folder?.Id ?? 0) && (t is Folder || folder != null && Shows(t)))
                          .OrderBy(t => t is Folder ? 0 : 1).ThenBy(t => t.Name))
                 Items.Add(item);
         }

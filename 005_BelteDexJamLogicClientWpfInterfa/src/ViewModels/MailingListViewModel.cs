@@ -27,7 +27,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 _emails.Add(new EMailViewModel(this, email));
             }
 
-            AddEmail = ReactiveCommand.Create(() => _emails.Add(new EMailViewModel(this)));
+            AddEmail = ReactiveCommand.Create(() => _emails.Add(new EMailViewModel(this, string.Empty)));
             RemoveEmail = ReactiveCommand.Create(() => { _emails.Remove(Emails.CurrentItem as EMailViewModel); });
         }
 

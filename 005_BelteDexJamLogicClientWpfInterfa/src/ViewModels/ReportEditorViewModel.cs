@@ -6,13 +6,14 @@ using System.Threading.Tasks;
 using BelteDex.JamLogic.Client.WpfInterface.Infrastructure;
 using BelteDex.JamLogic.Model.Constants;
 using BelteDex.JamLogic.Model.Containers;
+using BelteDex.Utilities;
 using ReactiveUI;
 
 namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 {
     /// <summary>
     /// The report editor: the title columns (the row keys: device, organisation, time) and the
-    /// data columns of a report schema, read from the server by Load and saved back to it. A data
+    /// data columns of a copy of a report schema, read from the server by Load and saved back to it. A data
     /// column reads TitleColumns to link its time to a time title column.
     /// </summary>
     public class ReportEditorViewModel : ReactiveObject, IViewModel
@@ -47,7 +48,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
         public async Task Load(int schemaId)
         {
             await JlContext.Client.GetContainers(new List<int> { schemaId });
-            Schema = (ReportSchema)JlContext.Client.Containers.Lookup(schemaId).Value;
+            Schema = ((ReportSchema)JlContext.Client.Containers.Lookup(schemaId).Value).Clone();
             foreach (var column in Schema.TitleColumns)
                 TitleColumns.Add(new ReportTitleColumnModel(this, column));
             foreach (var column in Schema.DataColumns)

@@ -40,5 +40,21 @@ namespace BelteDex.Tests.Client
             Assert.Contains(Explorer(DrivingSide.Right).Items, t => t.Id == 2003);
             Assert.DoesNotContain(Explorer(DrivingSide.Left).Items, t => t.Id == 2003);
         }
+
+        // At the roots the explorer offers folders only, as its callers read the folder of the
+        // container chosen: a message saved with no folder is not offered there.
+        [Fact]
+        public async Task AtTheRootsNoContainerIsOffered()
+        {
+            using var client = JlContext.Client = await server.Connect();
+            var message = new Message { Name = "No folder" };
+            message.Id = await client.SaveContainer(message, SaveContainerOptions.Full);
+            await client.GetContainers(new List<int> { message.Id });
+            var explorer = new ExplorerViewModel(new ExplorerArgs(ExplorerWindowMode.Open, ContainerType.Message, ContainerType.Unknown));
+            await client.DeleteContainer(message);
+
+            Assert.Contains(explorer.Items, t => t.Id == 100);
+            Assert.All(explorer.Items, t => Assert.IsAssignableFrom<Folder>(t));
+        }
     }
 }

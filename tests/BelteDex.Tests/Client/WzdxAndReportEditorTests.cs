@@ -37,6 +37,20 @@ namespace BelteDex.Tests.Client
             Assert.Single(again.Infos.Lanes[1].RestrictionsList);
         }
 
+        // Cancel leaves the cached work zone as it was: the window edits a copy.
+        [Fact]
+        public async Task CancelLeavesTheCachedWorkZoneAsItWas()
+        {
+            using var client = await Connect();
+            var status = WorkZone(client).WzActivity.LaneList[0].LaneStatus;
+            var infos = new EditWzdxInfosViewModel(new EditWzdxInfosArgs(WorkZone(client))) { Window = new ResultWindow() };
+
+            infos.Infos.Lanes[0].LaneStatus = status == LaneStatus.Closed ? LaneStatus.Open : LaneStatus.Closed;
+            await infos.Cancel.Execute();
+
+            Assert.Equal(status, WorkZone(client).WzActivity.LaneList[0].LaneStatus);
+        }
+
         // The report editor's column models hold WPF types (ReportFilterModel's Visibility), so
         // this goes through what its Load and Save do: the schema read with GetContainers, a
         // column's data source replaced as a change of source type does, and SaveContainer.
