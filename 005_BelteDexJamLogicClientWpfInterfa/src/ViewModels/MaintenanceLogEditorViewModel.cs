@@ -14,21 +14,14 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
     /// Edits the maintenance logs of one device within a date range: Load reads them, rows are
     /// edited or added in the grid, Save sends them and shows what the server stored.
     /// </summary>
-    public class MaintenanceLogEditorViewModel : ReactiveObject, IViewModel
+    public class MaintenanceLogEditorViewModel : MaintenanceLogFilterViewModel, IViewModel
     {
-        private DateTime? _startDate = DateTime.Today.AddMonths(-1);
-        private DateTime? _endDate = DateTime.Now;
-        private string _searchPattern;
-
         public MaintenanceLogEditorViewModel(MaintenanceLogEditorArgs args)
         {
             Device = args.Device;
             Load = ReactiveCommand.CreateFromTask(async () =>
             {
-                var logs = await JlContext.Client.GetMaintenanceLogs(new[] { Device.Id },
-                    StartDate ?? DateTime.MinValue, EndDate ?? DateTime.MaxValue,
-                    string.IsNullOrWhiteSpace(SearchPattern) ? null : SearchPattern);
-                Replace(logs);
+                Replace(await ReadLogs(new[] { Device.Id }));
             });
             Save = ReactiveCommand.CreateFromTask(async () =>
             {
@@ -47,24 +40,6 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
         public Device Device { get; }
 
         public ObservableCollection<MaintenanceLog> Logs { get; } = new ObservableCollection<MaintenanceLog>();
-
-        public DateTime? StartDate
-        {
-            get => _startDate;
-            set => this.RaiseAndSetIfChanged(ref _startDate, value);
-        }
-
-        public DateTime? EndDate
-        {
-            get => _endDate;
-            set => this.RaiseAndSetIfChanged(ref _endDate, value);
-        }
-
-        public string SearchPattern
-        {
-            get => _searchPattern;
-            set => this.RaiseAndSetIfChanged(ref _searchPattern, value);
-        }
 
         public ReactiveCommand<Unit, Unit> Load { get; }
         public ReactiveCommand<Unit, Unit> Save { get; }

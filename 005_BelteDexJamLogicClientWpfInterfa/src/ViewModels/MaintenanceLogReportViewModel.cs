@@ -15,20 +15,14 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
     /// <summary>
     /// The maintenance logs of the selected devices within a date range; Export writes them as CSV.
     /// </summary>
-    public class MaintenanceLogReportViewModel : ReactiveObject, IViewModel
+    public class MaintenanceLogReportViewModel : MaintenanceLogFilterViewModel, IViewModel
     {
-        private DateTime? _startDate = DateTime.Today.AddMonths(-1);
-        private DateTime? _endDate = DateTime.Now;
-        private string _searchPattern;
-
         public MaintenanceLogReportViewModel(MaintenanceLogReportArgs args)
         {
             Devices = args.SelectedDevices ?? new List<Device>();
             Generate = ReactiveCommand.CreateFromTask(async () =>
             {
-                var logs = await JlContext.Client.GetMaintenanceLogs(Devices.Select(d => d.Id).ToList(),
-                    StartDate ?? DateTime.MinValue, EndDate ?? DateTime.MaxValue,
-                    string.IsNullOrWhiteSpace(SearchPattern) ? null : SearchPattern);
+                var logs = await ReadLogs(Devices.Select(d => d.Id).ToList());
                 Rows.Clear();
                 foreach (var log in logs.OrderBy(t => t.Date))
                 {
@@ -51,24 +45,6 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
         public List<Device> Devices { get; }
 
         public ObservableCollection<Row> Rows { get; } = new ObservableCollection<Row>();
-
-        public DateTime? StartDate
-        {
-            get => _startDate;
-            set => this.RaiseAndSetIfChanged(ref _startDate, value);
-        }
-
-        public DateTime? EndDate
-        {
-            get => _endDate;
-            set => this.RaiseAndSetIfChanged(ref _endDate, value);
-        }
-
-        public string SearchPattern
-        {
-            get => _searchPattern;
-            set => this.RaiseAndSetIfChanged(ref _searchPattern, value);
-        }
 
         public ReactiveCommand<Unit, Unit> Generate { get; }
         public ReactiveCommand<Unit, Unit> Export { get; }
