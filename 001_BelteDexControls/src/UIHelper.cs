@@ -109,9 +109,14 @@ namespace BelteDex.Controls
 
       public static bool TreeViewSelectNoExpandAndBringIntoViewRecursive(TreeView treeView, ItemCollection items, object itemToSelect)
       {
+         return TreeViewSelectNoExpandAndBringIntoViewRecursive(treeView, treeView, items, itemToSelect);
+      }
+
+      private static bool TreeViewSelectNoExpandAndBringIntoViewRecursive(TreeView treeView, ItemsControl owner, ItemCollection items, object itemToSelect)
+      {
          foreach (var item in items)
          {
-            var tvItem = treeView.ItemContainerGenerator.ContainerFromItem(item) as TreeViewItem;
+            var tvItem = owner.ItemContainerGenerator.ContainerFromItem(item) as TreeViewItem;
             // A missing container ends the whole search with false, not just this branch.
             if (tvItem == null)
                return false;
@@ -128,7 +133,7 @@ namespace BelteDex.Controls
             {
                if (tvItem.Items.Count > 0)
                {
-                  bool result = TreeViewSelectNoExpandAndBringIntoViewRecursive(treeView, tvItem.Items, itemToSelect);
+                  bool result = TreeViewSelectNoExpandAndBringIntoViewRecursive(treeView, tvItem, tvItem.Items, itemToSelect);
                   if (result)
                      return true;
                }
@@ -375,8 +380,8 @@ namespace BelteDex.Controls
                   column++;
                }
             }
-            window.Left = column * width;
-            window.Top = row * height;
+            window.Left = column * width + screen.WorkingArea.Left;
+            window.Top = row * height + screen.WorkingArea.Top;
             window.Width = width;
             window.Height = height;
          }
@@ -424,8 +429,8 @@ namespace BelteDex.Controls
                row = 0;
             }
 
-            window.Left = column * offset;
-            window.Top = row * offset;
+            window.Left = column * offset + screen.WorkingArea.Left;
+            window.Top = row * offset + screen.WorkingArea.Top;
             window.Width = windowWidth;
             window.Height = windowHeight;
          }
