@@ -15,7 +15,7 @@ namespace BelteDex.IndexedIO.Adapters
 
 			System.Version ver = (System.Version)o;
 
-            // This order must match Read, whose constructor arguments are evaluated left to right:
+            // This order must match the order in which Read reads the fields:
             // Major, Minor, Build, Revision.
             w.Write(ver.Major);
             w.Write(ver.Minor);
@@ -25,7 +25,19 @@ namespace BelteDex.IndexedIO.Adapters
 
 		public object Read(BinaryReader r)
 		{
-			return new System.Version(r.ReadInt32(), r.ReadInt32(), r.ReadInt32(), r.ReadInt32());
+			int major = r.ReadInt32();
+			int minor = r.ReadInt32();
+			int build = r.ReadInt32();
+			int revision = r.ReadInt32();
+			if(build < 0)
+			{
+				return new System.Version(major, minor);
+			}
+			if(revision < 0)
+			{
+				return new System.Version(major, minor, build);
+			}
+			return new System.Version(major, minor, build, revision);
 		}
 
 		public int GetLength(object o)
