@@ -35,6 +35,8 @@ namespace BelteDex.IndexedIO
                 throw new InvalidOperationException("Cannot initialize with an empty file name!");
             }
 
+            try
+            {
             // Drops the old maps so that a reload starts empty.
             Uninitialize();
             using (FileStream tempStream = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.Read
@@ -62,7 +64,11 @@ namespace BelteDex.IndexedIO
                         AvailableIndices.Add(new FixedLenDataIndex(hash, index, position));
                 }
             }
-            _rwl.ReleaseWriterLock();
+            }
+            finally
+            {
+                _rwl.ReleaseWriterLock();
+            }
         }
 
         /// <summary>
@@ -73,6 +79,13 @@ namespace BelteDex.IndexedIO
         {
             bool added = false;
             _rwl.AcquireWriterLock(-1);
+            try
+            {
+            // A value longer than MaxLength would spill into the next slot, so its old slot is
+            // freed and it is appended, as a free slot is too short too.
+            bool tooLong = Adapter.GetLength(o) > MaxLength;
+            if (tooLong && Indices.ContainsKey(hash))
+                Remove(hash);
             using (FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.ReadWrite))
             {
                 FixedLenDataIndex index;
@@ -83,7 +96,7 @@ namespace BelteDex.IndexedIO
                 }
                 else
                 {
-                    if (AvailableIndices.Count > 0)
+                    if (AvailableIndices.Count > 0 && !tooLong)
                     {
                         // A reused slot keeps its data offset; only the hash in its .idx entry is
                         // rewritten, because the offset is already on disk.
@@ -134,7 +147,11 @@ namespace BelteDex.IndexedIO
                         w.Write((byte)0);
                 }
             }
-            _rwl.ReleaseWriterLock();
+            }
+            finally
+            {
+                _rwl.ReleaseWriterLock();
+            }
         }
 
         /// <summary>
@@ -144,6 +161,8 @@ namespace BelteDex.IndexedIO
         {
             object o = null;
             _rwl.AcquireReaderLock(-1);
+            try
+            {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
@@ -155,7 +174,11 @@ namespace BelteDex.IndexedIO
                     r.Close();
                 }
             }
-            _rwl.ReleaseReaderLock();
+            }
+            finally
+            {
+                _rwl.ReleaseReaderLock();
+            }
             return o;
         }
 
@@ -166,6 +189,8 @@ namespace BelteDex.IndexedIO
         public override void Remove(int hash)
         {
             _rwl.AcquireWriterLock(-1);
+            try
+            {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
@@ -181,7 +206,11 @@ namespace BelteDex.IndexedIO
                 index.Hash = -1;
                 AvailableIndices.Add(index);
             }
-            _rwl.ReleaseWriterLock();
+            }
+            finally
+            {
+                _rwl.ReleaseWriterLock();
+            }
         }
     }
 }
