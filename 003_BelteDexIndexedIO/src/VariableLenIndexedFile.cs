@@ -31,8 +31,11 @@ namespace BelteDex.IndexedIO
                 throw new InvalidOperationException("Cannot initialize with an empty file name!");
             }
 
+            FileStream tempStream = null;
+            try
+            {
             Uninitialize();
-            FileStream tempStream = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.Read
+            tempStream = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.Read
                                               , FileShare.Read);
 
             int size = VariableLenDataIndex.GetVariableLenDataIndexLen();
@@ -56,7 +59,12 @@ namespace BelteDex.IndexedIO
                     AvailableIndices.Add (new VariableLenDataIndex (hash, index, position, lenght + fragmentation, 0));
             }
             r.Close();
-            _rwl.ReleaseWriterLock();
+            }
+            finally
+            {
+                if (tempStream != null) tempStream.Close();
+                _rwl.ReleaseWriterLock();
+            }
         }
 
         public override void Write(int hash, object o)
@@ -64,8 +72,12 @@ namespace BelteDex.IndexedIO
             VariableLenDataIndex index = null;
             bool added = false;
             _rwl.AcquireWriterLock(-1);
-            FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.ReadWrite);
-            FileStream tempStreamIndx = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            FileStream tempStream = null;
+            FileStream tempStreamIndx = null;
+            try
+            {
+            tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            tempStreamIndx = File.Open(FileName + ".idx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
             // This is the adapter's length, the number of bytes it writes after any count prefix.
             int size = Adapter.GetLength(o);
 
@@ -80,7 +92,6 @@ namespace BelteDex.IndexedIO
                     tempStreamIndx.Close();
                     Remove(hash);
                     Write(hash, o);
-                    _rwl.ReleaseWriterLock();
                     return;
                 }
                 tempStream.Seek(index.Index, SeekOrigin.Begin);
@@ -150,20 +161,26 @@ namespace BelteDex.IndexedIO
             BinaryWriter w = new BinaryWriter(tempStream);
             Adapter.Write(w, o);
             w.Close();
-
-            tempStream.Close();
-            tempStreamIndx.Close();
-            _rwl.ReleaseWriterLock();
+            }
+            finally
+            {
+                if (tempStream != null) tempStream.Close();
+                if (tempStreamIndx != null) tempStreamIndx.Close();
+                _rwl.ReleaseWriterLock();
+            }
         }
 
         public override object Read(int hash)
         {
             object o = null;
+            FileStream tempStream = null;
             _rwl.AcquireReaderLock(-1);
+            try
+            {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
-                FileStream tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.Read
+                tempStream = File.Open(FileName + ".bin", FileMode.OpenOrCreate, FileAccess.Read
                                                  , FileShare.Read);
 
                 tempStream.Seek(index.Index, SeekOrigin.Begin);
@@ -171,7 +188,12 @@ namespace BelteDex.IndexedIO
                 o = Adapter.Read(r);
                 r.Close();
             }
-            _rwl.ReleaseReaderLock();
+            }
+            finally
+            {
+                if (tempStream != null) tempStream.Close();
+                _rwl.ReleaseReaderLock();
+            }
             return o;
         }
 
@@ -182,6 +204,8 @@ namespace BelteDex.IndexedIO
         public override void Remove(int hash)
         {
             _rwl.AcquireWriterLock(-1);
+            try
+            {
             if (Indices.ContainsKey(hash))
             {
                 FixedLenDataIndex index = Indices[hash];
@@ -196,7 +220,11 @@ namespace BelteDex.IndexedIO
                 index.Hash = -1;
                 AvailableIndices.Add(index);
             }
-            _rwl.ReleaseWriterLock();
+            }
+            finally
+            {
+                _rwl.ReleaseWriterLock();
+            }
         }
     }
 }
