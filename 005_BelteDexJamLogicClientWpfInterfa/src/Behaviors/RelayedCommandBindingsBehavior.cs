@@ -10,7 +10,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Behaviors
     {
         // Using a DependencyProperty as the backing store for InputBindings.  This enables animation, styling, binding, etc...
         public static readonly DependencyProperty InputBindingsProperty =
-            DependencyProperty.Register("InputBindings", typeof(InputBindingCollection), typeof(RelayedCommandBindingsBehavior), new UIPropertyMetadata(new InputBindingCollection()));
+            DependencyProperty.Register("InputBindings", typeof(InputBindingCollection), typeof(RelayedCommandBindingsBehavior), new UIPropertyMetadata(null));
 
         public InputBindingCollection InputBindings
         {
@@ -20,12 +20,18 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Behaviors
 
         // Using a DependencyProperty as the backing store for CommandBindings.  This enables animation, styling, binding, etc...
         public static readonly DependencyProperty CommandBindingsProperty =
-            DependencyProperty.Register("CommandBindings", typeof(RelayedCommandBindingCollection), typeof(RelayedCommandBindingsBehavior), new UIPropertyMetadata(new RelayedCommandBindingCollection()));
+            DependencyProperty.Register("CommandBindings", typeof(RelayedCommandBindingCollection), typeof(RelayedCommandBindingsBehavior), new UIPropertyMetadata(null));
 
         public RelayedCommandBindingCollection CommandBindings
         {
             get { return (RelayedCommandBindingCollection)GetValue(CommandBindingsProperty); }
             set { SetValue(CommandBindingsProperty, value); }
+        }
+
+        public RelayedCommandBindingsBehavior()
+        {
+            SetValue(InputBindingsProperty, new InputBindingCollection());
+            SetValue(CommandBindingsProperty, new RelayedCommandBindingCollection());
         }
 
         #region Helper Methods
