@@ -46,7 +46,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 // Collapsed count as false.
                 object testO = o;
                 //unwrap visibility
-                if (o.GetType() == typeof(Visibility))
+                if (o is Visibility)
                 {
                     testO = (Visibility)o == Visibility.Visible;
                 }
