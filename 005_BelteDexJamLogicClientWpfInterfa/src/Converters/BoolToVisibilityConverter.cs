@@ -44,7 +44,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             {
                 object testO = o;
                 //unwrap visibility
-                if (o.GetType() == typeof(Visibility))
+                if (o is Visibility)
                 {
                     // Hidden and Collapsed inputs both count as false.
                     testO = (Visibility)o == Visibility.Visible;
