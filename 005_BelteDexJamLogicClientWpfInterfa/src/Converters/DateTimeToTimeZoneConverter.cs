@@ -76,7 +76,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 }
                 else
                 {
-                    dateVal = dateVal.ToLocalTime();
+                    dateVal = dateVal.ToUniversalTime();
                 }
                 return dateVal;
             }
