@@ -80,7 +80,7 @@ public class LaneValueConverter : IValueConverter
             returnValue = rawLanes.Cast<object>()
                 .Select(System.Convert.ToByte)
                 .Where(theValue => theValue > 0)
-                .Aggregate(returnValue, (current, theValue) => current | System.Convert.ToUInt64(1 << theValue - 1));
+                .Aggregate(returnValue, (current, theValue) => current | (1UL << (theValue - 1)));
         }
 
         return returnValue;
