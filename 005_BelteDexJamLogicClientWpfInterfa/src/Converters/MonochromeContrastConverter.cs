@@ -37,6 +37,8 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				rgbGroup.Add(color.Color.B);
 			}
 
+			if (rgbGroup.Count == 0) return null;
+
 			// The mean of all R, G and B channels decides contrast. Above 127 counts as light and
 			// gets black text, otherwise white. Example: yellow (255,255,0) averages 170, giving
 			// black. Every gradient stop weighs equally.
