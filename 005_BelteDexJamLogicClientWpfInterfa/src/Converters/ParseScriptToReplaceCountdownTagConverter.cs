@@ -35,13 +35,13 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 				if (seconds < 0xFFFF)
 				{
 					//Days 53
-					tagValue = String.Format("{0:d2}", seconds / 1440 - 1);
+					tagValue = String.Format("{0:d2}", Math.Max(0, seconds / 1440 - 1));
 					scriptTextStr = scriptTextStr.Replace("[f53,2]", tagValue);
 					//Hours 54
-					tagValue = String.Format("{0:d2}", (seconds % 1440) / 60 - 1);
+					tagValue = String.Format("{0:d2}", Math.Max(0, (seconds % 1440) / 60 - 1));
 					scriptTextStr = scriptTextStr.Replace("[f54,2]", tagValue);
 					//Minutes 55
-					tagValue = String.Format("{0:d2}", (seconds % 60) - 1);
+					tagValue = String.Format("{0:d2}", Math.Max(0, (seconds % 60) - 1));
 					scriptTextStr = scriptTextStr.Replace("[f55,2]", tagValue);
 					//Seconds 56
 					scriptTextStr = scriptTextStr.Replace("[f56,2]", "00");
