@@ -1,7 +1,7 @@
 // Plain stand-in for the TaskDialogInterop package (not served): only the members this repository
 // calls (005 MessageBoxService and the view models that read its results). Messages with common
 // buttons go through the WPF MessageBox; a dialog with custom buttons is a small WPF window with
-// one button per label, whose index comes back in CommandButtonResult.
+// one button per label, whose index comes back in CustomButtonResult.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -42,15 +42,15 @@ public class TaskDialogOptions
 
 public class TaskDialogResult
 {
-    public TaskDialogResult(int? commandButtonResult)
+    public TaskDialogResult(int? customButtonResult)
     {
-        CommandButtonResult = commandButtonResult;
+        CustomButtonResult = customButtonResult;
     }
 
     /// <summary>
     /// Index of the clicked custom button; null when the dialog was cancelled.
     /// </summary>
-    public int? CommandButtonResult { get; }
+    public int? CustomButtonResult { get; }
 }
 
 public static class TaskDialog

@@ -269,9 +269,9 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Services
 			// mapped back to the matching choice.
 			string result = string.Empty;
 
-			if (dialogResult.CommandButtonResult.HasValue)
+			if (dialogResult.CustomButtonResult.HasValue)
 			{
-				result = choices.ElementAt(dialogResult.CommandButtonResult.Value);
+				result = choices.ElementAt(dialogResult.CustomButtonResult.Value);
 			}
 
 			return result;
