@@ -255,10 +255,9 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                     return;
                 }
 
-                // Type already holds the new value here, so this branch runs only when switching
-                // to WorkerPresence. The device list is emptied before that kind's branch below
-                // refills it.
-                if (Type == AlarmType.WorkerPresence)
+                // Single is still set from the outgoing WorkerPresence kind here, so this branch
+                // runs when switching away from it. The placeholder device list is emptied.
+                if (Single)
                 {
                     Single = false;
                     DeviceIds = new ObservableCollection<Triplet<int, bool, bool>>();
