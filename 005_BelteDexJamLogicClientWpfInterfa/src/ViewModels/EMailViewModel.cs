@@ -52,7 +52,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             // checked counts itself; exactly one match means no duplicate.
             var count = ((System.Windows.Data.CollectionView)_parentList.Emails).SourceCollection
                 .OfType<EMailViewModel>()
-                .Count(t => t.Email!.ToUpper() == value.ToUpper());
+                .Count(t => t.Email?.ToUpper() == value.ToUpper());
             return count == 1;
         }
     }
