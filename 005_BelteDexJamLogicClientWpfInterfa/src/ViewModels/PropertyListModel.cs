@@ -42,6 +42,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                     Child = null;
                     IsArray = false;
                 }
+                else if (t.Second.IsArray && t.Second.GetElementType() != null)
+                {
+                    IsArray = true;
+                    Child = new PropertyListModel(t.Second.GetElementType());
+                }
                 else if (typeof(IEnumerable).IsAssignableFrom(t.Second) && t.Second.GetGenericArguments().Count() == 1 && t.Second.GetGenericArguments().SingleOrDefault() != null)
                 {
                     IsArray = true;
