@@ -241,7 +241,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
         /// </summary>
         protected void AssignExistingColumn(ReportColumnBase column)
         {
-            Type = column.Data.Type;
+            Type = column.Data != null ? column.Data.Type : Type;
             GroupingType = column.Grouping != null ? column.Grouping.Type : ReportGroupingType.None;
             // From here on, changes to Type or GroupingType write through to this column.
             Column = column;
