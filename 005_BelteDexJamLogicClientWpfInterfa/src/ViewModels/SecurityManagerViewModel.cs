@@ -472,7 +472,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 
                 var selectedEnterprise = userViewModel.Enterprises.FirstOrDefault(t => t.Name == (string)consumerViewModel.SelectedObject);
                 userViewModel.DefaultFkEnterprise = selectedEnterprise?.Id;
-                userViewModel.DefaultEnterpriseName = selectedEnterprise?.Name;
+                userViewModel.DefaultEnterpriseName = selectedEnterprise?.Name ?? string.Empty;
             }
         }
 
@@ -575,21 +575,24 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                         }
                     }
 
-                    // The options dialog saves at once, so the whole screen, including unrelated
-                    // pending edits, is written and rebuilt.
-                    await ExecuteSave();
+                    // When everything is valid, the options dialog saves at once, so the whole
+                    // screen, including unrelated pending edits, is written and rebuilt.
+                    if (IsValid)
+                    {
+                        await ExecuteSave();
+                    }
                 }
             }
         }
 
         private async Task ExecuteSave()
         {
-            // Only dirty rows are sent. The DTOs are built before Busy is set, from the views, so
-            // rows the current filters hide are still included.
+            // Only dirty rows are sent. The DTOs are built before Busy is set, from the backing
+            // lists, so rows the current filters hide are still included.
             List<Triplet<User, List<Pair<DataRowState, int>>, List<Pair<DataRowState, int>>>> finalDtoData =
-                _users!.OfType<UserViewModel>().Where(t => t.IsDirty).Select(t => t.GetDto()).ToList();
+                InternalUsers.OfType<UserViewModel>().Where(t => t.IsDirty).Select(t => t.GetDto()).ToList();
             List<Pair<Enterprise, List<Pair<DataRowState, int>>>> enterprisesDtoData =
-                _enterprises!.OfType<EnterpriseViewModel>().Where(t => t.IsDirty).Select(t => t.GetDto()).ToList();
+                InternalEnterprises.OfType<EnterpriseViewModel>().Where(t => t.IsDirty).Select(t => t.GetDto()).ToList();
 
             try
             {
