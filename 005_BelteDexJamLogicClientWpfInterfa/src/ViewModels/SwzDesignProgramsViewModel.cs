@@ -32,7 +32,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                 var V = new List<SwzDesignViewModel.VmsViewModel>();
                 foreach (var g in t.Vms)
                 {
-                    var vmsVm = new SwzDesignViewModel.VmsViewModel(prog) { Id = 0, Vms = g.Vms, Started = false, Preset = g.Preset, UseDefaultMessage = g.UseDefaultMessage, IsWigWag = g.IsWigWag, IsSpeedLimit = g.IsSpeedLimit, Devices = new ObservableCollectionExtended<SwzDesignViewModel.DeviceRowViewModel>(g.Devices.Select(d => new SwzDesignViewModel.DeviceRowViewModel() { Id = d.Id, Device = d.Device, Direction = d.Direction })) };
+                    var vmsVm = new SwzDesignViewModel.VmsViewModel(prog) { Id = 0, Vms = g.Vms, Started = false, Preset = g.Preset, UseDefaultMessage = g.UseDefaultMessage, IsWigWag = g.IsWigWag, IsSpeedLimit = g.IsSpeedLimit, Devices = new ObservableCollectionExtended<SwzDesignViewModel.DeviceRowViewModel>(g.Devices.Select(d => new SwzDesignViewModel.DeviceRowViewModel() { Id = 0, Device = d.Device, Direction = d.Direction })) };
                     // Each condition is rebuilt with the new VMS row as its owner, and its message
                     // is cloned so that editing the copy leaves the source message unchanged.
                     vmsVm.Conditions = new ObservableCollectionExtended<SwzDesignViewModel.ConditionViewModel>(g.Conditions.Select(cond => new SwzDesignViewModel.ConditionViewModel(vmsVm) { Id = 0, Condition = cond.Condition, SensorSelection = cond.SensorSelection, CanSelectDefaultMessage = cond.CanSelectDefaultMessage, Message = BelteDex.Utilities.SerializableClone.Clone(cond.Message), Devices = new ObservableCollection<int>(cond.Devices) }));
