@@ -49,9 +49,16 @@ public sealed class UsbLoggerFileDecodeObject
     private UsbLoggerFileDecodeObject(string strFilePath)
     {
         FilePath = strFilePath;
-        // The reader is closed by Deserialize in its finally block, so the constructor does not
-        // dispose it.
-        Deserialize(new BinaryReaderEx(File.Open(strFilePath, FileMode.Open, FileAccess.Read, FileShare.Read)));
+        // The reader is also closed here, so the file is released when the header reads throw.
+        var r = new BinaryReaderEx(File.Open(strFilePath, FileMode.Open, FileAccess.Read, FileShare.Read));
+        try
+        {
+            Deserialize(r);
+        }
+        finally
+        {
+            r.Close();
+        }
     }
 
     /// <summary>
@@ -137,8 +144,7 @@ public sealed class UsbLoggerFileDecodeObject
         }
         finally
         {
-            // Runs on every path, including exceptions thrown by the header reads above, so the
-            // file handle is released.
+            // Runs on every path of the data loop, so the file handle is released.
             r.Close();
         }
     }
