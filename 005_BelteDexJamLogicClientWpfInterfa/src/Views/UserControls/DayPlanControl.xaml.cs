@@ -155,7 +155,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Views.UserControls
                     conditionsToDelete.Add(condition);
             }
             foreach (var d in conditionsToDelete)
-                conditions.Remove(d);
+                Window.Conditions.Remove(d);
             conditionsToDelete.Clear();
 
             await Window.BuildWeek(currentDate);
