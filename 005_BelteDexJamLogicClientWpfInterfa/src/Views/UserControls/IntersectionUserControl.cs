@@ -461,6 +461,9 @@ public class IntersectionUserControl : Control
         // IndexOf returns -1 when the parameter is not a Ptss or is not in the current Signals,
         // and that -1 is passed on to CycleDirection unchanged.
         int index = Signals.IndexOf(args.Parameter as Ptss);
+        if (CurrentPhase is null)
+            return;
+        ResetDirections(CurrentPhase);
         // The cycle runs on the directions held by _algo, which ResetDirections loaded from the
         // phase, so _algo must stay in step with Signals and the phase.
         Direction dir = _algo.CycleDirection(index);
