@@ -37,8 +37,18 @@ namespace BelteDex.JamLogic.Model.Constants
             }
 
             // Built from the LCID; cultures whose LCID has no region can make this constructor
-            // throw.
-            RegionInfo regionInfo = new RegionInfo(culture.LCID);
+            // throw, and then only the language decides.
+            RegionInfo regionInfo;
+            try
+            {
+                regionInfo = new RegionInfo(culture.LCID);
+            }
+            catch (ArgumentException)
+            {
+                return culture.TwoLetterISOLanguageName == "en"
+                   ? new DistanceUnit { Feet = DefaultGpsTolerenceFeet }
+                   : new DistanceUnit { Metres = DefaultGpsTolerenceMetre };
+            }
             return !regionInfo.IsMetric || regionInfo.Name == "GB"
                 ? new DistanceUnit { Feet = DefaultGpsTolerenceFeet }
                 : new DistanceUnit { Metres = DefaultGpsTolerenceMetre };
@@ -57,7 +67,17 @@ namespace BelteDex.JamLogic.Model.Constants
                    : new DistanceUnit { Metres = DefaultMobileWzGpsTolerenceMetre };
             }
 
-            RegionInfo regionInfo = new RegionInfo(culture.LCID);
+            RegionInfo regionInfo;
+            try
+            {
+                regionInfo = new RegionInfo(culture.LCID);
+            }
+            catch (ArgumentException)
+            {
+                return culture.TwoLetterISOLanguageName == "en"
+                   ? new DistanceUnit { Feet = DefaultMobileWzGpsTolerenceFeet }
+                   : new DistanceUnit { Metres = DefaultMobileWzGpsTolerenceMetre };
+            }
             return !regionInfo.IsMetric || regionInfo.Name == "GB"
                 ? new DistanceUnit { Feet = DefaultMobileWzGpsTolerenceFeet }
                 : new DistanceUnit { Metres = DefaultMobileWzGpsTolerenceMetre };

@@ -274,7 +274,16 @@ public abstract class RadarDevice : CommDevice, ISpeedDevice
             return string.Equals("en", cc.Name.ToLower()) ? DefaultNormalSpeedMph : DefaultNormalSpeedKph;
         }
         // This is evaluated per call, so the result follows any runtime change to CurrentCulture.
-        var ri = new RegionInfo(cc.LCID);
+        RegionInfo ri;
+        try
+        {
+            ri = new RegionInfo(cc.LCID);
+        }
+        catch (ArgumentException)
+        {
+            // Invariant and custom cultures can have no region, and then only the language decides.
+            return cc.TwoLetterISOLanguageName == "en" ? DefaultNormalSpeedMph : DefaultNormalSpeedKph;
+        }
         // Regions that are not metric (such as US) and GB use the mph value.
         return ri.IsMetric && !Equals("GB", ri.Name) ? DefaultNormalSpeedKph : DefaultNormalSpeedMph;
     }
@@ -290,7 +299,15 @@ public abstract class RadarDevice : CommDevice, ISpeedDevice
         {
             return string.Equals("en", cc.Name.ToLower()) ? DefaultSlowSpeedMph : DefaultSlowSpeedKph;
         }
-        var ri = new RegionInfo(cc.LCID);
+        RegionInfo ri;
+        try
+        {
+            ri = new RegionInfo(cc.LCID);
+        }
+        catch (ArgumentException)
+        {
+            return cc.TwoLetterISOLanguageName == "en" ? DefaultSlowSpeedMph : DefaultSlowSpeedKph;
+        }
         return ri.IsMetric && !Equals("GB", ri.Name) ? DefaultSlowSpeedKph : DefaultSlowSpeedMph;
     }
 
@@ -304,7 +321,15 @@ public abstract class RadarDevice : CommDevice, ISpeedDevice
         {
             return string.Equals("en", cc.Name.ToLower()) ? DefaultStoppedSpeedMph : DefaultStoppedSpeedKph;
         }
-        var ri = new RegionInfo(cc.LCID);
+        RegionInfo ri;
+        try
+        {
+            ri = new RegionInfo(cc.LCID);
+        }
+        catch (ArgumentException)
+        {
+            return cc.TwoLetterISOLanguageName == "en" ? DefaultStoppedSpeedMph : DefaultStoppedSpeedKph;
+        }
         return ri.IsMetric && !Equals("GB", ri.Name) ? DefaultStoppedSpeedKph : DefaultStoppedSpeedMph;
     }
 
