@@ -41,7 +41,7 @@ namespace BelteDex.JamLogic.Model.Constants
 		MUTCD_R2_1_55 = 10,
 		[Display(Description = "R3-2L")]
 		MUTCD_R3_2L = 11,
-		[Display(Description = "R3-RL")]
+		[Display(Description = "R3-2R")]
 		MUTCD_R3_2R = 12,
 		[Display(Description = "R4-1")]
 		MUTCD_R4_1 = 13,
