@@ -58,6 +58,7 @@ public sealed class RegulatorDevice : CommDevice
         }
     }
 
+    [ProtoBuf.ProtoIgnore]
     private List<Device> devToWatch;
 
     #endregion
@@ -66,7 +67,9 @@ public sealed class RegulatorDevice : CommDevice
 
     /// <summary>
     /// Starts as an empty list rather than null, so readers can enumerate it before any assignment.
+    /// Its protobuf field number is 2; number 1 stays unused.
     /// </summary>
+    [ProtoBuf.ProtoMember(2)]
     private List<int> devicesToWatch = new List<int>();
 
     #endregion
