@@ -93,13 +93,12 @@ namespace BelteDex.JamLogic.Model.Containers
             // Type is fixed per class, so this check only fails against a subclass that overrides
             // Type.
             if (Type.Equals(other.Type)){
-                // Model and Config are compared with their own Equals, so a null Config on this
-                // instance throws rather than returning false.
-                if((Model.Equals(other.Model)) && Config.Equals(other.Config)){
-                    // A null local Bitmap counts as equal whatever the other Bitmap holds; when
-                    // the local list is set, a null other Bitmap makes SequenceEqual throw instead
-                    // of returning false.
-                    if((Bitmap == null) || (Bitmap != null && Bitmap.SequenceEqual(other.Bitmap))) return true;
+                // Model and Config are compared through the static Equals, so null values on
+                // either side compare without throwing.
+                if((Equals(Model, other.Model)) && Equals(Config, other.Config)){
+                    // Two null Bitmaps count as equal; otherwise both lists must be set and hold
+                    // the same bytes.
+                    if((Bitmap == null && other.Bitmap == null) || (Bitmap != null && other.Bitmap != null && Bitmap.SequenceEqual(other.Bitmap))) return true;
                 }
             }
             return false;
