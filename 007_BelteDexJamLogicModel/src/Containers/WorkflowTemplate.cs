@@ -35,7 +35,8 @@ namespace BelteDex.JamLogic.Model.Containers
         }
 
         /// <summary>
-        /// With initialize set, every non-Uri type gets 0 converted to it; for example a "Vms"
+        /// With initialize set, every non-Uri type gets 0 converted to it, or its default value when 0
+        /// cannot be converted or the type name is unknown; for example a "Vms"
         /// variable gets int 0 and a "MailingList" variable gets "0". A null value always returns
         /// null, even when initializing.
         /// </summary>
@@ -53,7 +54,20 @@ namespace BelteDex.JamLogic.Model.Containers
 
             if (initialize)
             {
-                value = 0;
+                var initType = GetType(type);
+                if (initType == null)
+                {
+                    return null;
+                }
+
+                try
+                {
+                    return Convert.ChangeType(0, initType);
+                }
+                catch (InvalidCastException)
+                {
+                    return initType.IsValueType ? Activator.CreateInstance(initType) : null;
+                }
             }
 
             return Convert.ChangeType(value, GetType(type));
