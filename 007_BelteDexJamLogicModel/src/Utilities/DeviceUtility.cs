@@ -361,6 +361,11 @@ namespace BelteDex.JamLogic.Model.Utilities
 		// TMG - APC6042F,2.196.0.b
 		public static Version ParseVersion(string version)
 		{
+			// Only the leading numeric components are kept, so a letter suffix such as ".b" is dropped.
+			var numericPart = Regex.Match(version, @"\d+(\.\d+){0,3}");
+			if (numericPart.Success)
+				version = numericPart.Value;
+
 			// A bare number such as "3" is read as 3.0, since Version.Parse rejects a single
 			// component.
 			if (!version.Contains('.'))
