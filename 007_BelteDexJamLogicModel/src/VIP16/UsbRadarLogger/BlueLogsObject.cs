@@ -31,6 +31,8 @@ namespace BelteDex.JamLogic.Model.VIP16.UsbRadarLogger
                     bl.MacAddress = readValue;
 
                     readValue = r.ReadBytes(4);
+                    if (readValue.Length < 4)
+                        break;
 
                     // The times are big-endian. For example, bytes 00 00 01 2C give 300.
                     bl.FirstDetectionTime = ((uint)readValue[0]) << 24;
@@ -39,6 +41,8 @@ namespace BelteDex.JamLogic.Model.VIP16.UsbRadarLogger
                     bl.FirstDetectionTime += readValue[3];
 
                     readValue = r.ReadBytes(4);
+                    if (readValue.Length < 4)
+                        break;
 
                     bl.LastDetectionTime = ((uint)readValue[0]) << 24;
                     bl.LastDetectionTime += ((uint)readValue[1]) << 16;
