@@ -101,13 +101,16 @@ namespace BelteDex.JamLogic.Model.WZDx.Enum
         Inside,
 
         /// <summary>
-        /// Parking, Median and TwoWayCenterTurnLane have no EnumMember, so StringEnumConverter
-        /// writes them by their member names.
+        /// Parking, Median and TwoWayCenterTurnLane carry EnumMember values, so StringEnumConverter
+        /// writes them as hyphenated lower-case text.
         /// </summary>
+        [EnumMember(Value = "parking")]
         Parking,
 
+        [EnumMember(Value = "median")]
         Median,
 
+        [EnumMember(Value = "two-way-center-turn-lane")]
         TwoWayCenterTurnLane
     }
 }
