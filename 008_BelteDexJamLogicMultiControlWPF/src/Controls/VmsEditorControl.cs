@@ -744,6 +744,11 @@ namespace BelteDex.JamLogic.MultiControl.WPF.Controls
                         continue;
                 }
 
+                if (Char.IsControl(ch))
+                {
+                    continue;
+                }
+
                 // Caps lock upper-cases characters except when the current font is 24 or 25.
                 bool useUpperCase = ViewModel.CapsLock && ViewModel.CurrentFont != 24 && ViewModel.CurrentFont != 25;
                 ViewModel.AddChar(useUpperCase ? Char.ToUpper(ch) : ch);
