@@ -114,9 +114,10 @@ namespace BelteDex.JamLogic.MultiEngine.Buffers
 					break;
 					// Date Day of Week
 				case (int)MultiFormatSubType.DateDayOfWeek:
-					// Day name in the sign language cut to three upper-case letters. Substring
-					// throws if the culture's abbreviation is shorter than three characters.
-					text = dt.ToString("ddd", new CultureInfo(SignLanguage)).Substring(0, 3).ToUpper();
+					// Day name in the sign language cut to three upper-case letters. An
+					// abbreviation shorter than three characters is kept whole.
+					text = dt.ToString("ddd", new CultureInfo(SignLanguage));
+					text = text.Substring(0, Math.Min(3, text.Length)).ToUpper();
 					break;
 					// Date Day of month
 				case (int)MultiFormatSubType.DateDayOfMonth:
