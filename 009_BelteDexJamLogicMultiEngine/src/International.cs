@@ -141,7 +141,7 @@ namespace BelteDex.JamLogic.MultiEngine {
     /// Arabize treat membership in this set as "the previous character joins forward".
     /// </summary>
     private static readonly char[] TheSet1 = {'ج', 'ح', 'خ', 'ه', 'ع', 'غ', 'ف', 'ق', 'ث', 'ص', 'ض', 'ط', 'ك', 'م', 'ن', 'ت',
-                                              'ل', 'ب', 'ي', 'س', 'ش', 'ظ', 'ّ', '؟', '؛', 'ج', 'د', '،', 'ـ'};
+                                              'ل', 'ب', 'ي', 'س', 'ش', 'ظ', 'ّ', '؟', '؛', 'ج', 'ئ', '،', 'ـ'};
 
     /// <summary>
     /// These characters accept a join from the previous character but do not join onward, so they
@@ -155,10 +155,10 @@ namespace BelteDex.JamLogic.MultiEngine {
     /// </summary>
     public static string Arabize(string input) {
       // Because LAM isn't Unicode-compliant, some characters must be hard-coded first
-      input = input.Replace("لآ\0", "ً");
-      input = input.Replace("لأ\0", "ٌ");
-      input = input.Replace("لإ\0", "ٍ");
-      input = input.Replace("لا\0", "َ");
+      input = input.Replace("لآ", "ً");
+      input = input.Replace("لأ", "ٌ");
+      input = input.Replace("لإ", "ٍ");
+      input = input.Replace("لا", "َ");
 
       StringBuilder convertedString = new StringBuilder(input);
       for (int n = 0; n < input.Length; n++) {
@@ -357,8 +357,8 @@ namespace BelteDex.JamLogic.MultiEngine {
             case 'G':
             case 'T':
             case 'b':
-              // No NUL follows here, so the lam-alef replacements at the start of Arabize will not
-              // match this output directly.
+              // The lam-alef replacements at the start of Arabize will match this output
+              // directly.
               sbInput.Append('ل');
               break;
           }
