@@ -1253,7 +1253,7 @@ namespace BelteDex.JamLogic.MultiEngine
                     }
 
                     font = FontBuffer.GetFont(font2);
-                    string fontName = font.FontName;
+                    string fontName = font != null ? font.FontName : String.Empty;
 
                     // On grid signs, character spacing is only kept for Justified text. Otherwise
                     // characters sit edge to edge.
@@ -1813,7 +1813,7 @@ namespace BelteDex.JamLogic.MultiEngine
                             {
                                 if (formatTag.FlashOn != 0 || formatTag.FlashOff != 0)
                                 {
-                                    FlashBuffer flashBuffer = new FlashBuffer(x, y, flashOnFirst, flashOn, flashOff, 
+                                    FlashBuffer flashBuffer = new FlashBuffer(x, formatTextRealY, flashOnFirst, flashOn, flashOff, 
                                         formatMatrix, backLayer);
 
                                     flashBuffer.OriginFieldBuffer = formatBuffer;
@@ -2297,7 +2297,7 @@ namespace BelteDex.JamLogic.MultiEngine
                     font = parameters.Font;
                 }
 
-                string fontName = FontBuffer.GetFont(font).FontName;
+                string fontName = FontBuffer.GetFont(font)?.FontName ?? String.Empty;
 
                 // Spacing
                 if (signType != DmsSignType.Tsdlb && signType != DmsSignType.Tl6b)
@@ -2356,6 +2356,7 @@ namespace BelteDex.JamLogic.MultiEngine
                         break;
 
                     case MultiTagTypes.ServerVariableManufacturerString:
+                    case MultiTagTypes.ManufacturerString:
                     case MultiTagTypes.TravelTimeManufacturerString:
                         Int32 widthMMSString = GetCharWidth(font,
                             FontBuffer.GetCharacter(font, 'W') != null ? 'W' : '0');
@@ -2422,7 +2423,7 @@ namespace BelteDex.JamLogic.MultiEngine
         /// </summary>
         public static Int32 GetTextWidth(String text, Int32 font, Int32 spacing, Boolean drawnSomething)
         {
-            text = IntertionalizeString(FontBuffer.GetFont(font).FontName, text);
+            text = IntertionalizeString(FontBuffer.GetFont(font)?.FontName ?? String.Empty, text);
             Int32 drawingWidth = 0;
 
             for (Int32 j = 0; j < text.Length; j++)
