@@ -217,6 +217,7 @@ namespace BelteDex.JamLogic.MultiEngine
                     {
                         Sequence subSequence = new Sequence(_parameters, _template, rect.Width, rect.Height, rect.X, rect.Y);
                         subSequence.LoadScript(rect, graphics, withTiming);
+                        Overflow |= subSequence.Overflow;
 
                         _subSequences.Add(new Pair<int, Sequence>(nbPages, subSequence));
 
@@ -266,6 +267,7 @@ namespace BelteDex.JamLogic.MultiEngine
                         {
                             Sequence subSequence = new Sequence(_parameters, _template, rect.Width, rect.Height, rect.X, rect.Y);
                             subSequence.LoadScript(rect, graphics, false);
+                            Overflow |= subSequence.Overflow;
 
                             _subSequences.Add(new Pair<int, Sequence>(0, subSequence));
                         }
@@ -565,7 +567,7 @@ namespace BelteDex.JamLogic.MultiEngine
                     // handle is freed right after, so the image must not rely on the managed array
                     // later.
                     GCHandle pinnedArray = GCHandle.Alloc(data2, GCHandleType.Pinned);
-                    using (var skImage = SKImage.FromPixels(new SKImageInfo(imageWidth, imageHeight), pinnedArray.AddrOfPinnedObject()))
+                    using (var skImage = SKImage.FromPixelCopy(new SKImageInfo(imageWidth, imageHeight), pinnedArray.AddrOfPinnedObject()))
                     {
                         pinnedArray.Free();
                         using (var skBitmap = new SKBitmap(imageWidth + beaconFrameDiameter * 2, imageHeight + beaconFrameDiameter * 2, false))
