@@ -445,7 +445,7 @@ public class SandBox : IWorkflowActions
 
         var positions = this.ReorderDevices((DeviceDirection)vmsDirection.Value, logPositions);
 
-        var index = positions.IndexOf(gpsPosition);
+        var index = positions?.IndexOf(gpsPosition) ?? -1;
         // theoretically shouldn't happen but just in case
         if (index == -1)
             return false;
