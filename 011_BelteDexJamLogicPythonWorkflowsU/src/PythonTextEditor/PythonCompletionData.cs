@@ -342,10 +342,10 @@ public class PythonCompletionDataProvider
                 if (split != -1)
                     item = item.Substring(0,split);
 
-                // With no instance info and a stub other than "it", the item is looked up alone.
+                // With no instance info and a builtin or scope stub, the item is looked up alone.
                 // An instance is looked up through its type, and anything else through the stub,
                 // e.g. "time.sleep.__doc__".
-                if (stub != "it" && !isInstance.HasValue)
+                if ((stub == "__builtins__" || stub == "scope") && !isInstance.HasValue)
                 {
                     expression = item  + ".__doc__";
                 }
