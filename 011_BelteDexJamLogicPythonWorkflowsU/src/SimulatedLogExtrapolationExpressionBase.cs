@@ -199,7 +199,7 @@ public class SimulatedLogExtrapolationExpressionBase : LogExtrapolationExpressio
         if (d is VmsDevice vms && vms.DefaultMessage != null)
         {
             Message defaultMessage = _configurationBridge.GetMessage((int)vms.DefaultMessage).GetAwaiter().GetResult();
-            result.DefaultMessage = defaultMessage.Script;
+            result.DefaultMessage = defaultMessage?.Script;
         }
 
         if (d is RadarDevice r)
