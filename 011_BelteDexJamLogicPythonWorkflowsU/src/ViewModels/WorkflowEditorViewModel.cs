@@ -176,6 +176,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
             // This must come after WorkflowName. The WorkflowName setter also writes _title, and
             // this line replaces that value.
             Title = LocalizationResource.WorkflowEditor + ": " + WorkflowName;
+            OpenTemplateVariablesCount = 0;
 
             foreach (var t in wktemp.WorkflowTemplateVariable)
             {
