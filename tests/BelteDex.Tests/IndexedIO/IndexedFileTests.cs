@@ -36,6 +36,21 @@ namespace BelteDex.Tests.IndexedIO
         }
 
         [Fact]
+        public void FixedLengthValueLongerThanMaxLengthDoesNotSpillIntoTheNextRecord()
+        {
+            var f = new FixedLenIndexedFile(typeof(int[]), 8, FileName("long"));
+            f.Write(1, new[] { 1 });
+            f.Write(2, new[] { 2 });
+            f.Write(1, new[] { 7, 8, 9 });
+            f.Write(3, new[] { 4, 5, 6 });   // key 1's old slot is free but too short
+
+            var reopened = new FixedLenIndexedFile(typeof(int[]), 8, FileName("long"));
+            Assert.Equal(new[] { 7, 8, 9 }, reopened.Read(1));
+            Assert.Equal(new[] { 2 }, reopened.Read(2));
+            Assert.Equal(new[] { 4, 5, 6 }, reopened.Read(3));
+        }
+
+        [Fact]
         public void VariableLengthFileKeepsNeighboursWhenValuesChangeSize()
         {
             var f = new VariableLenIndexedFile(typeof(string), 0, FileName("var"));
