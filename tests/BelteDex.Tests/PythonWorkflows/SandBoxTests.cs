@@ -105,6 +105,18 @@ namespace BelteDex.Tests.PythonWorkflows
         }
 
         [Fact]
+        public void VmsWithoutATravelDirectionIsNotBetweenOthers()
+        {
+            foreach (var id in new[] { 1, 2 })
+            {
+                _factory.Provider.Add(id, DeviceLogType.TrafficDirection, DeviceDirection.Unset);
+                _factory.Provider.Add(id, DeviceLogType.Position, 45.0 + id, -73.0);
+            }
+
+            Assert.False(CreateSandBox().IsVmsGeographicallyBetween(new List<object> { "2" }, "1"));
+        }
+
+        [Fact]
         public void WorkzonesGroupTheFolderDevicesByDistance()
         {
             var devices = new[] { Rtms(201, 45.0), Rtms(202, 45.0003), Rtms(203, 45.0020), Rtms(204, 45.2) };
