@@ -40,6 +40,24 @@ namespace BelteDex.Tests.Client
             Assert.Equal(600, Assert.Single(reopened.AutomatesByType).Automate.Seconds);
         }
 
+        // Switching a rule to worker presence and then on to another kind drops the placeholder
+        // device that worker presence puts in place of the rule's devices.
+        [Fact]
+        public async Task LeavingWorkerPresenceDropsItsPlaceholderDevice()
+        {
+            using var client = await server.Connect();
+            JlContext.Client = client;
+            JlContext.MessageBox = Silent.Create<IMessageBoxService>();
+            var rule = Assert.Single((await OpenAutomationManager()).AlertsByType);
+
+            rule.Type = AlarmType.WorkerPresence;
+            Assert.True(rule.Single);
+            rule.Type = AlarmType.CommunicationLoss;
+
+            Assert.False(rule.Single);
+            Assert.Empty(rule.DeviceIds);
+        }
+
         // The mailing lists editor's rows need WPF's collection view, so this goes through the
         // client calls the editor makes: the data file's list, an address changed and saved.
         [Fact]
