@@ -49,4 +49,14 @@ public class UsbLoggerFileDecodeTests
         File.WriteAllBytes(notLog, new byte[12]);
         Assert.Null(UsbLoggerFileDecodeObject.Decode(notLog));
     }
+
+    [Fact]
+    public void Decode_OtherHeader_LeavesTheFileFree()
+    {
+        var path = Write(new byte[] { (byte)'X', (byte)'X', (byte)'H', (byte)'B', 0, 1, 0, 0, 0, 0, 0 });
+
+        Assert.Null(UsbLoggerFileDecodeObject.Decode(path));
+
+        File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+    }
 }
