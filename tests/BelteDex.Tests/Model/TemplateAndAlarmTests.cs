@@ -2,6 +2,7 @@ using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.AlarmSettings;
 using BelteDex.JamLogic.Model.Comparer;
 using BelteDex.JamLogic.Model.Constants;
+using BelteDex.JamLogic.Model.Containers;
 using BelteDex.JamLogic.Model.Templates;
 
 namespace BelteDex.Tests.Model
@@ -45,6 +46,14 @@ namespace BelteDex.Tests.Model
             Assert.True(comparer.Equals(new DeviceOffAlarmSetting(), new DeviceOffAlarmSetting()));
             Assert.False(comparer.Equals(new DeviceOffAlarmSetting(), new LampDefectAlarmSetting()));
             Assert.False(comparer.Equals(new DeviceOffAlarmSetting(), null));
+        }
+
+        [Fact]
+        public void WorkflowParametersStartAtZeroOrTheTypesDefault()
+        {
+            var template = new WorkflowTemplate { WorkflowTemplateVariable = [new() { Name = "sign", Type = "Vms" }, new() { Name = "start", Type = typeof(DateTime).FullName }] };
+            Assert.Equal(0, template.Parameter["sign"]);
+            Assert.Equal(default(DateTime), template.Parameter["start"]); // 0 does not convert to a date
         }
     }
 }
