@@ -92,6 +92,7 @@ namespace BelteDex.Tests.Model
             // TMG software 2.186 or later (major 2) supports the components; TLD needs 2.196.
             Device With(params string[] models) => new VmsDevice { Module = models.Select(m => new Module { Type = ModuleType.Software, Model = m, Make = "BELTEDEX" }).ToList() };
             Assert.True(With("TMG,2.186.0").SupportVtouchComponents());
+            Assert.True(With("TMG - APC6042F,2.196.0.b").SupportVtouchComponents()); // a letter suffix is ignored
             Assert.False(With("TMG,2.185.0").SupportVtouchComponents());
             Assert.False(With("TMG,3.200.0").SupportVtouchComponents());
             Assert.False(With("TMG TLD,2.190.0").SupportVtouchComponents());
