@@ -147,6 +147,7 @@ namespace BelteDex.Tests.Model
             Assert.Equal(2, blue.DataEntry.Count);
             Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 6 }, blue.DataEntry[0].MacAddress);
             Assert.Equal((300u, 360u, 401u), (blue.DataEntry[0].FirstDetectionTime, blue.DataEntry[0].LastDetectionTime, blue.DataEntry[1].LastDetectionTime));
+            Assert.Single(new Frame().B(1, 2, 3, 4, 5, 6).I32(300).I32(360).B(9, 9, 9).Read(new BlueLogsObject()).DataEntry); // the partial record is dropped
             var blueMac = new Frame().I32(300).I32(0x0A0B0C0D).B(1, 2, 3).Read(new BlueMacLogsObject());
             Assert.Equal((300u, 0x0A0B0C0Du), (Assert.Single(blueMac.DataEntry).Time, blueMac.DataEntry[0].MacAddress)); // the partial record is dropped
 
