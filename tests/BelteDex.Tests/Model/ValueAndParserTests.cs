@@ -44,6 +44,7 @@ namespace BelteDex.Tests.Model
                 Assert.Equal(150f, PushDeviceConstants.GetDefaultMobileWzGpsTolerence().Metres);
             });
             ModelTestSupport.InCulture("fr", () => Assert.Equal(30f, PushDeviceConstants.GetDefaultGpsTolerence().Metres));
+            ModelTestSupport.InCulture("", () => Assert.Equal(150f, PushDeviceConstants.GetDefaultMobileWzGpsTolerence().Metres)); // the invariant culture has no region
         }
     }
 }
