@@ -54,9 +54,32 @@ namespace BelteDex.Tests.MultiEngine
         [InlineData("HI", true)]
         [InlineData("HELLO WORLD HELLO", false)]
         [InlineData("A[zz]", false)]
+        [InlineData("[tr1,1,10,7]HELLO WORLD", false)]
         public void IsMessageFitInDeviceRejectsOverflowAndSyntaxErrors(string multi, bool fits)
         {
             Assert.Equal(fits, Sequence.IsMessageFitInDevice(Sign.Template(), Sign.Parameters(), new Message { Script = multi }));
+        }
+
+        [Theory]
+        [InlineData("de-DE", "[f7,3]")] // two-letter German day names
+        [InlineData("en-US", "[fo9]X")] // a font the sign does not have
+        public void SequenceLoadsDayFieldsAndUnloadedFonts(string language, string multi)
+        {
+            var parameters = Sign.Parameters();
+            parameters.Language = language;
+            var sequence = new Sequence(parameters, Sign.Template());
+
+            Assert.Equal(DmsMultiSyntaxError.MultiNoError, sequence.LoadScript(multi));
+        }
+
+        // Arabize returns presentation forms in visual order, last letter first.
+        [Theory]
+        [InlineData("\u0644\u0627", "\uFEFB")]       // lam alef: one ligature
+        [InlineData("\u062F\u0628", "\uFE8F\uFEA9")] // dal beh: dal does not join forward
+        [InlineData("\u0626\u0628", "\uFE90\uFE8B")] // yeh with hamza beh: joined
+        public void ArabizeShapesByJoiningRules(string input, string shaped)
+        {
+            Assert.Equal(shaped, International.Arabize(input));
         }
 
         [Fact]
