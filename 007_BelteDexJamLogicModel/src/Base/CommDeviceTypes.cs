@@ -69,7 +69,7 @@ namespace BelteDex.JamLogic.Model.Containers
                 if (travelTimeOffset == value)
                     return;
                 travelTimeOffset = value;
-                RaisePropertyChanged(cx.TravelTimeOffset);
+                RaisePropertyChanged(ContainerProperty.TravelTimeOffset);
             }
         }
     }

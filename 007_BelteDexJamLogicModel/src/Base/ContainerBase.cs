@@ -22,7 +22,7 @@ namespace BelteDex.JamLogic.Model.Containers
         #region Keys of the change notifications
 
         // Each key names the property whose change is raised; the raised name is the key's name.
-        public enum cx
+        public enum ContainerProperty
         {
             AverageLength, Conditions, CrossStreetEnd, DirectionEnd, DownstreamDirection, DownstreamGap,
             DownstreamHeadway, DownstreamLaneStatistics, DownstreamLanes, DownstreamOccupancy, DownstreamSpeed,

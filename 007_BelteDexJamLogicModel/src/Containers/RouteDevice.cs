@@ -36,7 +36,7 @@ public class RouteDevice : CommDevice, IRoute
             // no notice.
             if (Nullable.Equals(travelTime, value)) return;
             travelTime = value;
-            NotifyPropChanged(cx.TravelTime);
+            NotifyPropChanged(ContainerProperty.TravelTime);
         }
     }
 
@@ -50,7 +50,7 @@ public class RouteDevice : CommDevice, IRoute
         {
             if (Nullable.Equals(moderateTravelTime, value)) return;
             moderateTravelTime = value;
-            NotifyPropChanged(cx.ModerateTravelTime);
+            NotifyPropChanged(ContainerProperty.ModerateTravelTime);
         }
     }
 
@@ -64,7 +64,7 @@ public class RouteDevice : CommDevice, IRoute
         {
             if (Nullable.Equals(majorTravelTime, value)) return;
             majorTravelTime = value;
-            NotifyPropChanged(cx.MajorTravelTime);
+            NotifyPropChanged(ContainerProperty.MajorTravelTime);
         }
     }
 
@@ -78,7 +78,7 @@ public class RouteDevice : CommDevice, IRoute
         {
             if (Nullable.Equals(freeFlowTravelTime, value)) return;
             freeFlowTravelTime = value;
-            NotifyPropChanged(cx.FreeFlowTravelTime);
+            NotifyPropChanged(ContainerProperty.FreeFlowTravelTime);
         }
     }
 
@@ -93,7 +93,7 @@ public class RouteDevice : CommDevice, IRoute
         {
             if (Nullable.Equals(normallyExpectedTravelTime, value)) return;
             normallyExpectedTravelTime = value;
-            NotifyPropChanged(cx.NormallyExpectedTravelTime);
+            NotifyPropChanged(ContainerProperty.NormallyExpectedTravelTime);
         }
     }
 
@@ -109,7 +109,7 @@ public class RouteDevice : CommDevice, IRoute
         {
             if (Equals(length, value)) return;
             length = value;
-            NotifyPropChanged(cx.Length);
+            NotifyPropChanged(ContainerProperty.Length);
         }
     }
 
@@ -125,7 +125,7 @@ public class RouteDevice : CommDevice, IRoute
             // raises a change notice.
             if (Equals(gpsData, value)) return;
             gpsData = value;
-            NotifyPropChanged(cx.GpsData);
+            NotifyPropChanged(ContainerProperty.GpsData);
         }
     }
 
@@ -141,8 +141,8 @@ public class RouteDevice : CommDevice, IRoute
             routeOptions = value;
             // RouteType is read through Options, so swapping Options also changes RouteType and
             // both notices are needed.
-            NotifyPropChanged(cx.RouteType);
-            NotifyPropChanged(cx.Options);
+            NotifyPropChanged(ContainerProperty.RouteType);
+            NotifyPropChanged(ContainerProperty.Options);
         }
     }
 
@@ -173,7 +173,7 @@ public class RouteDevice : CommDevice, IRoute
         {
             if (averageLength == value) return;
             averageLength = value;
-            NotifyPropChanged(cx.AverageLength);
+            NotifyPropChanged(ContainerProperty.AverageLength);
         }
     }
 
@@ -192,8 +192,8 @@ public class RouteDevice : CommDevice, IRoute
             // assign a new list to publish changes.
             if (Equals(relRouteDevices, value)) return;
             relRouteDevices = value;
-            NotifyPropChanged(cx.RelRouteDevicesUnordered);
-            NotifyPropChanged(cx.RelRouteDevices);
+            NotifyPropChanged(ContainerProperty.RelRouteDevicesUnordered);
+            NotifyPropChanged(ContainerProperty.RelRouteDevices);
         }
     }
 
@@ -226,8 +226,8 @@ public class RouteDevice : CommDevice, IRoute
             if (Equals(wzActivities, value))
                 return;
             wzActivities = value;
-            NotifyPropChanged(cx.WzActivity);
-            NotifyPropChanged(cx.WzActivities);
+            NotifyPropChanged(ContainerProperty.WzActivity);
+            NotifyPropChanged(ContainerProperty.WzActivities);
         }
     }
     [ProtoIgnore]
@@ -250,7 +250,7 @@ public class RouteDevice : CommDevice, IRoute
 
             // WzActivities raises no notice when the list is changed in place, so only this one is
             // sent in the Add and replace branches.
-            NotifyPropChanged(cx.WzActivity);
+            NotifyPropChanged(ContainerProperty.WzActivity);
         }
     }
 
@@ -264,7 +264,7 @@ public class RouteDevice : CommDevice, IRoute
             // Ordinal comparison means a change in letter case counts as a change.
             if (string.Equals(roadEnd, value, System.StringComparison.Ordinal)) return;
             roadEnd = value;
-            NotifyPropChanged(cx.RoadEnd);
+            NotifyPropChanged(ContainerProperty.RoadEnd);
         }
     }
 
@@ -277,7 +277,7 @@ public class RouteDevice : CommDevice, IRoute
         {
             if (Nullable.Equals(milePostEnd, value)) return;
             milePostEnd = value;
-            NotifyPropChanged(cx.MilePostEnd);
+            NotifyPropChanged(ContainerProperty.MilePostEnd);
         }
     }
 
@@ -290,7 +290,7 @@ public class RouteDevice : CommDevice, IRoute
         {
             if (string.Equals(crossStreetEnd, value, System.StringComparison.Ordinal)) return;
             crossStreetEnd = value;
-            NotifyPropChanged(cx.CrossStreetEnd);
+            NotifyPropChanged(ContainerProperty.CrossStreetEnd);
         }
     }
 
@@ -303,7 +303,7 @@ public class RouteDevice : CommDevice, IRoute
         {
             if (directionEnd == value) return;
             directionEnd = value;
-            NotifyPropChanged(cx.DirectionEnd);
+            NotifyPropChanged(ContainerProperty.DirectionEnd);
         }
     }
 
@@ -317,7 +317,7 @@ public class RouteDevice : CommDevice, IRoute
         {
             if (travelTimeOffset == value) return;
             travelTimeOffset = value;
-            NotifyPropChanged(cx.TravelTimeOffset);
+            NotifyPropChanged(ContainerProperty.TravelTimeOffset);
         }
     }
 

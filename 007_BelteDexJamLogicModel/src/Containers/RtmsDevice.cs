@@ -80,7 +80,7 @@ namespace BelteDex.JamLogic.Model.Containers
                 // when the same value is assigned again.
                 if (_upstream == value) return;
                 _upstream = value;
-                RaisePropertyChanged(cx.Upstream);
+                RaisePropertyChanged(ContainerProperty.Upstream);
                 // This runs after the notification for Upstream, so subscribers see the Upstream
                 // change before the derived direction and lane changes.
                 RecalculateDirections();
@@ -94,7 +94,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (_upstreamDirection == value) return;
                 _upstreamDirection = value;
-                RaisePropertyChanged(cx.UpstreamDirection);
+                RaisePropertyChanged(ContainerProperty.UpstreamDirection);
             }
         }
 
@@ -105,7 +105,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (_downstreamDirection == value) return;
                 _downstreamDirection = value;
-                RaisePropertyChanged(cx.DownstreamDirection);
+                RaisePropertyChanged(ContainerProperty.DownstreamDirection);
             }
         }
 
@@ -125,7 +125,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (csw == value) return;
                 csw = value;
-                RaisePropertyChanged(cx.UpstreamLanes);
+                RaisePropertyChanged(ContainerProperty.UpstreamLanes);
             }
         }
         private int? csx;
@@ -136,7 +136,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (csx == value) return;
                 csx = value;
-                RaisePropertyChanged(cx.DownstreamLanes);
+                RaisePropertyChanged(ContainerProperty.DownstreamLanes);
             }
         }
         private SpeedUnit _downstreamSpeed = new SpeedUnit();
@@ -147,7 +147,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (_downstreamSpeed == value) return;
                 _downstreamSpeed = value;
-                RaisePropertyChanged(cx.DownstreamSpeed);
+                RaisePropertyChanged(ContainerProperty.DownstreamSpeed);
             }
         }
         private SpeedUnit _downstreamSpeed85 = new SpeedUnit();
@@ -158,7 +158,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (_downstreamSpeed85 == value) return;
                 _downstreamSpeed85 = value;
-                RaisePropertyChanged(cx.DownstreamSpeed85);
+                RaisePropertyChanged(ContainerProperty.DownstreamSpeed85);
             }
         }
         private float? csy;
@@ -170,7 +170,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (csy == value) return;
                 csy = value;
-                RaisePropertyChanged(cx.Gap);
+                RaisePropertyChanged(ContainerProperty.Gap);
             }
         }
         private float? csz;
@@ -182,7 +182,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (csz == value) return;
                 csz = value;
-                RaisePropertyChanged(cx.DownstreamGap);
+                RaisePropertyChanged(ContainerProperty.DownstreamGap);
             }
         }
         private float? cta;
@@ -194,7 +194,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (cta == value) return;
                 cta = value;
-                RaisePropertyChanged(cx.Headway);
+                RaisePropertyChanged(ContainerProperty.Headway);
             }
         }
         private float? ctb;
@@ -206,7 +206,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctb == value) return;
                 ctb = value;
-                RaisePropertyChanged(cx.DownstreamHeadway);
+                RaisePropertyChanged(ContainerProperty.DownstreamHeadway);
             }
         }
         private float? ctc;
@@ -218,7 +218,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctc == value) return;
                 ctc = value;
-                RaisePropertyChanged(cx.NormalOccupancy);
+                RaisePropertyChanged(ContainerProperty.NormalOccupancy);
             }
         }
         private float? ctd;
@@ -230,7 +230,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctd == value) return;
                 ctd = value;
-                RaisePropertyChanged(cx.SlowOccupancy);
+                RaisePropertyChanged(ContainerProperty.SlowOccupancy);
             }
         }
         private float? cte;
@@ -242,7 +242,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (cte == value) return;
                 cte = value;
-                RaisePropertyChanged(cx.StoppedOccupancy);
+                RaisePropertyChanged(ContainerProperty.StoppedOccupancy);
             }
         }
         private float? ctf;
@@ -253,7 +253,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctf == value) return;
                 ctf = value;
-                RaisePropertyChanged(cx.Occupancy);
+                RaisePropertyChanged(ContainerProperty.Occupancy);
             }
         }
         private float? ctg;
@@ -264,7 +264,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctg == value) return;
                 ctg = value;
-                RaisePropertyChanged(cx.DownstreamOccupancy);
+                RaisePropertyChanged(ContainerProperty.DownstreamOccupancy);
             }
         }
         private ushort? cth;
@@ -275,7 +275,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (cth == value) return;
                 cth = value;
-                RaisePropertyChanged(cx.DownstreamVehicleCount);
+                RaisePropertyChanged(ContainerProperty.DownstreamVehicleCount);
             }
         }
         private int? cti;
@@ -287,7 +287,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (cti == value) return;
                 cti = value;
-                RaisePropertyChanged(cx.LaneFilterCount);
+                RaisePropertyChanged(ContainerProperty.LaneFilterCount);
             }
         }
         private int? ctj;
@@ -299,7 +299,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctj == value) return;
                 ctj = value;
-                RaisePropertyChanged(cx.LaneFilterMinute);
+                RaisePropertyChanged(ContainerProperty.LaneFilterMinute);
             }
         }
 		private Dictionary<int, LaneStatistics>? ctk = new Dictionary<int, LaneStatistics>();
@@ -313,7 +313,7 @@ namespace BelteDex.JamLogic.Model.Containers
                 // raises a notification. Changing entries in place raises none.
                 if (ReferenceEquals(ctk, value)) return;
                 ctk = value;
-                RaisePropertyChanged(cx.LaneStatistics);
+                RaisePropertyChanged(ContainerProperty.LaneStatistics);
             }
         }
 		private Dictionary<int, LaneStatistics>? ctl = new Dictionary<int, LaneStatistics>();
@@ -327,7 +327,7 @@ namespace BelteDex.JamLogic.Model.Containers
                 // when the contents match. Changing entries in place does not notify.
                 if (ReferenceEquals(ctl, value)) return;
                 ctl = value;
-                RaisePropertyChanged(cx.DownstreamLaneStatistics);
+                RaisePropertyChanged(ContainerProperty.DownstreamLaneStatistics);
             }
         }
     }

@@ -41,7 +41,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (Equals(ctm, value)) return;
                 ctm = value;
-                RaisePropertyChanged(cx.SasProperties);
+                RaisePropertyChanged(ContainerProperty.SasProperties);
             }
         }
 

@@ -30,7 +30,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (Equals(_conditions, value)) return;
                 _conditions = value;
-                RaisePropertyChanged(cx.Conditions);
+                RaisePropertyChanged(ContainerProperty.Conditions);
             }
         }
 

@@ -36,7 +36,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (Equals(ctn, value)) return;
                 ctn = value;
-                RaisePropertyChanged(cx.Length);
+                RaisePropertyChanged(ContainerProperty.Length);
             }
         }
         private float? cto;
@@ -47,7 +47,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (cto == value) return;
                 cto = value;
-                RaisePropertyChanged(cx.TravelTime);
+                RaisePropertyChanged(ContainerProperty.TravelTime);
             }
         }
         private double? ctp;
@@ -59,7 +59,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctp == value) return;
                 ctp = value;
-                RaisePropertyChanged(cx.ModerateTravelTime);
+                RaisePropertyChanged(ContainerProperty.ModerateTravelTime);
             }
         }
         private double? ctq;
@@ -71,7 +71,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctq == value) return;
                 ctq = value;
-                RaisePropertyChanged(cx.MajorTravelTime);
+                RaisePropertyChanged(ContainerProperty.MajorTravelTime);
             }
         }
         private RouteOptions ctr;
@@ -82,7 +82,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (Equals(ctr, value)) return;
                 ctr = value;
-                RaisePropertyChanged(cx.Options);
+                RaisePropertyChanged(ContainerProperty.Options);
             }
         }
         private byte[] cts;
@@ -96,7 +96,7 @@ namespace BelteDex.JamLogic.Model.Containers
                 // bytes still raises a notification.
                 if (Equals(cts, value)) return;
                 cts = value;
-                RaisePropertyChanged(cx.GpsData);
+                RaisePropertyChanged(ContainerProperty.GpsData);
             }
         }
 
@@ -109,7 +109,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctt == value) return;
                 ctt = value;
-                RaisePropertyChanged(cx.FreeFlowTravelTime);
+                RaisePropertyChanged(ContainerProperty.FreeFlowTravelTime);
             }
         }
         private float? ctu;
@@ -121,7 +121,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctu == value) return;
                 ctu = value;
-                RaisePropertyChanged(cx.NormallyExpectedTravelTime);
+                RaisePropertyChanged(ContainerProperty.NormallyExpectedTravelTime);
             }
         }
 
@@ -154,7 +154,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (_speed == value) return;
                 _speed = value;
-                RaisePropertyChanged(cx.Speed);
+                RaisePropertyChanged(ContainerProperty.Speed);
             }
         }
         /// <summary>
@@ -168,7 +168,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (Equals(ctv, value)) return;
                 ctv = value;
-                RaisePropertyChanged(cx.Timestamp);
+                RaisePropertyChanged(ContainerProperty.Timestamp);
             }
         }
         private int? ctw;
@@ -180,7 +180,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctw == value) return;
                 ctw = value;
-                RaisePropertyChanged(cx.VehicleCount);
+                RaisePropertyChanged(ContainerProperty.VehicleCount);
             }
         }
         private float? ctx;
@@ -192,7 +192,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctx == value) return;
                 ctx = value;
-                RaisePropertyChanged(cx.Occupancy);
+                RaisePropertyChanged(ContainerProperty.Occupancy);
             }
         }
         private float? cty;
@@ -204,7 +204,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (cty == value) return;
                 cty = value;
-                RaisePropertyChanged(cx.Headway);
+                RaisePropertyChanged(ContainerProperty.Headway);
             }
         }
         private float? ctz;
@@ -215,7 +215,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (ctz == value) return;
                 ctz = value;
-                RaisePropertyChanged(cx.Gap);
+                RaisePropertyChanged(ContainerProperty.Gap);
             }
         }
 
@@ -228,7 +228,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 if (cua == value) return;
                 cua = value;
-                RaisePropertyChanged(cx.Speed85);
+                RaisePropertyChanged(ContainerProperty.Speed85);
             }
         }
     }
