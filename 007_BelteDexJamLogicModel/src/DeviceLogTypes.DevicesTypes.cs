@@ -10,7 +10,7 @@ public partial class DeviceLogTypes
   /// <summary>
   /// Fills the catalogue of the log channels each device kind records: one row per (container
   /// type, input kind), holding for each log type its sub-kinds with axis label and display
-  /// converter. It covers every channel of the defaults table (DeviceLogTypes.3.cs), so each
+  /// converter. It covers every channel of the defaults table (DeviceLogTypes.DefaultDeviceTypes.cs), so each
   /// default resolves, and no (container type, input kind) pair appears twice.
   /// </summary>
   private static void LoadDevicesTypes()
