@@ -152,7 +152,7 @@ namespace BelteDex.JamLogic.Model.Containers
             using (BinaryWriter binaryWriter = new BinaryWriter((Stream) (ms = new MemoryStream())))
             {
                 binaryWriter.Write(56786U);
-                binaryWriter.Write(2U);
+                binaryWriter.Write(StructureVersion);
                 binaryWriter.Write(56792U);
                 // The name length is a char count. BinaryWriter writes each char as UTF-8, so only
                 // single-byte chars keep the reader, which takes one byte per char, in step.
@@ -160,7 +160,7 @@ namespace BelteDex.JamLogic.Model.Containers
                 foreach (char ch in this.Name)
                     binaryWriter.Write(ch);
                 binaryWriter.Write(56786U);
-                binaryWriter.Write(1U);
+                binaryWriter.Write(CycleVersion);
                 binaryWriter.Write(56786U);
                 binaryWriter.Write((uint) this.Cycle.Count);
                 foreach (TldPhase tldPhase in this.Cycle)
@@ -201,25 +201,25 @@ namespace BelteDex.JamLogic.Model.Containers
             // Marker words are read and discarded without checking, so only the two version
             // numbers are validated.
             br.ReadUInt32();
-            uint num1;
+            uint structureVersion;
             // Versions 1 and 2 are accepted. Version 1 data ends after Pattern, with no
             // ProfileMode.
-            if ((num1 = br.ReadUInt32()) < 1U || num1 > 2U)
+            if ((structureVersion = br.ReadUInt32()) < 1U || structureVersion > StructureVersion)
                 throw new Exception("TldPhasePlan structure version not expected!");
             br.ReadUInt32();
-            int num2 = (int) br.ReadUInt32();
+            int nameLength = (int) br.ReadUInt32();
             this.Name = string.Empty;
-            for (int index = 0; index < num2; ++index)
+            for (int index = 0; index < nameLength; ++index)
                 this.Name += ((char) br.ReadByte()).ToString();
             br.ReadUInt32();
-            if (br.ReadUInt32() != 1U)
+            if (br.ReadUInt32() != CycleVersion)
                 throw new Exception("Tld Cycle version not expected!");
             // Cycle is replaced, not cleared, so a list shared with another holder stays as it
             // was.
             this.Cycle = new List<TldPhase>();
             br.ReadUInt32();
-            long num3 = (long) br.ReadUInt32();
-            for (long index = 0; index < num3; ++index)
+            long phaseCount = (long) br.ReadUInt32();
+            for (long index = 0; index < phaseCount; ++index)
             {
                 TldPhase tldPhase = new TldPhase();
                 tldPhase.Deserialize(br);
@@ -245,7 +245,7 @@ namespace BelteDex.JamLogic.Model.Containers
             br.ReadUInt32();
             this.Pattern = (Pattern) br.ReadByte();
             // For version 1 the ProfileMode keeps its previous value.
-            if (num1 < 2U)
+            if (structureVersion < 2U)
                 return;
             br.ReadUInt32();
             this.ProfileMode = (TldProfileMode) br.ReadByte();
