@@ -85,12 +85,12 @@ namespace BelteDex.JamLogic.Model.Containers
         [Browsable(false), ProtoMember(4)]
         public IEnumerable<UnitInfo> UnitsStatus
         {
-            get => (IEnumerable<UnitInfo>) this.unitStatus;
+            get => this.unitStatus;
             set
             {
                 // This compares references only: assigning a different sequence with the same
                 // items still raises the notification.
-                if (object.Equals((object) this.unitStatus, (object) value))
+                if (object.Equals(this.unitStatus, value))
                     return;
                 this.unitStatus = value;
                 SetPropertyRaisePropertyChanged(nameof (UnitsStatus));
@@ -103,7 +103,7 @@ namespace BelteDex.JamLogic.Model.Containers
             get => this.phasePlan;
             set
             {
-                if (object.Equals((object) this.phasePlan, (object) value))
+                if (object.Equals(this.phasePlan, value))
                     return;
                 this.phasePlan = value;
                 SetPropertyRaisePropertyChanged(nameof (PhasePlan));
@@ -122,7 +122,7 @@ namespace BelteDex.JamLogic.Model.Containers
             {
                 // Reference comparison: writing into the existing array in place raises no
                 // notification at all.
-                if (object.Equals((object) this._unitsPositions, (object) value))
+                if (object.Equals(this._unitsPositions, value))
                     return;
                 this._unitsPositions = value;
                 SetPropertyRaisePropertyChanged(nameof(SerializedData));
@@ -166,7 +166,7 @@ namespace BelteDex.JamLogic.Model.Containers
             get => this.pairedUnitsSerialNumbers;
             set
             {
-                if (object.Equals((object) this.pairedUnitsSerialNumbers, (object) value))
+                if (object.Equals(this.pairedUnitsSerialNumbers, value))
                     return;
                 this.pairedUnitsSerialNumbers = value;
                 SetPropertyRaisePropertyChanged(nameof (PairedUnitsSerialNumbers));
@@ -256,7 +256,7 @@ namespace BelteDex.JamLogic.Model.Containers
                 // Replace makes UnitsPositions take the incoming array instead of merging into the
                 // existing one; each setter then raises its own notifications.
                 settings.ObjectCreationHandling = ObjectCreationHandling.Replace;
-                JsonConvert.PopulateObject(value, (object) this, settings);
+                JsonConvert.PopulateObject(value, this, settings);
                 SetPropertyRaisePropertyChanged(nameof(SerializedData));
             }
         }

@@ -43,7 +43,7 @@ namespace BelteDex.JamLogic.Model.Containers
             get => this.cycle;
             set
             {
-                if (object.Equals((object) this.cycle, (object) value))
+                if (object.Equals(this.cycle, value))
                     return;
                 this.cycle = value;
                 SetPropertyRaisePropertyChanged(nameof (Cycle));
@@ -108,7 +108,7 @@ namespace BelteDex.JamLogic.Model.Containers
             get => this._advanceWarningTime;
             set
             {
-                if (object.Equals((object) this._advanceWarningTime, (object) value))
+                if (object.Equals(this._advanceWarningTime, value))
                     return;
                 this._advanceWarningTime = value;
                 SetPropertyRaisePropertyChanged(nameof (AdvanceWarningTime));
@@ -121,7 +121,7 @@ namespace BelteDex.JamLogic.Model.Containers
             get => this._redClearanceTimeSegments;
             set
             {
-                if (object.Equals((object) this._redClearanceTimeSegments, (object) value))
+                if (object.Equals(this._redClearanceTimeSegments, value))
                     return;
                 this._redClearanceTimeSegments = value;
                 SetPropertyRaisePropertyChanged(nameof (RedClearanceTimeSegments));
@@ -134,7 +134,7 @@ namespace BelteDex.JamLogic.Model.Containers
             get => this._yellowTimeSegments;
             set
             {
-                if (object.Equals((object) this._yellowTimeSegments, (object) value))
+                if (object.Equals(this._yellowTimeSegments, value))
                     return;
                 this._yellowTimeSegments = value;
                 SetPropertyRaisePropertyChanged(nameof (YellowTimeSegments));
@@ -149,7 +149,7 @@ namespace BelteDex.JamLogic.Model.Containers
         public IEnumerable<byte> ToByteArray()
         {
             MemoryStream ms;
-            using (BinaryWriter binaryWriter = new BinaryWriter((Stream) (ms = new MemoryStream())))
+            using (BinaryWriter binaryWriter = new BinaryWriter(ms = new MemoryStream()))
             {
                 binaryWriter.Write(56786U);
                 binaryWriter.Write(StructureVersion);
@@ -186,13 +186,13 @@ namespace BelteDex.JamLogic.Model.Containers
                 binaryWriter.Write((byte) this.ProfileMode);
             }
             // The stream is already disposed here; ToArray still returns its contents.
-            return (IEnumerable<byte>) ms.ToArray();
+            return ms.ToArray();
         }
 
         public void FromArray(IEnumerable<byte> data)
         {
             // A byte array is used directly, and any other sequence is copied into one first.
-            using (BinaryReader br = new BinaryReader((Stream) new MemoryStream(data as byte[] ?? System.Linq.Enumerable.ToArray<byte>(data))))
+            using (BinaryReader br = new BinaryReader(new MemoryStream(data as byte[] ?? System.Linq.Enumerable.ToArray<byte>(data))))
                 this.Deserialize(br);
         }
 
@@ -218,7 +218,7 @@ namespace BelteDex.JamLogic.Model.Containers
             // was.
             this.Cycle = new List<TldPhase>();
             br.ReadUInt32();
-            long phaseCount = (long) br.ReadUInt32();
+            long phaseCount = br.ReadUInt32();
             for (long index = 0; index < phaseCount; ++index)
             {
                 TldPhase tldPhase = new TldPhase();
@@ -256,7 +256,7 @@ namespace BelteDex.JamLogic.Model.Containers
         {
             // The plan's own members are serialized to JSON through
             // EverythingButBaseJsonConverter.
-            get => JsonConvert.SerializeObject((object) this, Formatting.Indented, (JsonConverter) new EverythingButBaseJsonConverter());
+            get => JsonConvert.SerializeObject(this, Formatting.Indented, new EverythingButBaseJsonConverter());
             set
             {
                 // The incoming text must match the current JSON exactly, compared ordinally, to
@@ -267,7 +267,7 @@ namespace BelteDex.JamLogic.Model.Containers
                 // Replace swaps in the incoming Cycle and timing arrays as new objects instead of
                 // appending to the current ones.
                 settings.ObjectCreationHandling = ObjectCreationHandling.Replace;
-                JsonConvert.PopulateObject(value, (object) this, settings);
+                JsonConvert.PopulateObject(value, this, settings);
                 SetPropertyRaisePropertyChanged(nameof(SerializedData));
             }
         }
