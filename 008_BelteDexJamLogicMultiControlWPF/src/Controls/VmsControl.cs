@@ -631,13 +631,13 @@ namespace BelteDex.JamLogic.MultiControl.WPF.Controls
                 }
 
                 // Each sign pixel is 8 units on screen, and negative positions are clamped to 0.
-                var xoffset = Math.Max(0, realX * 8);
-                var yoffset = Math.Max(0, realY * 8);
+                var xoffset = Math.Max(0, realX * VmsControlViewModel.PixelSize);
+                var yoffset = Math.Max(0, realY * VmsControlViewModel.PixelSize);
 
                 var overlay = new Rectangle()
                 {
-                    Width = realWidth * 8,
-                    Height = realHeight * 8,
+                    Width = realWidth * VmsControlViewModel.PixelSize,
+                    Height = realHeight * VmsControlViewModel.PixelSize,
                     Fill = TranslucentGreenBrush,
                 };
 
