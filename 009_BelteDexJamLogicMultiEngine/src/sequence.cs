@@ -453,7 +453,7 @@ namespace BelteDex.JamLogic.MultiEngine
                 if (i != 0 && PageBeacon.ContainsKey(actualPage) && PageBeacon.ContainsKey(GetPageOfStep(i - 1))
                     && actualPage != GetPageOfStep(i - 1) && PageBeacon[actualPage].Mode != PageBeacon[GetPageOfStep(i - 1)].Mode)
                 {
-                    timeBeacon = 500;
+                    timeBeacon = timeBeaconDefault;
                     nbFlash = 0;
                     beaconFlashState1A = true;
                     timeBeaconTemp = 0;
