@@ -1228,8 +1228,7 @@ namespace BelteDex.JamLogic.MultiEngine
                     
                     // Get World Data
                     JustificationLine lineJustification = content.Justification;
-                    Int32? tmp = justificationFullSpacing;
-                    Int32 spacing = tmp ?? content.Spacing;
+                    Int32 spacing = justificationFullSpacing ?? content.Spacing;
                     Int32 font2 = content.Font;
                     UInt32 background = content.Background;
                     UInt32 foreground = content.Foreground;

@@ -168,8 +168,7 @@ namespace BelteDex.JamLogic.PythonWorkflows
 		{
 			var logExtrapolation = _logExtrapolationFactory.Create(variablesContainer, workflowId);
 			_aqwAlgorithm.GetProvider().SetLogExtrapolation(logExtrapolation);
-			var sandBox = new SandBox(logExtrapolation, _logExtrapolationFactory.GetActions(variables, logExtrapolation), _logExtrapolationFactory.GetWaitableActions(variables, logExtrapolation), variables, _aqwAlgorithm, now, utcNow, debug);
-			return sandBox;
+			return new SandBox(logExtrapolation, _logExtrapolationFactory.GetActions(variables, logExtrapolation), _logExtrapolationFactory.GetWaitableActions(variables, logExtrapolation), variables, _aqwAlgorithm, now, utcNow, debug);
 		}
 
 		public Tuple<object, ScriptScope> RunExpression(string script, ScriptScope scope, IDictionary<string, WorkflowVariableBridge> variables)
@@ -179,15 +178,13 @@ namespace BelteDex.JamLogic.PythonWorkflows
 			if (scope == null)
 				scope = _engine.CreateScope();
 			// Expressions always run in debug mode with the current clock.
-			var result = RunForSourceKind(script, scope, variables, SourceCodeKind.Expression, DateTime.Now, DateTime.UtcNow, true);
-			return result;
+			return RunForSourceKind(script, scope, variables, SourceCodeKind.Expression, DateTime.Now, DateTime.UtcNow, true);
 		}
 
 		public Tuple<object, ScriptScope> RunScript(string script, IDictionary<string, WorkflowVariableBridge> variables, DateTime now, DateTime utcNow, bool debug)
 		{
 			var scope = _engine.CreateScope();
-			var result = RunForSourceKind(script, scope, variables, SourceCodeKind.Statements, now, utcNow, debug);
-			return result;
+			return RunForSourceKind(script, scope, variables, SourceCodeKind.Statements, now, utcNow, debug);
 		}
 
 		/// <summary>

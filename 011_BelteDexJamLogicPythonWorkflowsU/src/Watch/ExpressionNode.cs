@@ -106,8 +106,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.Watch
             {
                 // (empty)
                 var child = new TreeNode(null, "(empty)", null, null, parent, _ => null);
-                IEnumerable<TreeNode> list = new[] { child };
-                return list;
+                return new[] { child };
             }
 
             return new ArrayRangeNode(parent, instance).ChildNodes;
@@ -144,8 +143,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.Watch
                 int i = 0;
                 foreach (var node in list)
                 {
-                    ExpressionNode tmp = new ExpressionNode(parent, "[" + i++ + "]", node, true);
-                    yield return tmp;
+                    yield return new ExpressionNode(parent, "[" + i++ + "]", node, true);
                 }
             }
         }
