@@ -118,7 +118,7 @@ namespace BelteDex.Controls
 
         public static readonly DependencyProperty MaxDropDownHeightProperty;
         /// <summary> Gets or sets the MaxHeight for drop down. </summary>
-        //DevDiv Bugs 125808:The MaxHeight property is bindable 
+        //The MaxHeight property is bindable 
         [Bindable(true), Category("Layout"), TypeConverter(typeof(LengthConverter))]
         public double MaxDropDownHeight
         {
@@ -493,8 +493,8 @@ namespace BelteDex.Controls
 
 
                 //.Net3.5
-                //http://connect.microsoft.com/VisualStudio/feedback/details/433490/partial-problem-combobox-itemssource-itemtemplate-itemcontainerstyle#tabs
-                //http://connect.microsoft.com/VisualStudio/feedback/details/431582/mouse-capture-cause-comboboxes-in-wpf-controls-to-not-commit-text-entered-for-a-disabled-button
+                //ComboBox problems with ItemsSource, ItemTemplate and ItemContainerStyle, and with mouse
+                //capture keeping entered text from being committed, need the work around below.
 
                 if (uiceBase._dropDownPopup == null) //work around
                     uiceBase.OnDropDownClosed(new RoutedEventArgs());

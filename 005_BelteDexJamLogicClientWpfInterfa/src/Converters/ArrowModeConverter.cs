@@ -21,7 +21,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             // shows nothing.
             string url = "";
 
-            //SASHDI-112 causes an issue when there are no selected arrow modes so I am adding in specific error handling
+            // With no arrow mode selected the value is an empty string, which returns null.
             var v = value;
 
             // String values are parsed by enum name; a non-empty string that names no mode makes
@@ -113,7 +113,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             // updated in place.
             System.Collections.ObjectModel.ObservableCollection<string> urls = new System.Collections.ObjectModel.ObservableCollection<string>();
 
-            //SASHDI-112 causes an issue when there are no selected arrow modes so I am adding in specific error handling
+            // With no arrow mode selected the value is an empty string, which returns null.
             var v = value;
 
             if (v is not ArrowModes)
@@ -226,7 +226,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             // unlike the two converters above which fall back to the blank image.
             string url = "";
 
-            //SASHDI-112 causes an issue when there are no selected arrow modes so I am adding in specific error handling
+            // With no arrow mode selected the value is an empty string, which returns null.
             var v = value;
 
             if (v is not ArrowModes)

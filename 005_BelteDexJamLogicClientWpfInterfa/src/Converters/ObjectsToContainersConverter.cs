@@ -10,7 +10,7 @@ using BelteDex.JamLogic.Model.Containers;
 namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 {
 	/// <summary>
-	/// [STAT-75] Convert a List of objects to a collection of ContainerBase object
+	/// Convert a List of objects to a collection of ContainerBase object
 	/// </summary>
 	public class ObjectsToContainersConverter : IValueConverter
 	{
