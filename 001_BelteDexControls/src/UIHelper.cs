@@ -86,7 +86,7 @@ namespace BelteDex.Controls
          {
             Selector selector = source as Selector;
             if (selector.SelectedItem != null && selector.SelectedItem is T)
-               return new List<T>() { (T)(object)selector.SelectedItem };
+               return new List<T>() { (T)selector.SelectedItem };
          }
 
          // Never returns null. Unknown controls and items that are not T give an empty list.

@@ -2305,7 +2305,7 @@ namespace BelteDex.JamLogic.MultiEngine
                     if (spacing == -1)
                     {
                         FontBuffer fb = FontBuffer.GetFont(font);
-                        spacing = fb != null ? fb.CharSpacing : (Int16)1;
+                        spacing = fb != null ? fb.CharSpacing : 1;
                     }
                 }
 
@@ -2397,7 +2397,7 @@ namespace BelteDex.JamLogic.MultiEngine
                 // The free width is shared out over the gaps between characters. Example:
                 // matrixWidth 100, width 70, 7 characters gives 30 / 6 = 5 per gap, for a total of
                 // 100.
-                justificationFullSpacing = (Int32) ((matrixWidth - width)/charCount);
+                justificationFullSpacing = (matrixWidth - width)/charCount;
 
                 // pour le plein jutify des scoreboard
                 if (signType == DmsSignType.Tsdlb || signType == DmsSignType.Tl6b)

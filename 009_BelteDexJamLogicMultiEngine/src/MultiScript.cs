@@ -2223,7 +2223,7 @@ namespace BelteDex.JamLogic.MultiEngine
                 {
                     // Circular text short enough to fit moves so that the steps cover whole sign
                     // widths, rounded up.
-                    int modulo = (int)Math.Ceiling((double)nbSteps / (double)signWidth);
+                    int modulo = (int)Math.Ceiling((double)nbSteps / signWidth);
                     mmt.Move = Math.Max(1, (signWidth * modulo) / nbSteps);
                     mmt.Width = (mmt.Move * nbSteps) % signWidth;
                 }

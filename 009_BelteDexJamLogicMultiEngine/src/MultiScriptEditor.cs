@@ -2175,7 +2175,7 @@ namespace BelteDex.JamLogic.MultiEngine
             if (conspicuity != null)
             {
                 conspicuity.Conspicuity = (ConspicuityFlags)((int)conspicuity.Conspicuity & (int)mask);
-                if ((int)conspicuity.Conspicuity == 0)
+                if (conspicuity.Conspicuity == 0)
                 {
                     page.SpecialElements.RemoveAt(pos);
                 }

@@ -58,7 +58,7 @@ namespace BelteDex.JamLogic.PythonWorkflows
 		{
 			if (_engine != null)
 				return;
-			var engine = Python.CreateEngine((IDictionary<string, object>)new Dictionary<string, object>()
+			var engine = Python.CreateEngine(new Dictionary<string, object>()
 			{
 				{ "LightweightScopes", true }
 			});

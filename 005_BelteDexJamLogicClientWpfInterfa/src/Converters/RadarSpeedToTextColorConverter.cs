@@ -11,7 +11,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
     {
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var color = (ResourceKey)SystemColors.ControlTextBrushKey;
+            var color = SystemColors.ControlTextBrushKey;
             // Bad or missing input falls back to the normal control text brush.
             if (values == null || values.Length != 3 || values[0] == null || values[1] == null || values[2] == null)
                 goto @default;
@@ -36,7 +36,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
             // With set points 50 and 20, a speed of 20 is dark and 50 is not.
             if (currentDeviceSpeed >= setPoint2Speed2 && currentDeviceSpeed < setPoint1Speed1)
             {
-                color = (ResourceKey)SystemColors.ControlDarkBrushKey;
+                color = SystemColors.ControlDarkBrushKey;
             }
 
             @default:

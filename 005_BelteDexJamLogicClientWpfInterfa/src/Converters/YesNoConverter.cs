@@ -35,12 +35,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
                 else
                     switch ((YesNo)value)
                     {
-                        case (YesNo)YesNo.Unknown: return (bool?)null;
-                        case (YesNo)YesNo.Yes: return true;
-                        case (YesNo)YesNo.No: return false;
+                        case YesNo.Unknown: return null;
+                        case YesNo.Yes: return true;
+                        case YesNo.No: return false;
                         // Enum values outside Yes, No and None fall back to null, the same as
                         // None.
-                        default: return (bool?)null;
+                        default: return null;
 
                     }
 

@@ -261,7 +261,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 					CustomHereApiKey = string.IsNullOrWhiteSpace(CustomHereApiKey) ? null : CustomHereApiKey,
 					CustomHereAppCode = string.IsNullOrWhiteSpace(CustomHereAppCode) ? null : CustomHereAppCode,
 					CustomTomTomApiKey = string.IsNullOrWhiteSpace(CustomTomTomApiKey) ? null : CustomTomTomApiKey,
-					UseHereRoutingApiV7 = UseHereRoutingApiV7 ? true : (bool?)null
+					UseHereRoutingApiV7 = UseHereRoutingApiV7 ? true : null
 				};
 			}
 

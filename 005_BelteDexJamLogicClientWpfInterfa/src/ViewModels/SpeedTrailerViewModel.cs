@@ -819,7 +819,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
          GpsPresent = status.Status.GpsMissing ? LocalizationResource.No : LocalizationResource.Yes;
 
          RegSolarMode = "";
-         if (((int)status.Status.OperationMode & 0) != 0)
+         if ((status.Status.OperationMode & 0) != 0)
          {
             if (RegSolarMode.Length != 0)
             {
@@ -828,7 +828,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             RegSolarMode += "Standby";
          }
 
-         if (((int)status.Status.OperationMode & 1) != 0)
+         if ((status.Status.OperationMode & 1) != 0)
          {
             if (RegSolarMode.Length != 0)
             {
@@ -837,7 +837,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             RegSolarMode += "Bulk";
          }
 
-         if (((int)status.Status.OperationMode & 2) != 0)
+         if ((status.Status.OperationMode & 2) != 0)
          {
             if (RegSolarMode.Length != 0)
             {
@@ -846,7 +846,7 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
             RegSolarMode += "Absorption";
          }
 
-         if (((int)status.Status.OperationMode & 3) != 0)
+         if ((status.Status.OperationMode & 3) != 0)
          {
             if (RegSolarMode.Length != 0)
             {

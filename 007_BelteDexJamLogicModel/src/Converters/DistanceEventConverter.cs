@@ -14,7 +14,7 @@ namespace BelteDex.JamLogic.Model.Converters
             }
             var meters = new DistanceUnit()
             {
-                Metres = (float)((uint)value)
+                Metres = (uint)value
             };
             var f = meters.ValueBig;
             // Formats with three decimals in the given culture; a null ValueBig yields null.

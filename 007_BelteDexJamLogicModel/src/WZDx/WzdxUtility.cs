@@ -303,7 +303,7 @@ namespace BelteDex.JamLogic.Model.WZDx
                             IsEndPositionVerified = t.RoadEvent.EndingAccuracy == WZDx.Enum.SpatialVerification.Verified,
                             WorkZoneType = WorkZoneType.Static, //default value here.
                             LocationMethod = wzdxOld.RoadEventFeedInfo.DataSources?.FirstOrDefault()?.LocationMethod != null
-                                ? (WZDx.Enum.LocationMethod)wzdxOld.RoadEventFeedInfo.DataSources.FirstOrDefault().LocationMethod
+                                ? wzdxOld.RoadEventFeedInfo.DataSources.FirstOrDefault().LocationMethod
                                 : WZDx.Enum.LocationMethod.Unknown, //taken from the first data source
                             VehicleImpact = t.RoadEvent.VehicleImpact,
                             ImpactedCdsCurbZones = null, //not used

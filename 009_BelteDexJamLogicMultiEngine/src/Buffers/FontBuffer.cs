@@ -263,7 +263,7 @@ namespace BelteDex.JamLogic.MultiEngine.Buffers
 
                 // A null record means there is no glyph at that index. It is not cached, so every
                 // later call reads the file again.
-                var o = ((IndexedFile)_characterFile).Read(index);
+                var o = _characterFile.Read(index);
                 
                 if (o == null)
                     return null;

@@ -54,7 +54,7 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
             {
                 ValidationObservable
             };
-            valObs.AddRange(Variables.Select(t => (IObservable<IObservedChange<object, bool>>) t.ValidationObservable));
+            valObs.AddRange(Variables.Select(t => t.ValidationObservable));
             var fullValObs = Observable.Select(Observable.Merge(valObs), t => IsObjectValid()
                                                                                && Variables.All(u => u.IsObjectValid()));
 

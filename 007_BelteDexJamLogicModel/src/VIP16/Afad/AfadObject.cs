@@ -150,7 +150,7 @@ namespace BelteDex.JamLogic.Model.VIP16.Afad
                 retval.GpsPosition = gps.ToGpsPosition();
                 // A raw bearing of 361 is treated as "no bearing" and maps to null; every other
                 // value, including ones above 360, is passed through as degrees.
-                retval.Bearing = gps.Bearing != 361 ? ((float?)gps.Bearing) : null;
+                retval.Bearing = gps.Bearing != 361 ? gps.Bearing : null;
             }
         }
 
