@@ -76,7 +76,11 @@ namespace BelteDex.JamLogic.Model
 
         public override int GetHashCode() => Metres.GetHashCode();
 
-        private static bool UsesImperialUnits(CultureInfo culture)
+        /// <summary>
+        /// Feet, miles and mph are used for "en" and for regions that are not metric, and also for
+        /// GB; the invariant culture and other languages use metric units.
+        /// </summary>
+        internal static bool UsesImperialUnits(CultureInfo culture)
         {
             if (string.IsNullOrEmpty(culture.Name))
                 return false;

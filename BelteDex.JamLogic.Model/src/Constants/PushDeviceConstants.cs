@@ -22,34 +22,11 @@ namespace BelteDex.JamLogic.Model.Constants
         public const ushort DefaultMobileWzGpsTolerenceMetre = 150; // 150 meters
         public const ushort DefaultMobileWzGpsTolerenceFeet = 500;  // 500 feet
         /// <summary>
-        /// A neutral culture has no region, so only the language decides: "en" gets 100 feet and
-        /// any other language gets 30 metres. Otherwise feet are used for non-metric regions and
-        /// also for GB.
+        /// 100 feet where DistanceUnit uses imperial units for the current culture, else 30 metres.
         /// </summary>
         public static DistanceUnit GetDefaultGpsTolerence()
         {
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            if (culture.IsNeutralCulture)
-            {
-                return culture.Name.ToLower() == "en"
-                   ? new DistanceUnit { Feet = DefaultGpsTolerenceFeet }
-                   : new DistanceUnit { Metres = DefaultGpsTolerenceMetre };
-            }
-
-            // Built from the LCID; cultures whose LCID has no region can make this constructor
-            // throw, and then only the language decides.
-            RegionInfo regionInfo;
-            try
-            {
-                regionInfo = new RegionInfo(culture.LCID);
-            }
-            catch (ArgumentException)
-            {
-                return culture.TwoLetterISOLanguageName == "en"
-                   ? new DistanceUnit { Feet = DefaultGpsTolerenceFeet }
-                   : new DistanceUnit { Metres = DefaultGpsTolerenceMetre };
-            }
-            return !regionInfo.IsMetric || regionInfo.Name == "GB"
+            return DistanceUnit.UsesImperialUnits(CultureInfo.CurrentCulture)
                 ? new DistanceUnit { Feet = DefaultGpsTolerenceFeet }
                 : new DistanceUnit { Metres = DefaultGpsTolerenceMetre };
         }
@@ -59,26 +36,7 @@ namespace BelteDex.JamLogic.Model.Constants
         /// </summary>
         public static DistanceUnit GetDefaultMobileWzGpsTolerence()
         {
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            if (culture.IsNeutralCulture)
-            {
-                return culture.Name.ToLower() == "en"
-                   ? new DistanceUnit { Feet = DefaultMobileWzGpsTolerenceFeet }
-                   : new DistanceUnit { Metres = DefaultMobileWzGpsTolerenceMetre };
-            }
-
-            RegionInfo regionInfo;
-            try
-            {
-                regionInfo = new RegionInfo(culture.LCID);
-            }
-            catch (ArgumentException)
-            {
-                return culture.TwoLetterISOLanguageName == "en"
-                   ? new DistanceUnit { Feet = DefaultMobileWzGpsTolerenceFeet }
-                   : new DistanceUnit { Metres = DefaultMobileWzGpsTolerenceMetre };
-            }
-            return !regionInfo.IsMetric || regionInfo.Name == "GB"
+            return DistanceUnit.UsesImperialUnits(CultureInfo.CurrentCulture)
                 ? new DistanceUnit { Feet = DefaultMobileWzGpsTolerenceFeet }
                 : new DistanceUnit { Metres = DefaultMobileWzGpsTolerenceMetre };
         }

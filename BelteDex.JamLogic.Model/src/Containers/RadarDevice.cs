@@ -261,54 +261,21 @@ public abstract class RadarDevice : CommDevice, ISpeedDevice
     #region Methods
 
     /// <summary>
-    /// Picks mph or km/h from the current culture. For the neutral culture "en" it gives 45 mph;
-    /// for "de-DE" it gives 60 km/h; for "en-GB" it gives 45 even though the region reports metric.
+    /// Picks mph or km/h from the current culture, by the rule of DistanceUnit: for the neutral
+    /// culture "en" it gives 45 mph; for "de-DE" it gives 60 km/h; for "en-GB" it gives 45 even
+    /// though the region reports metric. The result follows any runtime change to CurrentCulture.
     /// </summary>
     public static int GetDefaultNormalSpeed()
     {
-        var cc = CultureInfo.CurrentCulture;
-        if (cc.IsNeutralCulture)
-        {
-            // A neutral culture has no region to read, so only the language name decides: "en"
-            // means mph and anything else means km/h.
-            return string.Equals("en", cc.Name.ToLower()) ? DefaultNormalSpeedMph : DefaultNormalSpeedKph;
-        }
-        // This is evaluated per call, so the result follows any runtime change to CurrentCulture.
-        RegionInfo ri;
-        try
-        {
-            ri = new RegionInfo(cc.LCID);
-        }
-        catch (ArgumentException)
-        {
-            // Invariant and custom cultures can have no region, and then only the language decides.
-            return cc.TwoLetterISOLanguageName == "en" ? DefaultNormalSpeedMph : DefaultNormalSpeedKph;
-        }
-        // Regions that are not metric (such as US) and GB use the mph value.
-        return ri.IsMetric && !Equals("GB", ri.Name) ? DefaultNormalSpeedKph : DefaultNormalSpeedMph;
+        return DistanceUnit.UsesImperialUnits(CultureInfo.CurrentCulture) ? DefaultNormalSpeedMph : DefaultNormalSpeedKph;
     }
 
     /// <summary>
-    /// Same selection rule as GetDefaultNormalSpeed; keep the three methods in step if that rule
-    /// changes.
+    /// Same selection rule as GetDefaultNormalSpeed.
     /// </summary>
     public static int GetDefaultSlowSpeed()
     {
-        var cc = CultureInfo.CurrentCulture;
-        if (cc.IsNeutralCulture)
-        {
-            return string.Equals("en", cc.Name.ToLower()) ? DefaultSlowSpeedMph : DefaultSlowSpeedKph;
-        }
-        RegionInfo ri;
-        try
-        {
-            ri = new RegionInfo(cc.LCID);
-        }
-        catch (ArgumentException)
-        {
-            return cc.TwoLetterISOLanguageName == "en" ? DefaultSlowSpeedMph : DefaultSlowSpeedKph;
-        }
-        return ri.IsMetric && !Equals("GB", ri.Name) ? DefaultSlowSpeedKph : DefaultSlowSpeedMph;
+        return DistanceUnit.UsesImperialUnits(CultureInfo.CurrentCulture) ? DefaultSlowSpeedMph : DefaultSlowSpeedKph;
     }
 
     /// <summary>
@@ -316,21 +283,7 @@ public abstract class RadarDevice : CommDevice, ISpeedDevice
     /// </summary>
     public static int GetDefaultStoppedSpeed()
     {
-        var cc = CultureInfo.CurrentCulture;
-        if (cc.IsNeutralCulture)
-        {
-            return string.Equals("en", cc.Name.ToLower()) ? DefaultStoppedSpeedMph : DefaultStoppedSpeedKph;
-        }
-        RegionInfo ri;
-        try
-        {
-            ri = new RegionInfo(cc.LCID);
-        }
-        catch (ArgumentException)
-        {
-            return cc.TwoLetterISOLanguageName == "en" ? DefaultStoppedSpeedMph : DefaultStoppedSpeedKph;
-        }
-        return ri.IsMetric && !Equals("GB", ri.Name) ? DefaultStoppedSpeedKph : DefaultStoppedSpeedMph;
+        return DistanceUnit.UsesImperialUnits(CultureInfo.CurrentCulture) ? DefaultStoppedSpeedMph : DefaultStoppedSpeedKph;
     }
 
     #endregion
