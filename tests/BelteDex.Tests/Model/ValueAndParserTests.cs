@@ -1,5 +1,6 @@
 using BelteDex.JamLogic.Model;
 using BelteDex.JamLogic.Model.Constants;
+using BelteDex.JamLogic.Model.Security.Rights;
 using BelteDex.Utilities;
 
 namespace BelteDex.Tests.Model
@@ -26,6 +27,14 @@ namespace BelteDex.Tests.Model
             Assert.Equal(PrecipitationIntensity.Heavy, PrecipitationIntensityParser.Parse("heavy"));
             Assert.Equal(PrecipitationIntensity.Unset, PrecipitationIntensityParser.Parse("torrential"));
             Assert.Throws<NullReferenceException>(() => SurfaceConditionParser.Parse(null));
+        }
+
+        [Fact]
+        public void VmsRightsGrantOnlyTheirOwnBits()
+        {
+            Assert.False(VmsRights.ControlParams.HasFlag(VmsRights.SetAllLocalUserAccounts));
+            Assert.False(VmsRights.SetAllLocalUserAccounts.HasFlag(VmsRights.ControlParams));
+            Assert.True(VmsRights.AllWithoutDbs.HasFlag(VmsRights.SetAllLocalUserAccounts | VmsRights.ControlParams));
         }
 
         [Fact]

@@ -28,10 +28,7 @@ public enum VmsRights : long
 	ModifyEventLog = 4194304, // 0x0000000000400000
 	ClearEventLog = 8388608, // 0x0000000000800000
 	UpdateTmgFirmware = 16777216, // 0x0000000001000000
-	/// <summary>
-	/// Same value as ControlParams (0x80000), so granting either one grants both.
-	/// </summary>
-	SetAllLocalUserAccounts = 524288, // 0x0000000000080000
+	SetAllLocalUserAccounts = 33554432, // 0x0000000002000000
 	/// <summary>
 	/// All minus Dbs: 0x7FFFFFFF - 0x40000 = 0x7FFBFFFF.
 	/// </summary>
