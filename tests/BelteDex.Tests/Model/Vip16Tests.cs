@@ -139,6 +139,9 @@ namespace BelteDex.Tests.Model
                 .B((int)SensorType.Power, (int)PowerSensorState.Ok).U16(1350).U16(200).B(0).B((int)SensorType.Temperature, 0, 0xFF)
                 .Read(new ConfigInfoObject { ConfigBlue = new(), ConfigRadar = new(), Power = new(), Temperature = new() });
             Assert.Equal((true, (byte)5, (ushort)1000), (logger.ConfigBlue.IsBluetoothPresent, logger.ConfigBlue.DelaySearch, logger.ConfigBlue.DelayStop));
+            var scanner = new Frame().B(1, 5).U16(1000).Read(new ConfigBlueObject()); // the scanner block read alone
+            Assert.Equal((true, (byte)5, (ushort)1000), (scanner.IsBluetoothPresent, scanner.DelaySearch, scanner.DelayStop));
+            Assert.False(new Frame().B(0, 5).U16(1000).Read(new ConfigBlueObject()).IsBluetoothPresent);
             Assert.Equal((true, 500, BaudRate.BaudRate19200), (logger.ConfigRadar.IsRadarOn, logger.ConfigRadar.DelayDataRadar, logger.ConfigRadar.BaudRadar));
             Assert.Equal((1350, 200), (logger.Power.Voltage, logger.Power.Current));
             Assert.Equal((sbyte)-1, logger.Temperature.TemperatureValue);

@@ -78,7 +78,7 @@ namespace BelteDex.JamLogic.Model.VIP16.UsbRadarLogger
 
         public void Deserialize(BinaryReader r, float version)
         {
-            IsBluetoothPresent = !((r.ReadByte() | 0x01) == 0x01);
+            IsBluetoothPresent = r.ReadByte() != 0x00;
             DelaySearch = r.ReadByte();
             // The high byte comes first, so bytes 03 E8 give 1000.
             DelayStop = (ushort)(r.ReadByte() << 8);
