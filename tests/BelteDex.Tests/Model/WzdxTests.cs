@@ -53,6 +53,14 @@ namespace BelteDex.Tests.Model
         }
 
         [Fact]
+        public void Version31DataSourceRoundTripsThroughItsBinaryContract()
+        {
+            var source = new BelteDex.JamLogic.Model.WZDx.v31.RoadEventDataSource(null) { DataSourceId = "ds1", LocationMethod = LocationMethod.SignMethod, UpdateFrequency = 60 };
+            var back = ProtoBuf.Serializer.DeepClone(source);
+            Assert.Equal(("ds1", LocationMethod.SignMethod, (int?)60), (back.DataSourceId, back.LocationMethod, back.UpdateFrequency));
+        }
+
+        [Fact]
         public void Version40And41FeedsAreConvertedToLatest()
         {
             var v40 = "{ \"road_event_feed_info\": { \"publisher\": \"P40\" }, \"features\": [ { \"id\": \"a\", \"properties\": { \"core_details\": { \"event_type\": \"work-zone\", \"direction\": \"undefined\" }, " + Dates + "," +

@@ -46,14 +46,17 @@ public class RoadEventDataSource
     public string ContactEmail { get; set; }
 
     /// <summary>
-    /// Fixed text emitted for every data source; there is no setter.
+    /// Fixed text emitted for every data source; there is no setter, so the binary contract leaves
+    /// it out.
     /// </summary>
+    [ProtoIgnore]
     [JsonProperty(PropertyName = "location_verify_method")]
     public string LocationVerifyMethod { get => "GPS precise to a few meters"; }
 
     /// <summary>
     /// Fixed text emitted for every data source, like LocationVerifyMethod.
     /// </summary>
+    [ProtoIgnore]
     [JsonProperty(PropertyName = "lrs_type")]
     public string LrsType { get => "Roadway milemarkers"; }
 
