@@ -46,18 +46,18 @@ namespace BelteDex.Geomatics.NMEA
                 var month = Convert.ToInt32(p[2], CultureInfo.InvariantCulture);
                 var year = Convert.ToInt32(p[3], CultureInfo.InvariantCulture);
 
-                // The zone is applied only when both zone fields are present. Otherwise the time
-                // is taken as UTC.
+                // The time is sent in UTC. The zone is applied only when both zone fields are
+                // present; otherwise the local time is taken as UTC.
                 if (!string.IsNullOrWhiteSpace(p[4]) && !string.IsNullOrWhiteSpace(p[5]))
                 {
                     var zoneHours = Convert.ToInt32(p[4], CultureInfo.InvariantCulture);
                     var zoneMinutes = Convert.ToInt32(p[5], CultureInfo.InvariantCulture);
 
                     g.TimeZone = new TimeSpan(zoneHours, zoneMinutes, 0);
-                    g.DateTime = new DateTime(year, month, day, hh, mm, ss, ms, DateTimeKind.Unspecified);
-                    // UTC is the local time minus the offset. For example, 14:00 with zone hours 2
-                    // gives 12:00 UTC.
-                    g.UtcDateTime = DateTime.SpecifyKind(g.DateTime.AddSeconds(g.TimeZone.TotalSeconds*-1), DateTimeKind.Utc);
+                    g.UtcDateTime = new DateTime(year, month, day, hh, mm, ss, ms, DateTimeKind.Utc);
+                    // The local time is UTC plus the offset. For example, 12:00 UTC with zone hours 2
+                    // gives 14:00 local.
+                    g.DateTime = DateTime.SpecifyKind(g.UtcDateTime.Add(g.TimeZone), DateTimeKind.Unspecified);
                 }
                 else
                 {

@@ -3,7 +3,8 @@ using System;
 namespace BelteDex.Geomatics.NMEA
 {
     /// <summary>
-    /// DateTime is the time as sent. UtcDateTime is that time with TimeZone subtracted.
+    /// UtcDateTime is the time as sent, which NMEA gives in UTC. DateTime is the local time, that
+    /// time with TimeZone added.
     /// </summary>
     public interface IDateTime
     {

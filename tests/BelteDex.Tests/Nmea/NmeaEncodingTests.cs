@@ -52,6 +52,15 @@ namespace BelteDex.Tests.Nmea
             Assert.Equal(("PGRME", "15.0,M,45.0,M,25.0,M"), (unknown.Type, unknown.Data));
         }
 
+        // ZDA sends its time in UTC; the zone fields give the local offset from it.
+        [Fact]
+        public void ZdaTimeIsUtcAndTheZoneGivesTheLocalTime()
+        {
+            var zda = NmeaEncoding.Decode(Frame("GPZDA,201530.00,04,07,2002,02,00")).OfType<Gpzda>().Single();
+            Assert.Equal(new DateTime(2002, 7, 4, 20, 15, 30), zda.UtcDateTime);
+            Assert.Equal(new DateTime(2002, 7, 4, 22, 15, 30), zda.DateTime);
+        }
+
         // Receivers leave the magnetic variation, an untracked satellite's SNR and the magnetic
         // track blank; the sentence stays valid.
         [Fact]
