@@ -1218,12 +1218,12 @@ namespace BelteDex.JamLogic.MultiEngine
             int actualWidth = sWidth;
             int actualHeight = sHeight;
 
-            // A width of 0 extends to the right edge, e.g. x 10 on a 100-wide sign gives 90.
+            // A width of 0 extends to the right edge, e.g. x 10 on a 100-wide sign gives 91.
             if (actualWidth == 0)
-                actualWidth = this.Width - x;
+                actualWidth = this.Width - (x - 1);
 
             if (actualHeight == 0)
-                actualHeight = this.Height - y;
+                actualHeight = this.Height - (y - 1);
 
             if (_validate)
             {
@@ -1330,7 +1330,7 @@ namespace BelteDex.JamLogic.MultiEngine
                 int actualWidth = sWidth;
                 int actualHeight = sHeight;
 
-                // Unlike a text rectangle, width 0 here counts the start pixel, e.g. x 10 on a
+                // As for a text rectangle, width 0 counts the start pixel, e.g. x 10 on a
                 // 100-wide sign gives 91.
                 if (actualWidth == 0)
                     actualWidth = this.Width - (x - 1);
@@ -1883,7 +1883,7 @@ namespace BelteDex.JamLogic.MultiEngine
         {
             // The clone is changed and returned; the original message is left unchanged.
             var result = SerializableClone.Clone(original);
-            var ms = new MultiScript(parameters, template.SignType, template.ColorScheme, template.AutoFontMappings);
+            var ms = new MultiScript(parameters, template);
             ms.ParseScript(result.Script);
 
             bool isDmsTemplateJr3and4 =

@@ -102,5 +102,13 @@ namespace BelteDex.Tests.MultiEngine
             Assert.Equal("[g5]A[np][g7]B", original.Script);
             Assert.Equal(new[] { 5, 7 }, original.Graphics.Select(g => g.Number));
         }
+
+        [Fact]
+        public void AdaptScriptToSignExtendsZeroSizedRectanglesToTheSignEdge()
+        {
+            var adapted = MultiScript.AdaptScriptToSign(new Message { Script = "[cr5,2,0,0,1][tr1,1,0,0]AB" }, Sign.Template(), Sign.Parameters(), null);
+
+            Assert.Equal("[cr5,2,26,6,1][tr1,1,30,7]AB", adapted.Script);
+        }
     }
 }
