@@ -1994,7 +1994,7 @@ namespace BelteDex.JamLogic.MultiEngine
                                         lineLength += (tag as MultiFormat).Y;
                                     break;
                                 case MultiTagTypes.MovingText:
-                                    CalculateMovingTextTimings(line, parameters, template.SignType, page.TimerOn, template.Width);
+                                    CalculateMovingTextTimings(line, parameters, template.SignType, page.TimerOn == -1 ? -1 : page.TimerOn * 0.1, template.Width);
                                     break;
                                 case MultiTagTypes.Graphic:
                                 case MultiTagTypes.Xy:

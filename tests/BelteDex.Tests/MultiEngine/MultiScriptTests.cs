@@ -110,5 +110,16 @@ namespace BelteDex.Tests.MultiEngine
 
             Assert.Equal("[cr5,2,26,6,1][tr1,1,30,7]AB", adapted.Script);
         }
+
+        [Fact]
+        public void AdaptScriptToSignTimesMovingTextByThePageOnTimeInTenths()
+        {
+            var template = Sign.Template();
+            template.SignType = DmsSignType.ISign;
+
+            var adapted = MultiScript.AdaptScriptToSign(new Message { Script = "[pt20o0][mvl0l30,1,2,AB]" }, template, Sign.Parameters(), null);
+
+            Assert.Equal("[pt20o0][jp3][mvl10l30,4,2,AB]", adapted.Script);
+        }
     }
 }
