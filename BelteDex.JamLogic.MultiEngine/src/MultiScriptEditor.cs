@@ -1277,9 +1277,9 @@ namespace BelteDex.JamLogic.MultiEngine
             content.Background = CurrentBackground;
             content.Foreground = CurrentForeground;
             content.FlashOnFirst = true;
-            // Flash is held in seconds and stored in tenths, truncated, so 0.5 becomes 5. -1 marks
+            // Flash is held in seconds and stored in tenths, rounded, so 0.5 becomes 5. -1 marks
             // flash as unset and is kept as -1. On and off get the same value.
-            content.FlashOn = content.FlashOff = Math.Abs(CurrentFlash - -1.0) < double.Epsilon ? -1 : (int)(CurrentFlash / 0.1);
+            content.FlashOn = content.FlashOff = Math.Abs(CurrentFlash - -1.0) < double.Epsilon ? -1 : (int)Math.Round(CurrentFlash / 0.1);
 
             // A first element on an empty line now carries the font and justification itself, so
             // the line's temporary values are cleared.
@@ -1358,7 +1358,7 @@ namespace BelteDex.JamLogic.MultiEngine
                                             Background = CurrentBackground,
                                             Foreground = CurrentForeground,
                                             FlashOnFirst = true,
-                                            FlashOn = content.FlashOff = content.FlashOn = Math.Abs(CurrentFlash - -1.0) < double.Epsilon ? -1 : (int)(CurrentFlash / 0.1)
+                                            FlashOn = content.FlashOff = content.FlashOn = Math.Abs(CurrentFlash - -1.0) < double.Epsilon ? -1 : (int)Math.Round(CurrentFlash / 0.1)
                                         };
 
                                         var sep = elem.Text;
@@ -1424,7 +1424,7 @@ namespace BelteDex.JamLogic.MultiEngine
                                             Background = CurrentBackground,
                                             Foreground = CurrentForeground,
                                             FlashOnFirst = true,
-                                            FlashOn = content.FlashOff = content.FlashOn = Math.Abs(CurrentFlash - -1.0) < double.Epsilon ? -1 : (int)(CurrentFlash / 0.1),
+                                            FlashOn = content.FlashOff = content.FlashOn = Math.Abs(CurrentFlash - -1.0) < double.Epsilon ? -1 : (int)Math.Round(CurrentFlash / 0.1),
                                             Type = elem.Type,
                                             Direction = elem.Direction,
                                             Rate = elem.Rate
@@ -1851,8 +1851,8 @@ namespace BelteDex.JamLogic.MultiEngine
             var page = new MultiPage
             {
                 Justification = CurrentJustification,
-                TimerOn = Math.Abs(CurrentTimeOn - -1.0) < double.Epsilon ? -1 : (int)(CurrentTimeOn / 0.1),
-                TimerOff = Math.Abs(CurrentTimeOff - -1.0) < double.Epsilon ? -1 : (int)(CurrentTimeOff / 0.1),
+                TimerOn = Math.Abs(CurrentTimeOn - -1.0) < double.Epsilon ? -1 : (int)Math.Round(CurrentTimeOn / 0.1),
+                TimerOff = Math.Abs(CurrentTimeOff - -1.0) < double.Epsilon ? -1 : (int)Math.Round(CurrentTimeOff / 0.1),
                 ColorBackground = CurrentPageBackground
             };
 
@@ -2335,7 +2335,7 @@ namespace BelteDex.JamLogic.MultiEngine
                 Background = CurrentBackground,
                 Foreground = CurrentForeground,
             };
-            movingText.FlashOn = movingText.FlashOff = Math.Abs(CurrentFlash - -1.0) < double.Epsilon ? -1 : (int)(CurrentFlash / 0.1);
+            movingText.FlashOn = movingText.FlashOff = Math.Abs(CurrentFlash - -1.0) < double.Epsilon ? -1 : (int)Math.Round(CurrentFlash / 0.1);
 
             movingText.Text = text;
 
@@ -2841,7 +2841,7 @@ namespace BelteDex.JamLogic.MultiEngine
         }
 
         /// <summary>
-        /// Accepts -1 (not set) or 0 to 25.5 seconds. The value is stored in tenths, truncated, on
+        /// Accepts -1 (not set) or 0 to 25.5 seconds. The value is stored in tenths, rounded, on
         /// every element of the current line, with on and off equal.
         /// </summary>
         public MultiScriptEditor SetFlashTime(double flash)
@@ -2851,7 +2851,7 @@ namespace BelteDex.JamLogic.MultiEngine
                 throw new ArgumentException("Flash");
             }
 
-            var value = Math.Abs(flash - (-1.0)) < double.Epsilon ? -1 : (int)(flash / 0.1);
+            var value = Math.Abs(flash - (-1.0)) < double.Epsilon ? -1 : (int)Math.Round(flash / 0.1);
             foreach (var elem in MultiScript.Pages[PageIndex].Lines[LineIndex].Elements)
             {
                 elem.FlashOff = elem.FlashOn = value;
@@ -2874,7 +2874,7 @@ namespace BelteDex.JamLogic.MultiEngine
                 throw new ArgumentException("Time");
             }
 
-            MultiScript.Pages[PageIndex].TimerOn = Math.Abs(time - -1.0) < double.Epsilon ? -1 : (int)(time / 0.1);
+            MultiScript.Pages[PageIndex].TimerOn = Math.Abs(time - -1.0) < double.Epsilon ? -1 : (int)Math.Round(time / 0.1);
             CurrentTimeOn = time;
             var lines = MultiScript.Pages[PageIndex].Lines.SelectMany(
                 line =>
@@ -2900,7 +2900,7 @@ namespace BelteDex.JamLogic.MultiEngine
                 throw new ArgumentException("Time");
             }
 
-            MultiScript.Pages[PageIndex].TimerOff = Math.Abs(time - -1.0) < double.Epsilon ? -1 : (int)(time / 0.1);
+            MultiScript.Pages[PageIndex].TimerOff = Math.Abs(time - -1.0) < double.Epsilon ? -1 : (int)Math.Round(time / 0.1);
             CurrentTimeOff = time;
             ComputePage();
 

@@ -34,6 +34,16 @@ namespace BelteDex.Tests.MultiEngine
         }
 
         [Fact]
+        public void StoresPageAndFlashTimesInWholeTenths()
+        {
+            var editor = new MultiScriptEditor(Sign.Parameters(), Sign.Template(), new List<Module>(), "AB");
+
+            editor.SetTimeOn(0.3).SetTimeOff(0.7).SetFlashTime(0.6);
+
+            Assert.Equal("[pt3o7][flt6o6]AB[/fl]", editor.MultiString);
+        }
+
+        [Fact]
         public void PalettesFollowTheSignColourScheme()
         {
             var monochrome = new MultiScriptEditor(Sign.Parameters(), Sign.Template(), new List<Module>());
