@@ -563,12 +563,12 @@ namespace BelteDex.JamLogic.PythonWorkflowsUI.ViewModels
             // the text as it was when save was started.
             StringHeader = Script.Text;
 
-            // When the editor holds more variables than the stored template, only variables with
-            // Id 0 or an unknown Id are appended, and stored entries with a matching Id are kept
-            // as they are. For example, stored Ids 5 and 6 with editor Ids 5, 6 and 0 append just
-            // the Id 0 variable.
+            // When the editor holds more variables than the stored template, the editor's variables
+            // are written into a new list, so edits and removals of stored entries are kept too; a
+            // second variable with the same non-zero Id is skipped.
             if (TemplateVariables.Count > workflowToEditClone.WorkflowTemplateVariable.Count)
             {
+                workflowToEditClone.WorkflowTemplateVariable = new List<WorkflowTemplateVariable>();
                 foreach (var variable in TemplateVariables)
                 {
                     var wtv = variable;
