@@ -448,10 +448,14 @@ namespace BelteDex.JamLogic.Client.CommTest
                AppendText("Cannot connect to JamLogic servers via GRPC Web");
             }
          }
+         catch (UriFormatException ex)
+         {
+            AppendText($"Error, bad configuration file: {ex.Message}");
+         }
          finally
          {
-            // Runs even if a step throws, so the button is always enabled again. An exception
-            // still leaves this async void handler and goes to the dispatcher.
+            // Runs even if a step throws, so the button is always enabled again. Any other
+            // exception still leaves this async void handler and goes to the dispatcher.
             UpdateProgressBar(100);
             buttonTest.IsEnabled = true;
          }
