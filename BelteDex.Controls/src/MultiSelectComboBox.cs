@@ -217,8 +217,8 @@ namespace BelteDex.Controls
             //because SelectedValues will maintain the item sequence that users selected.
             base.UnselectAll();
 
-            //if no items, return
-            if (ContainItems && values.Count > 0)
+            //if no items or no values (a null list selects nothing), return
+            if (ContainItems && values != null && values.Count > 0)
             {
                 object objVal;
                 string path = base.SelectedValuePath;
@@ -563,7 +563,9 @@ namespace BelteDex.Controls
             // These are this control's bindable lists, not base.SelectedItems; OnSelectionChanged
             // edits them in place.
             IList selectedItems = SelectedItems;
-            IList selectedValues = SelectedValues;
+            // A null SelectedValues, e.g. bound to a null source, gets a new list that is written
+            // back below.
+            IList selectedValues = SelectedValues ?? new List<object>();
             object selectedValue;
 
 
