@@ -84,11 +84,11 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
                             case UserScheduledDeviceTaskStatus.NotSupported:
                                 TextColor = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Red);
                                 return LocalizationResource.NotSupported;
-                            // TaskFailed sets red but returns nothing here, so the status falls
-                            // through to Text or, if Text is empty, to the TaskResult switch,
-                            // which returns Completed while the colour is left red from this case.
+                            // An error sets red and falls through to Text; with no Text it shows
+                            // the error text.
                             case UserScheduledDeviceTaskStatus.Error:
                                 TextColor = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Red);
+                                if (string.IsNullOrEmpty(Text)) return LocalizationResource.Error;
                                 break;
                             case UserScheduledDeviceTaskStatus.Unknown:
                                 TextColor = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.White);
