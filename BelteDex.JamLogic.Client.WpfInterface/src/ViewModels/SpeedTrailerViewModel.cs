@@ -693,13 +693,15 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 
       private int RefreshUsbDongles()
       {
+         var selected = SelectedUsbDongle;
          // IsReady is tested before DriveFormat on purpose: reading DriveFormat on a drive that is
          // not ready throws an IOException, and && keeps it from being read. Only removable FAT or
          // FAT32 drives are listed, each as its root path such as "E:\", so appending a file name
          // needs no separator.
          UsbDongles = DriveInfo.GetDrives().Where(t => (t.DriveType == DriveType.Removable) && (t.IsReady) && ((t.DriveFormat == "FAT") || (t.DriveFormat == "FAT32"))).Select(t => t.RootDirectory.FullName).ToList();
+         // The selected drive is kept while it is still listed, else the first drive is taken.
          // With no matching drive, the selection becomes null and export does nothing.
-         SelectedUsbDongle = UsbDongles.FirstOrDefault();
+         SelectedUsbDongle = UsbDongles.Contains(selected) ? selected : UsbDongles.FirstOrDefault();
 
          return UsbDongles.Count();
       }
