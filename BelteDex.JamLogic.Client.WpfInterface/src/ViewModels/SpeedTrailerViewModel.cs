@@ -1335,6 +1335,8 @@ namespace BelteDex.JamLogic.Client.WpfInterface.ViewModels
 
          if (disposing)
          {
+            // Disposing the timer also stops it, so the drive scan ends with the window.
+            _usbRefreshTimer.Dispose();
             _waitForTaskFeedback.Dispose();
             _waitForTaskResult.Dispose();
          }
