@@ -87,11 +87,12 @@ namespace BelteDex.JamLogic.Client.WpfInterface.Converters
 
             DeviceState requeredState = (DeviceState)parameter;
 
+            // Matched as in the single-value Convert: Ok exactly, any other state as flags.
             if (requeredState == DeviceState.Ok && state == DeviceState.Ok)
             {
                 result = Visibility.Visible;
             }
-            else if (requeredState != DeviceState.Ok && state == requeredState)
+            else if (requeredState != DeviceState.Ok && (state & requeredState) == requeredState)
             {
                 result = Visibility.Visible;
             }
