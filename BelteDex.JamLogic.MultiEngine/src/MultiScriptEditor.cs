@@ -880,10 +880,13 @@ namespace BelteDex.JamLogic.MultiEngine
             if (_multiParameters.MaxMultistringLength < AdaptedMultiString.Length)
             {
                 // An edit that makes the adapted string too long is undone by reparsing the last
-                // string that fitted and restoring the caret saved with it. The rest of this
-                // method then works on that restored state, so Sequence and the caret show the
-                // last valid message.
+                // string that fitted and restoring the text and caret saved with it. The rest of
+                // this method then works on that restored state, so MultiString, Sequence and the
+                // caret show the last valid message.
                 MultiScript.ParseScript(_lastValidMultiScript);
+                _loadFromString = false;
+                MultiString = _lastValidMultiScript;
+                _loadFromString = true;
                 PageIndex = _lastValidPageIndex;
                 LineIndex = _lastValidLineIndex;
                 CharIndex = _lastValidCharIndex;
@@ -928,7 +931,8 @@ namespace BelteDex.JamLogic.MultiEngine
         private int _lastValidPageIndex;
         private int _lastValidLineIndex;
         private int _lastValidCharIndex;
-        private String _lastValidMultiScript;
+        // Until a first state fits, a rollback returns to an empty message.
+        private String _lastValidMultiScript = string.Empty;
 
         /// <summary>
         /// Copies the attributes in force at the caret into the Current* properties, so the next

@@ -34,6 +34,22 @@ namespace BelteDex.Tests.MultiEngine
         }
 
         [Fact]
+        public void AnEditPastTheMaximumLengthIsUndoneInTheScriptAndItsText()
+        {
+            var parameters = Sign.Parameters();
+            parameters.MaxMultistringLength = 3;
+            var editor = new MultiScriptEditor(parameters, Sign.Template(), new List<Module>(), "AB");
+
+            editor.End().AddChar('C').AddChar('D');
+            Assert.Equal("ABC", editor.MultiString);
+            Assert.Equal("ABC", editor.MultiScript.ToString());
+
+            // A first load that is already too long falls back to an empty message.
+            var tooLong = new MultiScriptEditor(parameters, Sign.Template(), new List<Module>(), "ABCD");
+            Assert.Equal("", tooLong.MultiString);
+        }
+
+        [Fact]
         public void StoresPageAndFlashTimesInWholeTenths()
         {
             var editor = new MultiScriptEditor(Sign.Parameters(), Sign.Template(), new List<Module>(), "AB");
